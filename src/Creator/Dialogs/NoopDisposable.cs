@@ -1,0 +1,11 @@
+using System;
+
+namespace Dialogs
+{
+  internal class NoopDisposable : IDisposable
+  {
+    public void Dispose()
+    {
+    }
+  }
+}

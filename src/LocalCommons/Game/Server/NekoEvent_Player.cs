@@ -1,0 +1,11 @@
+using Commons.Server;
+
+namespace Commons
+{
+	public class NekoEventUsedCashMoney
+	{
+		public RoomPlayer sender;
+		public string itemID;
+		public int count;
+	}
+}

@@ -1,0 +1,10 @@
+namespace Commons.Server.Models
+{
+    public class GameGenreCountModel
+    {
+        #region prop
+        public int genre;
+        public int count;
+        #endregion
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameData
+{
+    public class BufferLimits
+    {
+        public const int Level = 1;
+    }
+}

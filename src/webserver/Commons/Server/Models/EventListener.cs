@@ -1,0 +1,8 @@
+using Core;
+
+namespace Commons {
+    [System.Reflection.Obfuscation(Exclude = true)]
+    public interface SolsavikEventListener {
+        void HandleEvent(GameEvent e);
+    }
+}
