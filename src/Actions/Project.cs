@@ -17,6 +17,7 @@ namespace Actions
     using Creator.Properties;
     using Ionic.Zlib;
     using ProtoBuf;
+    using TileMap = AutoSave.TileMap;
     internal class Project : ChangeTracker
     {
         private static Mutex projectLock;

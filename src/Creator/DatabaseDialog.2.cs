@@ -16,7 +16,7 @@ using Localization;
 
 namespace Creator
 {
-    public partial class DatabaseDialog : Form, Commons.NekoEventListener
+    public partial class DatabaseDialog : Form, NekoEventListener
     {
         public static Brush ShadowBrush = new SolidBrush(Color.FromArgb(150, 0, 128, 255));
 

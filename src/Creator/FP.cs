@@ -46,7 +46,7 @@ namespace Core {
     }
 
     public interface IPacketSink {
-        void OnPacketReceived(int packetId, ByteReader reader);
+        void Init(int position, ByteReader buffer);
 
         ByteReader ByteBuffer {
             get;

@@ -12,6 +12,7 @@ using Commons;
 using Creator.Components;
 using System.Drawing;
 using System.Windows.Forms;
+using MapEvent = GameData.MapEvent;
 
 namespace Creator
 {

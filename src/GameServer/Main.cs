@@ -18,6 +18,10 @@ using GameMessages;
 using Dialogs;
 using Localization;
 using AutoSave;
+using Party2 = Core.Party2;
+using Buff = Game.Buff;
+using Unit = Game.Unit;
+using PacketType = GameData.Packet.PacketType;
 
 namespace Core
 {

@@ -28,7 +28,7 @@ namespace Core
     {
         private static readonly ILog Log = LogManager.GetLogger(StringTable.GetString34(), MethodBase.GetCurrentMethod().DeclaringType);
 
-        public static readonly ms StreamPool = new ms();
+        public static readonly Microsoft.IO.RecyclableMemoryStreamManager StreamPool = new Microsoft.IO.RecyclableMemoryStreamManager();
 
         private static readonly NetworkServer instance = new NetworkServer();
 
@@ -56,7 +56,7 @@ namespace Core
             {
                 return item;
             }
-            return StreamPool.div();
+            return StreamPool.GetStream();
         }
 
         public static void ReturnStream(MemoryStream a)

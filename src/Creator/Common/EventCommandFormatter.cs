@@ -4,8 +4,6 @@ using Creator;
 using Creator.Properties;
 using GameData;
 using Localization;
-using Solsavik;
-using SolsavikGame;
 using network;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Actions;
 using GameData;
-using y;
 
 namespace Creator
 {

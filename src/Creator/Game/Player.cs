@@ -20,6 +20,7 @@ using log4net;
 using MoonSharp.Interpreter;
 using network;
 using ProtoBuf;
+using MapEvent = Actions.MapEvent;
 
 namespace Core
 {

@@ -15,6 +15,7 @@ using Microsoft.Win32;
 using System.Xml.Serialization;
 using Ionic.Zlib;
 using ProtoBuf;
+using MapEvent = GameData.MapEvent;
 
 namespace AutoSave
 {

@@ -7,8 +7,6 @@ using Dapper;
 using GameData;
 using Ionic.Zlib;
 using ProtoBuf;
-using Server.UI;
-using Server.UI.Sessions;
 
 namespace Commons.Server.Models
 {

@@ -1,7 +1,5 @@
-using Commons.Server.Game.Enums.Nekoyume;
 using Core;
 using Dapper;
-using Server.UI.Sessions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using System;
 
-using static Commons.Packet;
 
 namespace Commons.Server.Models
 {

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace Creator
 {
-	public partial class DatabaseDialog : Form, Commons.NekoEventListener
+	public partial class DatabaseDialog : Form, NekoEventListener
 	{
 		private void RefreshMonsters(bool init = false)
 		{

@@ -1,3 +1,11 @@
+using TPlayer = GameMessages.Player2;
+using TSkill = GameData.SkillData;
+using TQuickSlot = GameMessages.QuickSlot;
+using TDropItem = GameData.DropItem2;
+using TRoom = Game.Messages.Room;
+using TGameMapEventCommand = GameData.GameMapEventCommand;
+using TGameMapEventCommandArgs = GameData.GameMapEventCommandArgs;
+
 namespace network {
     using global::System;
     using global::System.Collections.Generic;

@@ -6,6 +6,7 @@ using Localization;
 using MoonSharp.Interpreter;
 using ProtoBuf;
 using System.Drawing;
+using Unit = Game.Unit;
 
 namespace Core {
     public class MovementCommand {

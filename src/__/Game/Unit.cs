@@ -14,7 +14,6 @@ using ProtoBuf;
 
 using Commons;
 using Commons.Server.Scripts;
-using Commons.Utils;
 
 using network;
 
@@ -35,6 +34,7 @@ using Game.Pets;
 using Localization;
 
 using PacketType = GameData.Packet.PacketType;
+using MapEvent = Actions.MapEvent;
 
 namespace Game
 {

@@ -258,7 +258,7 @@ namespace Game.Pets
 			OnTick( );
 		}
 
-		public override int GetJobId( )
+		public override int GetClassId( )
 		{
 			return data.jobID;
 		}

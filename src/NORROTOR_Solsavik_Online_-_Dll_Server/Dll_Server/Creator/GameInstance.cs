@@ -25,6 +25,9 @@ using Localization;
 using Game.Pets;
 using Actions;
 using Dialogs;
+using MapEvent = Actions.MapEvent;
+using Party2 = Core.Party2;
+using TScript = network.TScript;
 
 namespace Game
 {

@@ -14,6 +14,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using MapEvent = Actions.MapEvent;
+using Party2 = Core.Party2;
 
 namespace Game.Pets
 {

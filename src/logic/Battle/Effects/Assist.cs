@@ -6,6 +6,7 @@ namespace Game.Pets
     using Dialogs;
     using GameData;
     using Localization;
+    using Unit = Game.Unit;
 
     class ShotEffect : BaseEffect
     {

@@ -4,6 +4,7 @@ namespace Game.Pets
     using Dialogs;
     using GameData;
     using Localization;
+    using Unit = Game.Unit;
     using MoonSharp.Interpreter;
 
     class ScriptedDamageEffect : BaseEffect

@@ -3,6 +3,7 @@ namespace Game.Pets
     using Core;
     using Dialogs;
     using GameData;
+    using Unit = Game.Unit;
 
     public class TimerEffect : BaseEffect
     {

@@ -6,6 +6,7 @@ namespace Dialogs
     using Game.Pets;
     using GameData;
     using Localization;
+    using Unit = Game.Unit;
 
     public class TargetEvent
     {

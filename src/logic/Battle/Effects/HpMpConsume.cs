@@ -5,6 +5,7 @@ namespace Game.Pets
     using Dialogs;
     using GameData;
     using Localization;
+    using Unit = Game.Unit;
     using MoonSharp.Interpreter;
 
     public class ScriptedMpEffect : BaseEffect

@@ -1,6 +1,6 @@
 using Actions;
 using Commons;
-using Controls;
+using Dialogs;
 using Creator.Components;
 using Creator.Components.Wrappers;
 using Creator.Properties;

@@ -17,6 +17,9 @@ using Game.Pets;
 using GameData;
 using GameMessages;
 using Localization;
+using MapEvent = Actions.MapEvent;
+using Unit = Game.Unit;
+using NPCCommandReply = network.NPCCommandReply;
 
 namespace Core
 {

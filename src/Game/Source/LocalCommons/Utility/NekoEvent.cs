@@ -1,19 +1,24 @@
-namespace Commons
+namespace Core
 {
-    public struct NekoEvent
+    public struct GameEvent
 	{
-        public readonly NekoEventType type;
+        public readonly PacketId type;
         public readonly object args;
         public readonly object[] argsArray;
 
-        public NekoEvent(NekoEventType type, object args = null)
+        public PacketId Type => type;
+        public object Data => args;
+        public PacketId doa => type;
+        public object dob => args;
+
+        public GameEvent(PacketId type, object args = null)
         {
             this.type = type;
             this.args = args;
             this.argsArray = null;
         }
 
-        public NekoEvent(NekoEventType type, params object[] argsArray)
+        public GameEvent(PacketId type, params object[] argsArray)
         {
             this.type = type;
             this.args = null;

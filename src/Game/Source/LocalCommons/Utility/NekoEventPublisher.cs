@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-namespace Commons
+namespace Core
 {
-    public class NekoEventPublisher
+    public class EventEmitter
     {
         private readonly List<NekoEventListener> _listeners = new List<NekoEventListener>();
 
@@ -22,7 +22,7 @@ namespace Commons
             return _listeners.Remove(l);
         }
 
-        public void DispatchEvent(NekoEvent e)
+        public void DispatchEvent(GameEvent e)
         {
             for (var i = 0; i < this._listeners.Count; i++)
             {
@@ -38,14 +38,20 @@ namespace Commons
             }
         }
 
-        public void DispatchEvent(NekoEventType type, object args = null)
+        public void DispatchEvent(PacketId type, object args = null)
         {
-            DispatchEvent(new NekoEvent(type, args));
+            DispatchEvent(new GameEvent(type, args));
         }
 
-        public void DisPatchEvent(NekoEventType type, params object[] argsArray)
+        public void DisPatchEvent(PacketId type, params object[] argsArray)
         {
-            DispatchEvent(new NekoEvent(type, argsArray));
+            DispatchEvent(new GameEvent(type, argsArray));
         }
+
+        public void dny(NekoEventListener l) => AddListener(l);
+        public void dnz(NekoEventListener l) => RemoveListener(l);
+        public void dny(GameEvent e) => DispatchEvent(e);
+        public void dny(PacketId type, object args) => DispatchEvent(type, args);
+        public void Emit(PacketId type, object args) => DispatchEvent(type, args);
     }
 }

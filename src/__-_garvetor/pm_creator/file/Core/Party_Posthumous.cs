@@ -7,6 +7,7 @@ namespace Core
     using GameData;
     using GameMessages;
     using Localization;
+    using Unit = Game.Unit;
 
     public class Party2
     {

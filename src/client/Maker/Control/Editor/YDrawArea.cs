@@ -12,6 +12,7 @@ using Creator.Properties;
 using Dialogs;
 using GameData;
 using Localization;
+using MapEvent = GameData.MapEvent;
 
 namespace AutoSave
 {

@@ -1,3 +1,8 @@
+global using NekoAnchorType = SolsavikAnchorType;
+global using NekoControlType = SolsavikControlType;
+global using NekoEventPageType = SolsavikEventPageType;
+global using NekoGameStatus = SolsavikGameStatus;
+global using NekoInspectionStatus = SolsavikInspectionStatus;
 using System;
 
 [System.Reflection.Obfuscation(Exclude = true)]

@@ -1,3 +1,4 @@
+global using NekoEventListener = Commons.SolsavikEventListener;
 using Core;
 
 namespace Commons {

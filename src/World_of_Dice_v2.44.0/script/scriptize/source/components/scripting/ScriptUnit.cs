@@ -16,6 +16,7 @@ using Game;
 using Game.Pets;
 using GameData;
 using GameMessages;
+using Unit = Game.Unit;
 
 namespace Commons.Server.Scripts
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Actions;
 using App.Sheets.Translation;
 using Creator.Components.Wrappers;
-using Creator.Utility;
 using GameData;
 using Localization;
 
