@@ -1,48 +1,149 @@
 namespace Core {
+    // Same values as Commons.NekoEventType (0..42, same order): one event bus, a sender's
+    // name and its listener's name must stand for the same value. Names are the ones the
+    // callers use; several names for one value where callers differ.
     public enum PacketId {
-        Id0 = 0,
-        Id1 = 1,
-        Id2 = 2,
-        Id3 = 3,
-        Id4 = 4,
-        Id5 = 5,
-        Id6 = 6,
-        Id7 = 7,
-        Id8 = 8,
-        Id9 = 9,
-        Id10 = 10,
-        Id11 = 11,
-        Id12 = 12,
-        Id13 = 13,
-        Id14 = 14,
-        Id15 = 15,
-        Id16 = 16,
-        Id17 = 17,
-        Id18 = 18,
-        Id19 = 19,
-        Id20 = 20,
-        Id21 = 21,
-        Id22 = 22,
-        Id23 = 23,
-        Id24 = 24,
-        Id25 = 25,
-        Id26 = 26,
-        Id27 = 27,
-        Id28 = 28,
-        Id29 = 29,
-        Id30 = 30,
-        Id31 = 31,
-        Id32 = 32,
-        Id33 = 33,
-        Id34 = 34,
-        Id35 = 35,
-        Id36 = 36,
-        Id37 = 37,
-        Id38 = 38,
-        Id39 = 39,
-        Id40 = 40,
-        Id41 = 41,
-        Id42 = 42,
+        CREATOR_SETTING_SAVED = 0,
+
+        // PROJECT_LOADED
+        dfl = 1,
+        ProjectManagerReloadPoject = 1,
+        OpenRecentPackage = 1,
+        // PROJECT_SAVED
+        dgt = 2,
+        ProjectManagerSaveProject = 2,
+        ShowPreviewData = 2,
+        // PROJECT_RECOVERY_FILE_SAVED
+        dgx = 3,
+        ProjectManagerSaveProjectAs = 3,
+        HidePreviewData = 3,
+        // PROJECT_SELECTED
+        ProjectManagerSelectedProjectChanged = 4,
+        LayerVisibility = 4,
+
+        // MAP_LOADED
+        MapLoaded = 5,
+        // MAP_SAVED
+        MapSaved = 6,
+        // MAP_SELECTED
+        MapManagerSelectedMapChanged = 7,
+        TilesetImage = 7,
+        SelectTileSet = 7,
+        // MAP_LIST_CHANGED
+        dii = 8,
+        ProjectManagerMapTreeLoaded = 8,
+        // MAP_UPDATED
+        djb = 9,
+        TilesetImages = 9,
+        SelectTileSetData = 9,
+        // MAP_PARTS_UPDATED
+        Map = 10,
+        RefreshMapCells = 10,
+        // MAP_EVENT_SELECTED
+        dkz = 11,
+        EventSelection = 11,
+
+        // LAYER_CHANGED
+        don = 12,
+        EventsReset = 12,
+        // LAYER_SETTINGS_CHANGED
+        TileLayer = 13,
+        // SCALE_CHANGED
+        dpi = 14,
+        TileEvents = 14,
+        // UNDO_UPDATED
+        dps = 15,
+        UndoStateChanged = 15,
+        FILL_MODE_UPDATED = 16,
+
+        // RESOURCE_LIST_CHANGED
+        ProjectManagerResourceTreeLoaded = 17,
+
+        // MAP_EVENT_UPDATED
+        EventFocus = 18,
+        MapEventChanged = 18,
+        // MAP_EVENT_COMMAND_UPDATED
+        ProjectChanged = 19,
+        TeleportPlayer = 19,
+        // VARIABLE_UPDATED
+        VariablesChanged = 20,
+        VariableWasChanged = 20,
+
+        // REFRESH_ALL
+        TilesetImageGroup = 21,
+        MapFileReloaded = 21,
+        DatabaseChanged = 21,
+
+        // ROOM_PLAYER_JOINED
+        PlayerJoined = 22,
+        ON_PLAYER_JOIN = 22,
+        // ROOM_PLAYER_LEFT
+        PlayerLeft = 23,
+        BEFORE_LEAVE_PLAYER = 23,
+
+        // ROOM_UNIT_LEVEL_UP
+        LevelUp = 24,
+        UNIT_LEVEL_UP = 24,
+        // ROOM_UNIT_REFRESH_STATS
+        StatsRecalculated = 25,
+        REFRESH_STATS = 25,
+        // ROOM_UNIT_DEAD (sent on the game, not on the unit)
+        UnitDied = 26,
+        UNIT_DEAD = 26,
+
+        // ROOM_USED_CASH_MONEY
+        BuyItem = 27,
+        BUY_ITEM = 27,
+
+        // UNIT_DEAD (sent on the unit itself)
+        UnitKilled = 28,
+        Attacked = 28,
+        Attacking = 28,
+
+        // UNIT_JOINED_FIELD
+        UnitAdded = 29,
+        FIELD_JOIN = 29,
+        // UNIT_LEFT_FIELD
+        UnitRemoved = 30,
+        FIELD_LEAVE = 30,
+
+        // UNIT_JOINED_DROPITEM
+        DropItemAdded = 31,
+        FIELD_JOIN_DROPITEM = 31,
+        // UNIT_LEFT_DROPITEM
+        DropItemRemoved = 32,
+        FIELD_LEAVE_DROPITEM = 32,
+
+        // UNIT_USE_ITEM (also sent on equipping an item)
+        ItemUsed = 33,
+        // UNIT_UNEQUIP_ITEM
+        ItemUnequipped = 34,
+        ItemEquipped = 34,
+
+        UNIT_ATTACKED = 35,
+        // UNIT_SHOT_SKILL
+        SkillUsed = 36,
+
+        // ROOM_PET_LEVEL_UP
+        Level = 37,
+        PET_LEVEL_UP = 37,
+
+        // SKILL_COMMAND_HIT
+        SkillHit = 38,
+        SKILL_TARGET = 38,
+        // SKILL_COMMAND_HIT_OUT
+        SkillHitOut = 39,
+        SKILL_UNIT_IN_OUT = 39,
+        // SKILL_COMMAND_END
+        SkillEnd = 40,
+        SKILL_ANIMATION_FINISH = 40,
+
+        // ITEM_ADD
+        ItemAdded = 41,
+        ADD_ITEM = 41,
+        // ITEM_REMOVE
+        ItemRemoved = 42,
+        REMOVE_ITEM = 42,
     }
 
     public interface IPacketSink {
@@ -132,49 +233,107 @@ namespace Dialogs {
         public int Height;
     }
 
+    // = Creator.UndoTaskType (map edit undo kind)
     public enum ErrorCode {
-        Code0 = 0,
-        Code1 = 1,
-        Code2 = 2,
-        Code3 = 3,
-        Code4 = 4,
-        Code5 = 5,
-        Code6 = 6,
+        // PUT_TILE
+        TileChange = 0,
+        Tiles = 0,
+        // PUT_EVENT
+        EventAdd = 1,
+        Create = 1,
+        // MOVE_EVENT
+        EventMove = 2,
+        MoveEvent = 2,
+        // REMOVE_EVENT
+        EventReplace = 3,
+        DeleteEvent = 3,
+        // CUT_EVENT
+        EventDelete = 4,
+        CutEvent = 4,
+        COPY_EVENT = 5,
+        // PASTE_EVENT
+        EventPaste = 6,
+        PasteEvent = 6,
     }
 
+    // = Creator.FillMode (tile drawing tool)
     public enum SortOrder2 {
-        Order0 = 0,
-        Order1 = 1,
-        Order2 = 2,
-        Order3 = 3,
-        Order4 = 4,
+        // PEN
+        fkc = 0,
+        Cut = 0,
+        // RECTANGLE
+        fkf = 1,
+        Fill = 1,
+        // CIRCLE
+        fkh = 2,
+        Ellipse = 2,
+        // FILL
+        fki = 3,
+        Paint = 3,
+        // CUT (rectangle selection, copy/cut/paste)
+        fkj = 4,
+        Select = 4,
     }
 
+    // = Creator.Layer (editor layer; there is no 5)
     public enum Difficulty {
-        Level0 = 0,
-        Level1 = 1,
-        Level2 = 2,
-        Level3 = 3,
-        Level4 = 4,
-        Level6 = 6,
-        Level7 = 7,
+        // TILE_1 .. TILE_4
+        fkp = 0,
+        fkq = 1,
+        fkr = 2,
+        fks = 3,
+        // EVENT
+        fkv = 4,
+        Event = 4,
+        EventLayer = 4,
+        // OBJECT
+        fkx = 6,
+        // SMART (all tile layers at once)
+        fkw = 7,
+        TileAll = 7,
     }
 
+    // = Creator.LayerViewMode
     public enum Direction {
-        Direction0 = 0,
-        Direction1 = 1,
-        Direction2 = 2,
+        // VIEW_ALL
+        fkk = 0,
+        // VIEW_BELOW_LAYERS
+        fkm = 1,
+        All = 1,
+        // VIEW_SELECT_LATERS (current layer only)
+        fko = 2,
+        Current = 2,
     }
 
+    // = Creator.LayoutUndoTaskType (UI layout undo kind)
     public enum Element {
-        Element0 = 0,
-        Element1 = 1,
-        Element2 = 2,
-        Element3 = 3,
-        Element4 = 4,
-        Element5 = 5,
-        Element6 = 6,
-        Element7 = 7,
-        Element8 = 8,
+        // CREATE_CONTROL
+        Add = 0,
+        Create = 0,
+        // REMOVE_CONTROL
+        Delete = 1,
+        Remove = 1,
+        COPY_CONTROL = 2,
+        // CUT_CONTROL
+        Cut = 3,
+        MoveDown = 3,
+        // PASTE_CONTROL
+        Paste = 4,
+        Insert = 4,
+        PasteOver = 4,
+        // MOVE_CONTROL
+        Move = 5,
+        // RESIZE_CONTROL
+        Resize = 6,
+        Change = 6,
+        PasteAdd = 6,
+        // PROPERTY_CHANGE
+        Modify = 7,
+        Property = 7,
+        PastePackage = 7,
+        // TREEVIEW_SET_PARENT
+        Reparent = 8,
+        Drop = 8,
+        Merge = 8,
     }
 }

@@ -26,13 +26,21 @@ namespace GameData {
         Tab6 = 6,
     }
 
+    // Global (common) event start condition: CommonEvent.startCondition.
+    // No readable enum of it survives: the readable RoomPlayer names PlayerJoined and
+    // Automatic only, Room.cs names INTERVAL (= 6 in GameInstance). 1 = Automatic is fixed by
+    // DatabaseDialog (variable combo enabled only for 1); 4 is retired (the editor resets it to 0).
+    // BusyReleased, Dead and LevelUp take the remaining values 2, 3, 5: an inference, not read.
     public enum MailStatus {
         Status0 = 0,
-        Status1 = 1,
-        Status2 = 2,
-        Status3 = 3,
+        // Automatic (a variable switch turned on/off)
+        VariableChanged = 1,
+        // PlayerJoined
+        BusyReleased = 2,
+        Dead = 3,
         Status4 = 4,
-        Status5 = 5,
+        LevelUp = 5,
+        // INTERVAL
         Status6 = 6,
     }
 
@@ -60,11 +68,13 @@ namespace GameData {
         Channel2 = 2
     }
 
+    // AI state passed to a Lua AI closure (readable CustomEnemyAIState: Enter -1,
+    // Execute 0, HandleAttacked 1, HandleDead 2).
     public enum PurchaseState {
-        Unknown = -1,
-        State0 = 0,
-        State1 = 1,
-        State2 = 2
+        Init = -1,
+        Update = 0,
+        Attacked = 1,
+        Dead = 2
     }
 
     public enum ItemCode {
@@ -174,20 +184,35 @@ namespace GameData {
         Code104 = 104,
     };
 
+    // = NekoSkillEventCommand (skill command action)
     public enum BattleResult {
-        Result0 = 0,
-        Result1 = 1,
-        Result2 = 2,
-        Result3 = 3,
-        Result4 = 4,
-        Result5 = 5,
-        Result6 = 6
+        Damage = 0,
+        Heal = 1,
+        Dash = 2,
+        Stun = 3,
+        Stealth = 4,
+        Speed = 5,
+        KnockBack = 6
     };
 
+    // = NekoVariableType (variable scope)
     public enum LoginStatus {
-        Unknown = -1,
-        Status0 = 0,
-        Status1 = 1,
-        Status2 = 2
+        // UNKNOWN
+        None = -1,
+        // PLAYER
+        Player = 0,
+        Variable = 0,
+        Local = 0,
+        Int = 0,
+        Vector2 = 0,
+        // WORLD
+        World = 1,
+        WorldVariable = 1,
+        Number = 1,
+        // FIELD
+        Field = 2,
+        FieldVariable = 2,
+        Status = 2,
+        Text = 2
     };
 }
