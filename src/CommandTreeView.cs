@@ -6,25 +6,32 @@ using System.Windows.Forms;
 using Commons;
 using Creator.Properties;
 using BrightIdeasSoftware;
-using network;
-namespace Creator {
+using Creator;
+using Dialogs;
+using GameData;
+using Utility = GameData.Helpers;
+namespace AutoSave {
     public class CommandTreeView : TreeListView, NekoEventListener {
-        public delegate void OnChanged();
+        public delegate void ChangedHandler();
         public const string CLIPBOARD_KEY = "Commands";
 
-        public event OnChanged onValueChanged;
+        public event ChangedHandler onValueChanged;
 
-        private List<network.TGameMapEventCommand> GetParentList(object n, List<network.TGameMapEventCommand> parents = null) {
+        public void AddChangedHandler(ChangedHandler handler) {
+            onValueChanged += handler;
+        }
+
+        private List<GameMapEventCommand> GetParentList(object n, List<GameMapEventCommand> parents = null) {
             if (n is StringCursor) {
                 return ((StringCursor)n).lst;
             }
-            if (n is List<network.TGameMapEventCommand>) {
-                return n as List<network.TGameMapEventCommand>;
+            if (n is List<GameMapEventCommand>) {
+                return n as List<GameMapEventCommand>;
             }
             var parent = GetParent(n);
             if (parent != null) {
-                if (parent is List<network.TGameMapEventCommand>) {
-                    return parent as List<network.TGameMapEventCommand>;
+                if (parent is List<GameMapEventCommand>) {
+                    return parent as List<GameMapEventCommand>;
                 }
                 else {
                     return GetParentList(parent, null);
@@ -44,7 +51,7 @@ namespace Creator {
             _isCommon = isCommon;
         }
 
-        TGameMapEventPage _page;
+        MapEventPage _page;
 
         #region ScrollPositioning
 
@@ -70,8 +77,8 @@ namespace Creator {
             CopySelectionOnControlCUsesDragSource = false;
 
             CanExpandGetter = (o) => {
-                if (o is network.TGameMapEventCommand) {
-                    switch ((o as network.TGameMapEventCommand).type) {
+                if (o is GameMapEventCommand) {
+                    switch ((o as GameMapEventCommand).type) {
                         case GameConstants.TGameMapEventCommand_Type_Select: return true;
                         case GameConstants.TGameMapEventCommand_Type_SimpleBranch: return true;
                         case GameConstants.TGameMapEventCommand_Type_If: return true;
@@ -84,7 +91,7 @@ namespace Creator {
                             break;
                     }
                 }
-                else if (o is List<network.TGameMapEventCommand>) {
+                else if (o is List<GameMapEventCommand>) {
                     return true;
                 }
                 else if (o is StringCursor) {
@@ -100,10 +107,10 @@ namespace Creator {
             nameColumn.Sortable = false;
             nameColumn.Width = -2;
             nameColumn.AspectGetter += (o) => {
-                if (o is network.TGameMapEventCommand) {
-                    return EventUtility.GetDesc(o as network.TGameMapEventCommand, _map, _isCommon);
+                if (o is GameMapEventCommand) {
+                    return EventCommandFormatter.GetCommandDescription(o as GameMapEventCommand, _map, _isCommon);
                 }
-                else if (o is List<network.TGameMapEventCommand>) {
+                else if (o is List<GameMapEventCommand>) {
                     return ":";
                 }
                 else if (o is StringCursor) {
@@ -114,10 +121,10 @@ namespace Creator {
             HeaderMinimumHeight = HeaderMaximumHeight = 0;
 
             _doAdd = () => {
-                var selected = SelectedObjects.Count > 0 ? SelectedObjects[0] as network.TGameMapEventCommand : null;
-                TGameMapEventCommand cmd;
+                var selected = SelectedObjects.Count > 0 ? SelectedObjects[0] as GameMapEventCommand : null;
+                GameMapEventCommand cmd;
                 var tmp = GetParentList(SelectedObject);
-                cmd = ((new EventCommandDialog()).Execute(tmp, selected != null ? Math.Max(0, tmp.IndexOf(selected)) : tmp.Count, _isCommon: _isCommon) as network.TGameMapEventCommand);
+                cmd = (new EventCommandDialog()).ShowCommandEditor(tmp, selected != null ? Math.Max(0, tmp.IndexOf(selected)) : tmp.Count, null, _isCommon);
                 if (cmd != null) {
                     Refresh();
                     SelectedObject = cmd;
@@ -130,9 +137,9 @@ namespace Creator {
                 if (SelectedObjects.Count == 0) {
                     return false;
                 }
-                var obj = SelectedObjects[0] as network.TGameMapEventCommand;
+                var obj = SelectedObjects[0] as GameMapEventCommand;
                 if (obj != null) {
-                    EventCommandDialog.ShowEditDialog(obj, _isCommon);
+                    EventCommandDialog.EditCommand(obj, _isCommon);
                     SelectedObject = obj;
                     if (onValueChanged != null) {
                         onValueChanged();
@@ -143,14 +150,14 @@ namespace Creator {
             };
             _doCut = () => {
                 if (SelectedObjects.Count > 0) {
-                    var clipboard = new TGameMapEventCommandBranch();
+                    var clipboard = new GameMapEventCommandBranch();
                     object parent = null;
                     foreach (var n in SelectedObjects) {
-                        network.TGameMapEventCommand cmd = (n != null ? n as network.TGameMapEventCommand : null);
+                        GameMapEventCommand cmd = (n != null ? n as GameMapEventCommand : null);
                         if (cmd != null) {
                             bool anyParentHasBeenAdded = false;
                             for (var parent_ = GetParent(n); parent_ != null; parent_ = GetParent(parent_)) {
-                                network.TGameMapEventCommand parentAsCmd = (parent_ != null ? parent_ as network.TGameMapEventCommand : null);
+                                GameMapEventCommand parentAsCmd = (parent_ != null ? parent_ as GameMapEventCommand : null);
                                 if (parentAsCmd != null && clipboard.children.Contains(parentAsCmd)) {
                                     anyParentHasBeenAdded = true;
                                 }
@@ -164,7 +171,7 @@ namespace Creator {
                     if (clipboard.children.Count > 0) {
                         System.Windows.Forms.Clipboard.SetData(
                             CLIPBOARD_KEY,
-                            Utility.DumpProtobufBase64<TGameMapEventCommandBranch>(clipboard, false)
+                            Utility.DumpProtobufBase64<GameMapEventCommandBranch>(clipboard, false)
                         );
                         if (onValueChanged != null) {
                             onValueChanged();
@@ -178,13 +185,13 @@ namespace Creator {
                 }
             };
             _doCopy = () => {
-                var clipboard = new TGameMapEventCommandBranch();
+                var clipboard = new GameMapEventCommandBranch();
                 foreach (var n in SelectedObjects) {
-                    network.TGameMapEventCommand cmd = (n != null ? n as network.TGameMapEventCommand : null);
+                    GameMapEventCommand cmd = (n != null ? n as GameMapEventCommand : null);
                     if (cmd != null) {
                         bool anyParentHasBeenAdded = false;
                         for (var parent = GetParent(n); parent != null; parent = GetParent(parent)) {
-                            network.TGameMapEventCommand parentAsCmd = (parent != null ? parent as network.TGameMapEventCommand : null);
+                            GameMapEventCommand parentAsCmd = (parent != null ? parent as GameMapEventCommand : null);
                             if (parentAsCmd != null && clipboard.children.Contains(parentAsCmd)) {
                                 anyParentHasBeenAdded = true;
                             }
@@ -197,7 +204,7 @@ namespace Creator {
                 if (clipboard.children.Count > 0) {
                     System.Windows.Forms.Clipboard.SetData(
                         CLIPBOARD_KEY,
-                        Utility.DumpProtobufBase64<TGameMapEventCommandBranch>(clipboard, false)
+                        Utility.DumpProtobufBase64<GameMapEventCommandBranch>(clipboard, false)
                     );
                     if (onValueChanged != null) {
                         onValueChanged();
@@ -206,9 +213,9 @@ namespace Creator {
             };
             _doPaste = () => {
                 var parent = SelectedObject;
-                TGameMapEventCommandBranch clipboard;
+                GameMapEventCommandBranch clipboard;
                 try {
-                    clipboard = Utility.LoadProtobufBase64<TGameMapEventCommandBranch>((string)System.Windows.Forms.Clipboard.GetData(CLIPBOARD_KEY), false);
+                    clipboard = Utility.LoadProtobufBase64<GameMapEventCommandBranch>((string)System.Windows.Forms.Clipboard.GetData(CLIPBOARD_KEY), false);
                     if (clipboard == null) {
                         return;
                     }
@@ -220,13 +227,13 @@ namespace Creator {
                 foreach (var cmd in clipboard.children) {
                     
                     if (parent == null) {
-                        TGameMapEventCommand cloned = Utility.Clone<TGameMapEventCommand>(cmd);
+                        GameMapEventCommand cloned = Utility.Clone<GameMapEventCommand>(cmd);
                         _page.commands.Add(cloned);
                         selectedObjectsBuffer.Add(cloned);
                     }
-                    else if (parent is TGameMapEventCommand) {
+                    else if (parent is GameMapEventCommand) {
                         var parentList = GetParentList(parent);
-                        TGameMapEventCommand cloned = Utility.Clone<TGameMapEventCommand>(cmd);
+                        GameMapEventCommand cloned = Utility.Clone<GameMapEventCommand>(cmd);
                         int index = Utility.IndexOf<object>(parentList, parent);
                         if (index >= 0 && index < parentList.Count) {
                             parentList.Insert(index, cloned);
@@ -236,7 +243,7 @@ namespace Creator {
                     }
                     else {
                         var parentList = GetParentList(parent);
-                        TGameMapEventCommand cloned = Utility.Clone<TGameMapEventCommand>(cmd);
+                        GameMapEventCommand cloned = Utility.Clone<GameMapEventCommand>(cmd);
                         parentList.Add(cloned);
                         selectedObjectsBuffer.Add(cloned);
                     }
@@ -331,16 +338,16 @@ namespace Creator {
                 }
             };
 
-            App.AddListener(this);
+            EditorState.AddListener(this);
             Disposed += delegate (object a, EventArgs b) {
-                App.RemoveListener(this);
+                EditorState.RemoveListener(this);
             };
         }
 
         #region NekoEvent
 
-        public void HandleEvent(NekoEvent e) {
-            if (e.type == NekoEventType.MAP_EVENT_COMMAND_UPDATED) {
+        public void HandleEvent(Core.GameEvent e) {
+            if (e.type == Core.PacketId.ProjectChanged) {
                 Refresh();
             }
         }
@@ -351,6 +358,7 @@ namespace Creator {
 
         Point GetTreeViewScrollPos(System.Windows.Forms.Control treeView)
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return Point.Empty;
             // Clean way to get the horizontal and vertical scroll bars.
             // First, is being handled by obtaining a handle to the original treeView control,
             // where we there are then able to retrieve its position.
@@ -363,6 +371,7 @@ namespace Creator {
 
         void SetTreeViewScrollPos(System.Windows.Forms.Control treeView, Point scrollPosition)
         {
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
             // Set the actual position of the horizontal and vertical scroll bar,
             // by getting the handle of the original treeview which will signalling
             // the SetScrollPos function, to manipulate the position as requested.
@@ -372,15 +381,15 @@ namespace Creator {
 
         #endregion
 
-        NekoMap _map;
+        TileMap _map;
 
-        public void Refresh(TGameMapEventPage page, NekoMap map) {
+        public void LoadScript(MapEventPage page, TileMap map) {
             _page = page;
             _map = map;
             Refresh();
         }
 
-        int GetDeepestBranchLevel(List<network.TGameMapEventCommand> lst, int depth = 0) {
+        int GetDeepestBranchLevel(List<GameMapEventCommand> lst, int depth = 0) {
             int deepest = depth;
             foreach (var node in lst) {
                 foreach(var branch in node.branches) {
@@ -394,7 +403,7 @@ namespace Creator {
             base.Refresh();
             this.BeginUpdate();
             var pos = GetTreeViewScrollPos(this);
-            Roots = new List<network.TGameMapEventCommand>[] { _page.commands };
+            Roots = new List<GameMapEventCommand>[] { _page.commands };
             ExpandAll();
             Columns[0].AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
             Columns[0].Width += 34 * GetDeepestBranchLevel(_page.commands);
@@ -404,7 +413,7 @@ namespace Creator {
 
         public object GetRealParent(object n) {
             var temp = GetParent(n);
-            while (temp != null && !(temp is network.TGameMapEventCommand)) {
+            while (temp != null && !(temp is GameMapEventCommand)) {
                 temp = GetParent(temp);
             }
             return temp;
@@ -414,7 +423,7 @@ namespace Creator {
             if (n == null)  {
                 return null;
             }
-            var cmd = n as network.TGameMapEventCommand;
+            var cmd = n as GameMapEventCommand;
             if (cmd == null) {
                 return null;
             }
@@ -436,8 +445,8 @@ namespace Creator {
 
         List<object> FillCommands(object o) {
             var lst = new List<object>();
-            if (o is network.TGameMapEventCommand) {
-                var cmd = o as network.TGameMapEventCommand;
+            if (o is GameMapEventCommand) {
+                var cmd = o as GameMapEventCommand;
                 var addingSpaces = "";
                 switch (cmd.type) {
                     case GameConstants.TGameMapEventCommand_Type_Select: {
@@ -511,11 +520,11 @@ namespace Creator {
                 }
                 return lst;
             }
-            else if (o is List<network.TGameMapEventCommand>) {
-                foreach (var child in (o as List<network.TGameMapEventCommand>)) {
+            else if (o is List<GameMapEventCommand>) {
+                foreach (var child in (o as List<GameMapEventCommand>)) {
                     lst.Add(child);
                 }
-                lst.Add(new StringCursor("▶", o as List<network.TGameMapEventCommand>));
+                lst.Add(new StringCursor("▶", o as List<GameMapEventCommand>));
             }
             else if (o is StringCursor) {
                 var cur = o as StringCursor;
@@ -534,10 +543,10 @@ namespace Creator {
 
     public class StringCursor {
         public string text;
-        public List<TGameMapEventCommand> lst;
-        public List<TGameMapEventCommand> children;
+        public List<GameMapEventCommand> lst;
+        public List<GameMapEventCommand> children;
 
-        public StringCursor(string text, List<TGameMapEventCommand> lst, List<TGameMapEventCommand> children = null) {
+        public StringCursor(string text, List<GameMapEventCommand> lst, List<GameMapEventCommand> children = null) {
             this.text = text;
             this.lst = lst;
             this.children = children;

@@ -214,7 +214,7 @@ namespace Creator
 			valueRadio.CheckState = CheckState.Checked;
 			valueRadio.GroupName = StringTable.OptionGroupName();
 			valueRadio.Name = StringTable.ValueRadioName();
-			valueRadio.Tag = StringTable.ValueRadioTag();
+			valueRadio.Tag = StringTable.ValueMethodRadioTag();
 			valueRadio.UseVisualStyleBackColor = true;
 			resources.ApplyResources(extraValueInput, StringTable.ExtraValueInputName());
 			extraValueInput.DecimalPlaces = 2;

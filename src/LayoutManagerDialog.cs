@@ -2211,7 +2211,7 @@ namespace Creator
                 Project.instance.ProjectData.layoutPages.Clear();
                 Project.instance.ProjectData.defaultPage = m_defaultPage;
                 Project.instance.ProjectData.layoutPages.AddRange(m_pages);
-                Project.instance.SaveData();
+                Project.instance.SaveProject();
             }
         }
 

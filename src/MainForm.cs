@@ -29,6 +29,7 @@ using Creator.Properties;
 using File = System.IO.File;
 using Keys = System.Windows.Forms.Keys;
 using Directory = System.IO.Directory;
+using TileMap = AutoSave.TileMap;
 
 namespace Creator {
 
@@ -312,6 +313,7 @@ public class MainForm : Form, SolsavikEventListener {
     Instance = this;
     InitializeComponent();
     EditorState.AddListener(this);
+    AutoSaver.GetInstance().Register();
     this.DragDrop += new System.Windows.Forms.DragEventHandler(MainForm_DragDrop);
     this.DragEnter += new System.Windows.Forms.DragEventHandler(MainForm_DragEnter);
     developerMenuItem.Visible = false;
@@ -403,10 +405,10 @@ public class MainForm : Form, SolsavikEventListener {
     if (gameEvent.doa == PacketId.dii) {
       UpdateMapTree();
     }
-    else if (gameEvent.doa == PacketId.dfl || gameEvent.doa == PacketId.djb) {
+    else if (gameEvent.doa == PacketId.dfl || gameEvent.doa == PacketId.djb || gameEvent.doa == PacketId.MapManagerSelectedMapChanged || gameEvent.doa == PacketId.ProjectManagerSelectedProjectChanged) {
       this.Refresh();
     }
-    else if (gameEvent.doa == PacketId.dpi) {
+    else if (gameEvent.doa == PacketId.dpi || gameEvent.doa == PacketId.TileLayer) {
       this.Refresh();
     }
     else if (gameEvent.doa == PacketId.dkz) {
@@ -424,7 +426,7 @@ public class MainForm : Form, SolsavikEventListener {
     else if (gameEvent.doa == PacketId.dgx) {
       statusLabel.Text = Strings.RecoveryFileSaved;
     }
-    if (gameEvent.doa == PacketId.dfl) {
+    if (gameEvent.doa == PacketId.dfl || gameEvent.doa == PacketId.ProjectManagerSelectedProjectChanged) {
       mapTree.ExpandAll();
       if (Project.instance != null) {
         MapNode firstMap = Helpers.FirstLeafMap(Project.instance.Maps);

@@ -7,6 +7,7 @@ using Commons;
 using Core;
 using Dialogs;
 using GameData;
+using TileMap = AutoSave.TileMap;
 
 namespace Actions
 {
@@ -19,6 +20,12 @@ namespace Actions
 		private Rectangle? mapRect;
 
 		public int[][,] layeredTiles;
+
+		public int[,] lvh { get { return selectionTiles; } set { selectionTiles = value; } }
+
+		public int[][,] lvi { get { return layeredTiles; } set { layeredTiles = value; } }
+
+		public void lvm(int tileNumbering) { SelectTile(tileNumbering); }
 
 		private Creator.MainForm form;
 
@@ -172,9 +179,9 @@ namespace Actions
 
 		public virtual void HandleEvent(GameEvent ev)
 		{
-			if (ev.kind == PacketId.SelectTileSet ||
-				ev.kind == PacketId.SelectTileSetData ||
-				ev.kind == PacketId.MapFileReloaded)
+			if (ev.Type == PacketId.SelectTileSet ||
+				ev.Type == PacketId.SelectTileSetData ||
+				ev.Type == PacketId.MapFileReloaded)
 			{
 				TileMap entry = Project.instance.selectedMap;
 				if (entry != null && entry.tileSet != null && DataLookupExtensions.GetTilesetImage(entry.tileSet) != null)

@@ -40,6 +40,7 @@ namespace Actions
 
                 try
                 {
+                    projectLock?.ReleaseMutex();
                     projectLock?.Dispose();
                 }
                 catch (Exception)
@@ -233,7 +234,7 @@ namespace Actions
                 ProjectData.characters[0].name = StringTable.rqn();
                 ProjectData.characters[0].imageID = FindResource(StringTable.njg(), StringTable.rqo()).id;
 
-                ProjectData.tilesets[0].name = StringTable.rqp();
+                ProjectData.tilesets[0].Name = StringTable.rqp();
                 ProjectData.tilesets[0].imageID = FindResource(StringTable.oxr(), StringTable.rqq()).id;
                 ProjectData.tilesets[0].autoTile1ID = FindResource(StringTable.oxr(), StringTable.rqr()).id;
                 ProjectData.tilesets[0].autoTile2ID = FindResource(StringTable.oxr(), StringTable.rqs()).id;
@@ -421,6 +422,11 @@ namespace Actions
                 ExportMissingMapImages(null);
             }
             this.ResetChangedFlag();
+        }
+
+        public void SaveDatabase()
+        {
+            MarkChanged();
         }
 
         public void SaveRecoveryCopy()

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace Core
 {
     // A copy-on-write list: readers enumerate a snapshot, writers replace it under a lock.
-    public class BuffCollection<T> : IEnumerable<T>
+    public class BuffCollection<T> : ICollection<T>
     {
         private readonly object sync = new object();
         private volatile T[] items = new T[0];
@@ -53,6 +53,18 @@ namespace Core
         }
 
         public T[] ToArray() => items;
+
+        public T[] Snapshot() => items;
+
+        public T[] dlm() => items;
+
+        public bool TryRemove(T item) => Remove(item);
+
+        public bool dll(T item) => Remove(item);
+
+        public bool IsReadOnly => false;
+
+        public void CopyTo(T[] array, int arrayIndex) => items.CopyTo(array, arrayIndex);
 
         public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>)items).GetEnumerator();
 

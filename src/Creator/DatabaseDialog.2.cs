@@ -39,7 +39,7 @@ namespace Creator
         private void OnGotoCommonEvent(object sender, EventArgs e)
         {
             DatabaseGotoDialog dialog = new DatabaseGotoDialog();
-            int index = dialog.ChooseIndex<CommonEvent>(projectData.commonEvents.Select(td => td.GetNameNData()));
+            int index = dialog.ChooseIndex<CommonEvent>(projectData.commonEvents.Select(td => new NameData<CommonEvent>(td.name, td)));
             if (index >= 0)
             {
                 commonEventList.SelectedIndex = index;
@@ -154,7 +154,7 @@ namespace Creator
         private void OnGotoJob(object sender, EventArgs e)
         {
             DatabaseGotoDialog dialog = new DatabaseGotoDialog();
-            int index = dialog.ChooseIndex<GameJob>(projectData.jobs.Select(td => td.GetNameNData()));
+            int index = dialog.ChooseIndex<GameJob>(projectData.jobs.Select(td => new NameData<GameJob>(td.name, td)));
             if (index >= 0)
             {
                 JobList.SelectedIndex = index;
@@ -420,7 +420,7 @@ namespace Creator
         private void RefreshTileset(bool initialize = false)
         {
             isLoading = true;
-            Tileset tileset = ControlExtensions.FillListBox<Tileset>(listSelectorB, projectData.tilesets.Select(td => td.GetNameNData()), null, true);
+            Tileset tileset = ControlExtensions.FillListBox<Tileset>(listSelectorB, projectData.tilesets.Select(td => new NameData<Tileset>(td.Name, td)), null, true);
             if (initialize)
             {
                 listSelectorB.CreateEntity<Tileset>();
@@ -479,7 +479,7 @@ namespace Creator
         private void OnGotoTileset(object sender, EventArgs e)
         {
             DatabaseGotoDialog dialog = new DatabaseGotoDialog();
-            int index = dialog.ChooseIndex<Tileset>(projectData.tilesets.Select(td => td.GetNameNData()));
+            int index = dialog.ChooseIndex<Tileset>(projectData.tilesets.Select(td => new NameData<Tileset>(td.Name, td)));
             if (index >= 0)
             {
                 listSelectorB.SelectedIndex = index;

@@ -20,9 +20,9 @@ namespace Creator {
             var page = new CollectionPage();
             page.dialog = this;
             isLoading = true;
-            page.selectedCollection = ControlExtensions.FillListBox<GameCollection>(listSelectorI, projectData.collection.Select(aa => new NameData<GameCollection>() {
+            page.selectedCollection = ControlExtensions.FillListBox<GameCollection>(listSelectorI, projectData.collection.Select(aa => new NameData<GameCollection>(aa.name, aa) {
                 data = aa,
-                name = aa.dataName
+                name = aa.name
             }), null, true);
             if (reloadList) {
                 listSelectorI.CreateEntity<GameCollection>();
@@ -44,28 +44,28 @@ namespace Creator {
             }
             pictureD.Image = page.selectedCollection != null ? Project.instance.GetResourceImage(page.selectedCollection.iconID) : null;
             ControlExtensions.FillComboBox<TGameItem>(choiceEditorC,
-                projectData.items.Select(aa => new NameData<TGameItem>() { data = aa, name = aa.dataName }), true);
+                projectData.items.Select(aa => new NameData<TGameItem>(aa.name, aa)), true);
             choiceEditorC.DataBindings.Clear();
             if (page.selectedCollection != null) {
                 page.selectedCollection.itemID1 = Math.Min(Math.Max(0, page.selectedCollection.itemID1), choiceEditorC.Items.Count - 1);
                 ControlExtensions.BindControlSafe(choiceEditorC, StringTable.nek(), page.selectedCollection, StringTable.qqr(), false, DataSourceUpdateMode.OnPropertyChanged);
             }
             ControlExtensions.FillComboBox<TGameItem>(choiceEditorF,
-                projectData.items.Select(aa => new NameData<TGameItem>() { data = aa, name = aa.dataName }), true);
+                projectData.items.Select(aa => new NameData<TGameItem>(aa.name, aa)), true);
             choiceEditorF.DataBindings.Clear();
             if (page.selectedCollection != null) {
                 page.selectedCollection.itemID2 = Math.Min(Math.Max(0, page.selectedCollection.itemID2), choiceEditorF.Items.Count - 1);
                 ControlExtensions.BindControlSafe(choiceEditorF, StringTable.nek(), page.selectedCollection, StringTable.qqs(), false, DataSourceUpdateMode.OnPropertyChanged);
             }
             ControlExtensions.FillComboBox<TGameItem>(choiceEditorE,
-                projectData.items.Select(aa => new NameData<TGameItem>() { data = aa, name = aa.dataName }), true);
+                projectData.items.Select(aa => new NameData<TGameItem>(aa.name, aa)), true);
             choiceEditorE.DataBindings.Clear();
             if (page.selectedCollection != null) {
                 page.selectedCollection.itemID3 = Math.Min(Math.Max(0, page.selectedCollection.itemID3), choiceEditorE.Items.Count - 1);
                 ControlExtensions.BindControlSafe(choiceEditorE, StringTable.nek(), page.selectedCollection, StringTable.qqt(), false, DataSourceUpdateMode.OnPropertyChanged);
             }
             ControlExtensions.FillComboBox<TGameItem>(choiceEditorD,
-                projectData.items.Select(aa => new NameData<TGameItem>() { data = aa, name = aa.dataName }), true);
+                projectData.items.Select(aa => new NameData<TGameItem>(aa.name, aa)), true);
             choiceEditorD.DataBindings.Clear();
             if (page.selectedCollection != null) {
                 page.selectedCollection.itemID4 = Math.Min(Math.Max(0, page.selectedCollection.itemID4), choiceEditorD.Items.Count - 1);
@@ -88,7 +88,7 @@ namespace Creator {
                 ControlExtensions.BindControlSafe(numberBoxAb, StringTable.ner(), page.selectedCollection, StringTable.qqy(), false, DataSourceUpdateMode.OnPropertyChanged);
             }
             ControlExtensions.FillComboBox<TGameItem>(choiceEditorH,
-                projectData.items.Select(aa => new NameData<TGameItem>() { data = aa, name = aa.dataName }), true);
+                projectData.items.Select(aa => new NameData<TGameItem>(aa.name, aa)), true);
             choiceEditorH.DataBindings.Clear();
             if (page.selectedCollection != null) {
                 page.selectedCollection.rewardItemID1 = Math.Min(Math.Max(0, page.selectedCollection.rewardItemID1), choiceEditorH.Items.Count - 1);
@@ -99,7 +99,7 @@ namespace Creator {
                 ControlExtensions.BindControlSafe(numberBoxAg, StringTable.ner(), page.selectedCollection, StringTable.qra(), false, DataSourceUpdateMode.OnPropertyChanged);
             }
             ControlExtensions.FillComboBox<TGameItem>(choiceEditorG,
-                projectData.items.Select(aa => new NameData<TGameItem>() { data = aa, name = aa.dataName }), true);
+                projectData.items.Select(aa => new NameData<TGameItem>(aa.name, aa)), true);
             choiceEditorG.DataBindings.Clear();
             if (page.selectedCollection != null) {
                 page.selectedCollection.rewardItemID2 = Math.Min(Math.Max(0, page.selectedCollection.rewardItemID2), choiceEditorG.Items.Count - 1);
@@ -129,9 +129,9 @@ namespace Creator {
             var state = new SkillDialogState();
             state.dialog = this;
             isLoading = true;
-            state.selectedSkill = ControlExtensions.FillListBox<GameSkill>(skillListSelector, projectData.skills.Select(aa => new NameData<GameSkill>() {
+            state.selectedSkill = ControlExtensions.FillListBox<GameSkill>(skillListSelector, projectData.skills.Select(aa => new NameData<GameSkill>(aa.name, aa) {
                 data = aa,
-                name = aa.dataName
+                name = aa.name
             }), null, true);
             if (reloadList) {
                 skillListSelector.CreateEntity<GameSkill>();
@@ -150,7 +150,7 @@ namespace Creator {
                 textBoxD.ScrollBars = ScrollBars.Vertical;
             }
             EditorState.SetChildrenEnabled(summaryPanel, state.selectedSkill != null);
-            ControlExtensions.FillComboBox<Animation>(summaryComboBox, projectData.animations.Select(aa => new NameData<Animation>() { data = aa, name = aa.dataName }), true);
+            ControlExtensions.FillComboBox<Animation>(summaryComboBox, projectData.animations.Select(aa => new NameData<Animation>(aa.Name, aa)), true);
             summaryTextBox.DataBindings.Clear();
             textBoxD.DataBindings.Clear();
             textBoxC.DataBindings.Clear();
@@ -205,9 +205,9 @@ namespace Creator {
             var state = new BuffDialogState();
             state.dialog = this;
             isLoading = true;
-            state.selectedBuff = ControlExtensions.FillListBox<GameBuff>(listSelectorH, projectData.buffs.Select(aa => new NameData<GameBuff>() {
+            state.selectedBuff = ControlExtensions.FillListBox<GameBuff>(listSelectorH, projectData.buffs.Select(aa => new NameData<GameBuff>(aa.name, aa) {
                 data = aa,
-                name = aa.dataName
+                name = aa.name
             }), null, true);
             if (reloadList) {
                 listSelectorH.CreateEntity<GameBuff>();
@@ -233,7 +233,7 @@ namespace Creator {
             editorF.DataSource = state.selectedBuff != null ? state.selectedBuff.traits : null;
             checkH.DataBindings.Clear();
             comboF.DataBindings.Clear();
-            ControlExtensions.FillComboBox<Animation>(comboF, projectData.animations.Select(aa => new NameData<Animation>() { data = aa, name = aa.dataName }), true);
+            ControlExtensions.FillComboBox<Animation>(comboF, projectData.animations.Select(aa => new NameData<Animation>(aa.Name, aa)), true);
             pictureC.Image = state.selectedBuff != null ? Project.instance.GetResourceImage(state.selectedBuff.iconID) : null;
             if (state.selectedBuff != null) {
                 ControlExtensions.BindControlSafe(textBoxM, StringTable.nem(), state.selectedBuff, StringTable.GetString278(), false, DataSourceUpdateMode.OnPropertyChanged);
@@ -283,7 +283,7 @@ namespace Creator {
         }
         private void BindGeneralSettings(bool reloadList = false) {
             isLoading = true;
-            var selectableCharacters = projectData.characters.Select(aa => new NameData<GameCharacter>() {
+            var selectableCharacters = projectData.characters.Select(aa => new NameData<GameCharacter>(aa.name, aa) {
                 data = aa,
                 name = aa.name
             });

@@ -147,7 +147,7 @@ namespace Creator
         void this_Load(object sender, EventArgs e)
         {
             // ターゲットコンボボックスを更新
-            var items = (Project.instance.selectedMap.GetListForComboBox());
+            var items = (Project.instance.selectedMap.GetEventNames());
             items.Insert(0, new Components.NameData<string>(StringTable.OwnerLabel(), null));
             items.Insert(1, new Components.NameData<string>(StringTable.SameAsLastTimeLabel(), StringTable.GetString229()));
             ControlExtensions.FillComboBox<string>(targetComboBox, items, false);

@@ -50,7 +50,7 @@ namespace Creator
 			this.localCoordinatesCheck.Checked = true;
 			this.localCoordinatesCheck.Name = "localCoordinatesCheck";
 			this.localCoordinatesCheck.TabStop = true;
-			this.localCoordinatesCheck.Tag = "137";
+			this.localCoordinatesCheck.Tag = Localization.StringTable.NumberRadioTag();
 			this.localCoordinatesCheck.UseVisualStyleBackColor = true;
 			this.localCoordinatesCheck.CheckedChanged += new System.EventHandler(this.Event_CheckBox_CheckChange);
 			// 
@@ -74,7 +74,7 @@ namespace Creator
             0,
             -2147483648});
 			this.directionMagnitudeNumeric.Name = "directionMagnitudeNumeric";
-			this.directionMagnitudeNumeric.Tag = "138";
+			this.directionMagnitudeNumeric.Tag = Localization.StringTable.ohl();
 			// 
 			// directionMagnitudeGroup
 			// 
@@ -91,7 +91,7 @@ namespace Creator
 			// 
 			resources.ApplyResources(this.coordinateRadioButton2, "coordinateRadioButton2");
 			this.coordinateRadioButton2.Name = "coordinateRadioButton2";
-			this.coordinateRadioButton2.Tag = "140";
+			this.coordinateRadioButton2.Tag = Localization.StringTable.ValueTypeVariableTag();
 			this.coordinateRadioButton2.UseVisualStyleBackColor = true;
 			this.coordinateRadioButton2.CheckedChanged += new System.EventHandler(this.Event_CheckBox_CheckChange);
 			// 
@@ -101,7 +101,7 @@ namespace Creator
 			this.coordinateCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.coordinateCombo.FormattingEnabled = true;
 			this.coordinateCombo.Name = "coordinateCombo";
-			this.coordinateCombo.Tag = "085";
+			this.coordinateCombo.Tag = Localization.StringTable.GetString178();
 			this.coordinateCombo.SelectedIndexChanged += new System.EventHandler(this.coordinateCombo_SelectedIndexChanged);
 			// 
 			// coordinateSetButton
@@ -146,7 +146,7 @@ namespace Creator
             0,
             -2147483648});
 			this.groundAccelNumeric.Name = "groundAccelNumeric";
-			this.groundAccelNumeric.Tag = "141";
+			this.groundAccelNumeric.Tag = Localization.StringTable.GetString227();
 			// 
 			// groundAccelLabel
 			// 

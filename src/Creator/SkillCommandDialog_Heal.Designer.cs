@@ -56,13 +56,13 @@ namespace Creator
             131072});
 			resources.ApplyResources(this.healValueNumeric, "healValueNumeric");
 			this.healValueNumeric.Name = "healValueNumeric";
-			this.healValueNumeric.Tag = "147";
+			this.healValueNumeric.Tag = Localization.StringTable.ohg();
 			// 
 			// originalHealthCheck
 			// 
 			resources.ApplyResources(this.originalHealthCheck, "originalHealthCheck");
 			this.originalHealthCheck.Name = "originalHealthCheck";
-			this.originalHealthCheck.Tag = "148";
+			this.originalHealthCheck.Tag = Localization.StringTable.oha();
 			this.originalHealthCheck.UseVisualStyleBackColor = true;
 			// 
 			// healValueUnitLabel
@@ -74,7 +74,7 @@ namespace Creator
 			// 
 			resources.ApplyResources(this.healValueBox, "healValueBox");
 			this.healValueBox.Name = "healValueBox";
-			this.healValueBox.Tag = "153";
+			this.healValueBox.Tag = Localization.StringTable.ohr();
 			// 
 			// healType
 			// 
@@ -85,7 +85,7 @@ namespace Creator
             resources.GetString("healType.Items1")});
 			resources.ApplyResources(this.healType, "healType");
 			this.healType.Name = "healType";
-			this.healType.Tag = "155";
+			this.healType.Tag = Localization.StringTable.ohv();
 			// 
 			// unitFlagLabel
 			// 

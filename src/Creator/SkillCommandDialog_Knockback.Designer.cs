@@ -75,7 +75,7 @@ namespace Creator
             0,
             -2147483648});
 			this.knockbackSpeedNumeric.Name = "knockbackSpeedNumeric";
-			this.knockbackSpeedNumeric.Tag = "156";
+			this.knockbackSpeedNumeric.Tag = Localization.StringTable.GetString227();
 			// 
 			// directionMagnitudeGroup
 			// 
@@ -92,7 +92,7 @@ namespace Creator
 			// 
 			resources.ApplyResources(this.coordinateRadioButton2, "coordinateRadioButton2");
 			this.coordinateRadioButton2.Name = "coordinateRadioButton2";
-			this.coordinateRadioButton2.Tag = "140";
+			this.coordinateRadioButton2.Tag = Localization.StringTable.ValueTypeVariableTag();
 			this.coordinateRadioButton2.UseVisualStyleBackColor = true;
 			this.coordinateRadioButton2.CheckedChanged += new System.EventHandler(this.Event_CheckBox_CheckChange);
 			// 
@@ -102,7 +102,7 @@ namespace Creator
 			this.coordinateCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
 			this.coordinateCombo.FormattingEnabled = true;
 			this.coordinateCombo.Name = "coordinateCombo";
-			this.coordinateCombo.Tag = "085";
+			this.coordinateCombo.Tag = Localization.StringTable.GetString178();
 			this.coordinateCombo.SelectedIndexChanged += new System.EventHandler(this.coordinateCombo_SelectedIndexChanged);
 			// 
 			// coordinateSetButton
@@ -118,7 +118,7 @@ namespace Creator
 			this.localCoordinatesRadioButton.Checked = true;
 			this.localCoordinatesRadioButton.Name = "localCoordinatesRadioButton";
 			this.localCoordinatesRadioButton.TabStop = true;
-			this.localCoordinatesRadioButton.Tag = "137";
+			this.localCoordinatesRadioButton.Tag = Localization.StringTable.NumberRadioTag();
 			this.localCoordinatesRadioButton.UseVisualStyleBackColor = true;
 			this.localCoordinatesRadioButton.CheckedChanged += new System.EventHandler(this.Event_CheckBox_CheckChange);
 			// 
@@ -142,7 +142,7 @@ namespace Creator
             0,
             -2147483648});
 			this.directionMagnitudeNumeric.Name = "directionMagnitudeNumeric";
-			this.directionMagnitudeNumeric.Tag = "138";
+			this.directionMagnitudeNumeric.Tag = Localization.StringTable.ohl();
 			// 
 			// cancelButton
 			// 
@@ -182,14 +182,14 @@ namespace Creator
             0,
             -2147483648});
 			this.knockbackHeightNumeric.Name = "knockbackHeightNumeric";
-			this.knockbackHeightNumeric.Tag = "160";
+			this.knockbackHeightNumeric.Tag = Localization.StringTable.ohy();
 			// 
 			// knockbackHeightAbsoluteRadioButton
 			// 
 			resources.ApplyResources(this.knockbackHeightAbsoluteRadioButton, "knockbackHeightAbsoluteRadioButton");
 			this.knockbackHeightAbsoluteRadioButton.Name = "knockbackHeightAbsoluteRadioButton";
 			this.knockbackHeightAbsoluteRadioButton.TabStop = true;
-			this.knockbackHeightAbsoluteRadioButton.Tag = "161";
+			this.knockbackHeightAbsoluteRadioButton.Tag = Localization.StringTable.KnockbackAbsoluteTag();
 			this.knockbackHeightAbsoluteRadioButton.UseVisualStyleBackColor = true;
 			this.knockbackHeightAbsoluteRadioButton.CheckedChanged += new System.EventHandler(this.Event_CheckBox_CheckChange);
 			// 
@@ -198,7 +198,7 @@ namespace Creator
 			resources.ApplyResources(this.knockbackHeightRelativeRadioButton, "knockbackHeightRelativeRadioButton");
 			this.knockbackHeightRelativeRadioButton.Name = "knockbackHeightRelativeRadioButton";
 			this.knockbackHeightRelativeRadioButton.TabStop = true;
-			this.knockbackHeightRelativeRadioButton.Tag = "162";
+			this.knockbackHeightRelativeRadioButton.Tag = Localization.StringTable.KnockbackRelativeTag();
 			this.knockbackHeightRelativeRadioButton.UseCompatibleTextRendering = true;
 			this.knockbackHeightRelativeRadioButton.UseVisualStyleBackColor = true;
 			// 

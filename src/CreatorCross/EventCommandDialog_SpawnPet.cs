@@ -74,7 +74,7 @@ namespace Creator
     private void LoadData(object sender, EventArgs e)
     {
       // combo
-      var ncset = Project.instance.selectedMap.GetNames();
+      var ncset = Project.instance.selectedMap.GetEventNames();
       ncset.Insert(0, new NameData<string>(StringTable.NoMapText(), null));
       ncset.Insert(1, new NameData<string>(StringTable.CurrentMapText(), StringTable.GetString229()));
       ControlExtensions.FillComboBox(mapCombo, ncset, false);
@@ -94,7 +94,7 @@ namespace Creator
     private void OnClickTele(object sender, EventArgs e)
     {
       var mp = new EventTeleportDIalog();
-      var result = mp.ShowAt(Project.instance.selectedMap.id, Helpers.GetArg<int>(command, StringTable.GetString252(), -1), Helpers.GetArg<int>(command, StringTable.GetString253(), -1), Project.instance.selectedMap.id);
+      var result = mp.ShowAt(Project.instance.selectedMap.Id, Helpers.GetArg<int>(command, StringTable.GetString252(), -1), Helpers.GetArg<int>(command, StringTable.GetString253(), -1), Project.instance.selectedMap.Id);
       if (result != null)
       {
         Helpers.SetArg<int>(command, StringTable.GetString252(), result.Value.Value.X);
@@ -168,7 +168,7 @@ namespace Creator
     private void OnClickTele2(object sender, EventArgs e)
     {
       var mp = new EventTeleportDIalog();
-      var result = mp.ShowAt(Project.instance.selectedMap.id, Helpers.GetArg<int>(command, StringTable.SecondPositionXKey(), -1), Helpers.GetArg<int>(command, StringTable.SecondPositionYKey(), -1), Project.instance.selectedMap.id);
+      var result = mp.ShowAt(Project.instance.selectedMap.Id, Helpers.GetArg<int>(command, StringTable.SecondPositionXKey(), -1), Helpers.GetArg<int>(command, StringTable.SecondPositionYKey(), -1), Project.instance.selectedMap.Id);
       if (result != null)
       {
         Helpers.SetArg<int>(command, StringTable.SecondPositionXKey(), result.Value.Value.X);
@@ -182,7 +182,7 @@ namespace Creator
     private void OnClickTele3(object sender, EventArgs e)
     {
       var mp = new EventTeleportDIalog();
-      var result = mp.ShowAt(Project.instance.selectedMap.id, Helpers.GetArg<int>(command, StringTable.ThirdPositionXKey(), -1), Helpers.GetArg<int>(command, StringTable.ThirdPositionYKey(), -1), Project.instance.selectedMap.id);
+      var result = mp.ShowAt(Project.instance.selectedMap.Id, Helpers.GetArg<int>(command, StringTable.ThirdPositionXKey(), -1), Helpers.GetArg<int>(command, StringTable.ThirdPositionYKey(), -1), Project.instance.selectedMap.Id);
       if (result != null)
       {
         Helpers.SetArg<int>(command, StringTable.ThirdPositionXKey(), result.Value.Value.X);

@@ -87,51 +87,51 @@ namespace App.Sheets.Translation {
 			var project = Project.instance;
 
 			// ゲーム名
-			project.kwr.name = exportCell( StringTable.GetString2015(), project.kwr.name);
+			project.ProjectData.name = exportCell( StringTable.GetString2015(), project.ProjectData.name);
 
 			// マップ
-			exportCore( project, project.kwr.maps);
+			exportCore( project, project.ProjectData.maps);
 
 			int index = 0;
-			foreach( var character in project.kwr.characters) {
+			foreach( var character in project.ProjectData.characters) {
 				exportCell( StringTable.GetString1998() + index++, character);
 			}
 			index = 0;
-			foreach( var job in project.kwr.jobs) {
+			foreach( var job in project.ProjectData.jobs) {
 				exportCell( StringTable.GetString1999() + index++, job);
 			}
 			index = 0;
-			foreach( var item in project.kwr.items) {
+			foreach( var item in project.ProjectData.items) {
 				exportCell( StringTable.GetString2000() + index++, item);
 			}
 			index = 0;
-			foreach( var monster in project.kwr.monsters) {
+			foreach( var monster in project.ProjectData.monsters) {
 				exportCell( StringTable.GetString2001() + index++, monster);
 			}
 			index = 0;
-			foreach( var skill in project.kwr.skills) {
+			foreach( var skill in project.ProjectData.skills) {
 				exportCell( StringTable.GetString2002() + index++, skill);
 			}
 			index = 0;
-			foreach( var animation in project.kwr.animations) {
+			foreach( var animation in project.ProjectData.animations) {
 				exportCell( StringTable.GetString2003() + index++, animation);
 			}
 			index = 0;
-			foreach( var buff in project.kwr.buffs) {
+			foreach( var buff in project.ProjectData.buffs) {
 				exportCell( StringTable.GetString2004() + index++, buff);
 			}
 			index = 0;
-			foreach( var collection in project.kwr.collection) {
+			foreach( var collection in project.ProjectData.collection) {
 				exportCell( StringTable.GetString2006() + index++, collection);
 			}
 			index = 0;
-			foreach( var tileset in project.kwr.tilesets) {
+			foreach( var tileset in project.ProjectData.tilesets) {
 				exportCell( StringTable.GetString2016() + index++, tileset);
 			}
 
 			// コモンイベント
 			index = 0;
-			foreach( var e in project.kwr.commonEvents) {
+			foreach( var e in project.ProjectData.commonEvents) {
 				var eventIndex = 0;
 				exportCell( StringTable.GetString2017() + index, e);
 				if( e.page != null) {
@@ -141,19 +141,19 @@ namespace App.Sheets.Translation {
 			}
 
 			index = 0;
-			foreach( var variable in project.kwr.variables) {
+			foreach( var variable in project.ProjectData.variables) {
 				exportCell( StringTable.GetString2018() + index++, variable);
 			}
 			index = 0;
-			foreach( var variable in project.kwr.fieldVariables) {
+			foreach( var variable in project.ProjectData.fieldVariables) {
 				exportCell( StringTable.GetString2019() + index++, variable);
 			}
 			index = 0;
-			foreach( var variable in project.kwr.worldVariables) {
+			foreach( var variable in project.ProjectData.worldVariables) {
 				exportCell( StringTable.GetString2020() + index++, variable);
 			}
 
-			exportCell( StringTable.GetString2021(), project.kwr.strings);
+			exportCell( StringTable.GetString2021(), project.ProjectData.strings);
 		}
 
 		/// <summary>

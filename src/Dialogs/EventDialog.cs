@@ -47,7 +47,7 @@ namespace Creator
 
 		public void HandleEvent(Core.GameEvent message)
 		{
-			if (message.messageType == Core.PacketId.TeleportPlayer)
+			if (message.Type == Core.PacketId.TeleportPlayer)
 			{
 				this.control_Edited(null, null);
 			}
@@ -147,11 +147,11 @@ namespace Creator
 				cmd.Layer = currentMap;
 				cmd.FirstCell = new Point?(new Point(this.eventX, this.eventY));
 				cmd.Tile = this.ev;
-				currentMap.helper.Enqueue(cmd);
+				currentMap.helper.Push(cmd);
 			}
 			else
 			{
-				currentMap.helper.Enqueue(this.ev);
+				currentMap.helper.ReplaceTileRef(this.ev);
 			}
 			this.ev.name = this.textName.Text;
 

@@ -67,11 +67,11 @@ namespace Creator {
 			this.firstOptionRadio.Checked = true;
 			this.firstOptionRadio.Name = StringTable.FirstOptionRadioName();
 			this.firstOptionRadio.TabStop = true;
-			this.firstOptionRadio.Tag = StringTable.FirstOptionTag();
+			this.firstOptionRadio.Tag = StringTable.ControllerShowTag();
 			this.firstOptionRadio.UseVisualStyleBackColor = true;
 			resources.ApplyResources(this.secondOptionRadio, StringTable.SecondOptionRadioName());
 			this.secondOptionRadio.Name = StringTable.SecondOptionRadioName();
-			this.secondOptionRadio.Tag = StringTable.SecondOptionTag();
+			this.secondOptionRadio.Tag = StringTable.ControllerHideTag();
 			this.secondOptionRadio.UseVisualStyleBackColor = true;
 			this.AcceptButton = this.okButton;
 			resources.ApplyResources(this, StringTable.FormResourceName());

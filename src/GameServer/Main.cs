@@ -77,7 +77,7 @@ namespace Core
         }
         public void LeaveRoom()
         {
-            this.useMapRoom?.processLeave(this);
+            this.useMapRoom?.Leave(this);
         }
         public void Send(ulong seqeunce, PacketType command, IExtensible param)
         {
@@ -126,7 +126,7 @@ namespace Core
                     {
                         var req = Helpers.GetExtensionValue<SayMapRoom>(head);
                         req.playerID = this.PlayerId;
-                        __mapRoom.processBroadCast(0ul, PacketType.ROOM_MAP_SHOUT, req, null);
+                        __mapRoom.Broadcast(0ul, PacketType.ROOM_MAP_SHOUT, req, null);
                     }
                     break;
                 }
@@ -135,7 +135,7 @@ namespace Core
                     GameRoom __mapRoom = this.useMapRoom;
                     if (__mapRoom != null)
                     {
-                        __mapRoom.processLeaveReq(this);
+                        __mapRoom.Leave(this);
                     }
                     break;
                 }
@@ -145,7 +145,7 @@ namespace Core
                     if (__mapRoom != null)
                     {
                         var req = Helpers.GetExtensionValue<MoveSlotMapRoom>(head);
-                        __mapRoom.unitTeleportation(this, req.Slot);
+                        __mapRoom.ChangeSlot(this, req.Slot);
                     }
                     break;
                 }
@@ -777,14 +777,14 @@ namespace Commons.Server.Scripts
 
         public override GameCharacter characterData { get { return (this.GetObject() as Pet).characterData; } }
 
-        public override long cumulativeEXP { get { return (this.GetObject() as Pet).data.exp; } }
+        public override long cumulativeEXP { get { return (this.GetObject() as Pet).data.Exp; } }
 
         public override long exp
         {
             get
             {
                 Pet pet = this.GetObject() as Pet;
-                return pet.data.exp - pet.GetLevelExpThreshold();
+                return pet.data.Exp - pet.GetLevelExpThreshold();
             }
         }
 
@@ -848,7 +848,7 @@ namespace Commons.Server.Scripts
         }
         public Table JSONParse(string json)
         {
-            return JsonTableConverter.JsonToTable(json, this._scriptManager.script);
+            return JsonTableConverter.ParseString(json, this._scriptManager.script).Table;
         }
         public string JSONSerialize(Table t)
         {

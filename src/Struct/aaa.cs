@@ -35,6 +35,10 @@ namespace Actions
 
 		public string Id => Data.id;
 
+		public GameResource data => Data;
+
+		public string id => Id;
+
 		public string FilePath => System.IO.Path.Combine(Project.instance.ProjectPath, Data.folder, Data.name);
 
 		public ImageAsset Clone()

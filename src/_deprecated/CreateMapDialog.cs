@@ -112,7 +112,7 @@ namespace Creator
             bgsSelectButton.Text = Project.instance.GetResourceName(data.bgsID);
             bgsSelectButton.Click += BGSSelectButton_Click;
 
-            ControlExtensions.BindControlSafe(nameTextBox, @"Text", mapPack, @"Name", false, DataSourceUpdateMode.OnPropertyChanged);
+            ControlExtensions.BindControlSafe(nameTextBox, @"Text", mapPack, @"name", false, DataSourceUpdateMode.OnPropertyChanged);
 
             ControlExtensions.BindControlSafe(fogCheckBox, @"Checked", data, StringTable.FogPropertyName(), false, DataSourceUpdateMode.OnPropertyChanged);
             ControlExtensions.BindControlSafe(lightingCheckBox, @"Checked", data, @"Lighting", false, DataSourceUpdateMode.OnPropertyChanged);
@@ -123,8 +123,8 @@ namespace Creator
             ControlExtensions.BindControlSafe(parallaxFactorNumericUpDown, @"Value", data, @"ParallaxFactor", false, DataSourceUpdateMode.OnPropertyChanged);
             ControlExtensions.BindControlSafe(fogSpeedNumericUpDown, @"Value", data, @"FogSpeed", false, DataSourceUpdateMode.OnPropertyChanged);
 
-            ControlExtensions.BindControlSafe(bgmCheckBox, @"Checked", data, @"Panorama", false, DataSourceUpdateMode.OnPropertyChanged);
-            ControlExtensions.BindControlSafe(bgsCheckBox, @"Checked", data, @"Fog", false, DataSourceUpdateMode.OnPropertyChanged);
+            ControlExtensions.BindControlSafe(bgmCheckBox, @"Checked", data, @"changeBGM", false, DataSourceUpdateMode.OnPropertyChanged);
+            ControlExtensions.BindControlSafe(bgsCheckBox, @"Checked", data, @"changeBGS", false, DataSourceUpdateMode.OnPropertyChanged);
 
             ControlExtensions.BindControlSafe(maxPlayersNumericUpDown, @"Value", mapPack, @"MaxPlayers", false, DataSourceUpdateMode.OnPropertyChanged);
             ControlExtensions.BindControlSafe(versionNumericUpDown, @"Value", mapPack, StringTable.VersionPropertyName(), false, DataSourceUpdateMode.OnPropertyChanged);

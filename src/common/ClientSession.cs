@@ -21,6 +21,8 @@ namespace Core
 
         private readonly Ping pingMessage;
 
+        private IChannel channel;
+
         public ClientSession(IChannel a)
         {
             this.pingMessage = new Ping();

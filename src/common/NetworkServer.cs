@@ -44,6 +44,8 @@ namespace Core
 
         private IEventLoopGroup workerGroup;
 
+        private IChannel listenChannel;
+
         public static NetworkServer Instance2()
         {
             return NetworkServer.instance;

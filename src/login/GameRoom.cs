@@ -236,7 +236,7 @@ namespace Core
             bool result;
             lock (this)
             {
-                if (!this.players.dll(a))
+                if (!this.players.Remove(a))
                 {
                     result = false;
                 }

@@ -70,7 +70,7 @@ namespace Creator
 
 		void EventCommandDialog_ShowEmoticon_Load(object sender, EventArgs e)
 		{
-			List<NameData<string>> cList = Project.instance.selectedMap.GetCharacterList();
+			List<NameData<string>> cList = Project.instance.selectedMap.GetEventNames();
 			cList.Insert(0, new NameData<string>(StringTable.EmptyEntryText(), null));
 			ControlExtensions.FillComboBox(combo, cList, false);
 

@@ -129,7 +129,7 @@ namespace Commons.Server.Models
                 });
             }
             else
-                DbConnectionManager.GetInstance().Execute(x => x.Execute("INSERT INTO player_games(player_id, game_id, `data`, level, job, connected_at)  VALUES(@player_id, @game_id, @data, @level, @job, @connected_at) ON DUPLICATE KEY UPDATE `data` = @data, level = @level, job = @job, connected_at = @connected_at", this));
+                DbConnectionManager.GetInstance().Execute(x => x.Execute("INSERT INTO player_games(player_id, game_id, `data`, level, job, connected_at)  VALUES(@player_id, @game_id, @data, @level, @job, @connected_at) ON CONFLICT(player_id, game_id) DO UPDATE SET `data` = @data, level = @level, job = @job, connected_at = @connected_at", this));
         }
 
         internal void UpdateBanUntilAt(long seconds, string memo = null)

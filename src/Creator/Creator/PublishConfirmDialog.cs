@@ -18,7 +18,7 @@ namespace Creator
             {
                 var packageFolderPath = System.IO.Path.Combine(path, list);
                 
-                var files = System.IO.Directory.Exists(packageFolderPath) ? System.IO.Directory.GetFiles(packageFolderPath, Strings.FilterPackageSupportExtensions(), System.IO.SearchOption.AllDirectories) : new string[0];
+                var files = System.IO.Directory.Exists(packageFolderPath) ? System.IO.Directory.GetFiles(packageFolderPath, Localization.StringTable.FilterPackageSupportExtensions(), System.IO.SearchOption.AllDirectories) : new string[0];
                 var fileSize = files.Sum(_ => new System.IO.FileInfo(_).Length);
                 var item = new ListViewItem
                 {

@@ -60,7 +60,7 @@ namespace Creator
             // 
             resources.ApplyResources(this.nop_var, StringTable.VariableRadioName());
             this.nop_var.Name = StringTable.VariableRadioName();
-            this.nop_var.Tag = StringTable.VariableRadioTag();
+            this.nop_var.Tag = StringTable.ValueTypeVariableTag();
             this.nop_var.UseVisualStyleBackColor = true;
             this.nop_var.CheckedChanged += new System.EventHandler(this.nop_var_CheckedChanged);
             // 

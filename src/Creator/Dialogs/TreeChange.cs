@@ -80,7 +80,7 @@ namespace Dialogs
                         }
                     }
                     return Roots.FirstOrDefault();
-                case Element.Paste:
+                case Element.Move:
                 case Element.PasteAdd:
                 case Element.Merge:
                 case Element.PastePackage:
@@ -150,7 +150,7 @@ namespace Dialogs
                         }
                     }
                     return null;
-                case Element.Paste:
+                case Element.Move:
                 case Element.PasteAdd:
                 case Element.Merge:
                 case Element.PastePackage:

@@ -26,7 +26,7 @@ namespace Creator
         {
             this.editedCommand = null != eventCommand
                 ? GameData.Helpers.DeepCloneMessage(eventCommand)
-                : GameData.Helpers.SetArg(GameData.Helpers.SetArg(new GameData.GameMapEventCommand() { type = 31 }, Localization.StringTable.IntensityKey(), 10), Localization.StringTable.DurationKey(), 10);
+                : GameData.Helpers.SetArg(GameData.Helpers.SetArg(new GameData.GameMapEventCommand() { type = 31 }, Localization.StringTable.IntensityKey(), 10), Localization.StringTable.ShakeSpeedKey(), 10);
 
             if (DialogResult.OK == this.ShowDialog())
             {
@@ -134,14 +134,14 @@ namespace Creator
             resources.ApplyResources(this.uiHeight, Localization.StringTable.DurationBoxName());
             this.uiHeight.Maximum = new decimal(new int[] { 10, 0, 0, 0 });
             this.uiHeight.Name = Localization.StringTable.DurationBoxName();
-            this.uiHeight.Tag = Localization.StringTable.DurationKey();
+            this.uiHeight.Tag = Localization.StringTable.ShakeSpeedKey();
             this.uiHeight.Value = new decimal(new int[] { 1, 0, 0, 0 });
             this.uiHeight.ValueChanged += new EventHandler(this.OnValueChanged_uiHeight);
 
             resources.ApplyResources(this.uiHeightBar, Localization.StringTable.DurationBarName());
             this.uiHeightBar.Minimum = 1;
             this.uiHeightBar.Name = Localization.StringTable.DurationBarName();
-            this.uiHeightBar.Tag = Localization.StringTable.DurationKey();
+            this.uiHeightBar.Tag = Localization.StringTable.ShakeSpeedKey();
             this.uiHeightBar.Value = 1;
             this.uiHeightBar.Scroll += new EventHandler(this.OnValueChanged_uiHeightBar);
 

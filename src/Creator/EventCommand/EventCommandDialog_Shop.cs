@@ -35,13 +35,13 @@ namespace Creator
 
             if (DialogResult.OK == this.ShowDialog())
             {
-                App.Sheets.Translation.JsonArray goods = new App.Sheets.Translation.JsonArray();
+                GameData.JsonArray goods = new GameData.JsonArray();
                 foreach (ListViewItem itemN in this.uiGoods.Items)
                 {
-                    goods.TryAdd(itemN.Tag as GameData.JsonValue);
+                    goods.Add(itemN.Tag as GameData.JsonValue);
                 }
 
-                GameData.Helpers.SetArg(this.mLastEventCommand, Localization.StringTable.GetString25(), goods.ToJson(default(bool)));
+                GameData.Helpers.SetArg(this.mLastEventCommand, Localization.StringTable.GetString25(), goods.ToJson(0));
                 GameData.Helpers.SetArg(this.mLastEventCommand, Localization.StringTable.GetString176(), goods.Count);
                 return this.mLastEventCommand;
             }
@@ -56,7 +56,7 @@ namespace Creator
 
             try
             {
-                if (GameData.JsonParser.ToParams(GameData.Helpers.GetArg(this.mLastEventCommand, Localization.StringTable.GetString25(), Localization.StringTable.GetString34())) is App.Sheets.Translation.JsonArray commands)
+                if (GameData.JsonParser.ToParams(GameData.Helpers.GetArg(this.mLastEventCommand, Localization.StringTable.GetString25(), Localization.StringTable.GetString34())) is GameData.JsonArray commands)
                 {
                     foreach (GameData.JsonValue commandN in commands)
                     {
@@ -96,7 +96,7 @@ namespace Creator
 
         private void OnClick_Add(object sender, EventArgs e)
         {
-            var goods = new App.Sheets.Translation.EventCommand();
+            var goods = new GameData.EventCommand();
             goods[Localization.StringTable.GetString221()] = new App.Sheets.Translation.IntParam(this.uiItem.SelectedIndex);
 
             if (this.uiDefault.Checked)

@@ -716,7 +716,7 @@ namespace Core
                         saveData.equipSlots[i] = titem;
                         Avatar.OnTick();
                         Avatar.SendUnitUpdate(2u, false);
-                        Avatar.Emit(PacketId.ItemEquipped, titem);
+                        Avatar.Emit(PacketId.ItemUsed, titem);
                         return;
                     }
                 }
@@ -1446,6 +1446,10 @@ namespace Core
             RoomContext.BroadcastCommand(Packet.PacketType.RoomPlayerUpdated, new RoomPlayerUpdated { player = BuildPlayerInfo(0u) }, null);
         }
 
+        public void dwu(uint flags) => SendPlayerInfo(flags);
+
+        public void dwu(bool forceUpdate) => SaveToDatabase(forceUpdate);
+
         /// <summary>
         /// プレイヤー情報をクライアントへ送ります
         /// </summary>
@@ -1474,10 +1478,14 @@ namespace Core
             return saveData.items.Find(x => (byDataID ? x.dataID : x.id) == key);
         }
 
+        public SkillData dwz(int dataID) => FindSkill(dataID);
+
         public SkillData FindSkill(int dataID)
         {
             return saveData.skills.Find(x => x.dataID == dataID);
         }
+
+        public void RunCommonEvent(int eventID, bool restart = false, SkillCastInfo castInfo = null) => StartCommonEvent(eventID, restart, castInfo);
 
         /// <summary>指定したコモンイベントを開始します</summary>
         public void StartCommonEvent(int eventID, bool restart = false, SkillCastInfo castInfo = null)
@@ -1561,6 +1569,8 @@ namespace Core
         {
             Client.SendNotice(text, arguments);
         }
+
+        public void dwt(int type, string text, params object[] arguments) => SendMessageWithArg(type, text, arguments);
 
         public void SendMessageWithArg(int type, string text, params object[] arguments)
         {
@@ -1658,7 +1668,7 @@ namespace Core
                 int index = storageData.items.FindIndex(x => x.id == 0L);
                 if (index < 0) return false;
                 Helpers.SetAtIfInRange(storageData.items, index, item);
-                SendPacketWithData(Packet.PacketType.PutStorage, new PutStorage.PutStorageResult { status = 0 });
+                SendPacketWithData(Packet.PacketType.PutStorageResult, new PutStorage.PutStorageResult { status = 0 });
                 storage.SaveAsync();
                 return true;
             }

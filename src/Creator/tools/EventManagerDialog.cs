@@ -2549,7 +2549,7 @@ namespace Creator
                                     HttpResponseMessage response = httpClient.PostAsync(apiurl, form).Result;
                                     var resultString = response.Content.ReadAsStringAsync().Result;
                                     var result = JsonParser.ToParams(resultString) as EventCommand;
-                                    if (result != null && result.HaveKey("result") && result["result"].AsInt >= 0)
+                                    if (result != null && result.HasKey("result") && result["result"].AsInt >= 0)
                                     {
                                         e2.Result = 0;
                                     }

@@ -23,7 +23,8 @@ namespace Dialogs {
 			Skills,
 			Animations,
 			Buffs,
-			Achievements
+			Achievements,
+			dgo = Characters, dgp = Jobs, dgq = Items, dgr = Monsters, dgs = Skills, dgt = Animations, dgu = Buffs, dgv = Achievements
 		}
 
 		private static ISheet exportSheet;
@@ -124,74 +125,74 @@ namespace Dialogs {
 
 			switch( type) {
 			case DataCategory.Characters: {
-				foreach( var character in project.kwr.characters) {
+				foreach( var character in project.ProjectData.characters) {
 					if( isImport == false) {
 						exportSheet.CreateRow( exportSheet.LastRowNum + 1);
 					}
-					exportCell( StringTable.GetString1998() + index, character, index++, project.kwr.characters.Count);
+					exportCell( StringTable.GetString1998() + index, character, index++, project.ProjectData.characters.Count);
 				}
 				break;
 			}
 			case DataCategory.Jobs: {
-				foreach( var job in project.kwr.jobs) {
+				foreach( var job in project.ProjectData.jobs) {
 					if( isImport == false) {
 						exportSheet.CreateRow( exportSheet.LastRowNum + 1);
 					}
-					exportCell( StringTable.GetString1999() + index, job, index++, project.kwr.jobs.Count);
+					exportCell( StringTable.GetString1999() + index, job, index++, project.ProjectData.jobs.Count);
 				}
 				break;
 			}
 			case DataCategory.Items: {
-				foreach( var item in project.kwr.items) {
+				foreach( var item in project.ProjectData.items) {
 					if( isImport == false) {
 						exportSheet.CreateRow( exportSheet.LastRowNum + 1);
 					}
-					exportCell( StringTable.GetString2000() + index, item, index++, project.kwr.items.Count);
+					exportCell( StringTable.GetString2000() + index, item, index++, project.ProjectData.items.Count);
 				}
 				break;
 			}
 			case DataCategory.Monsters: {
-				foreach( var monster in project.kwr.monsters) {
+				foreach( var monster in project.ProjectData.monsters) {
 					if( isImport == false) {
 						exportSheet.CreateRow( exportSheet.LastRowNum + 1);
 					}
-					exportCell( StringTable.GetString2001() + index, monster, index++, project.kwr.monsters.Count);
+					exportCell( StringTable.GetString2001() + index, monster, index++, project.ProjectData.monsters.Count);
 				}
 				break;
 			}
 			case DataCategory.Skills: {
-				foreach( var skill in project.kwr.skills) {
+				foreach( var skill in project.ProjectData.skills) {
 					if( isImport == false) {
 						exportSheet.CreateRow( exportSheet.LastRowNum + 1);
 					}
-					exportCell( StringTable.GetString2002() + index, skill, index++, project.kwr.skills.Count);
+					exportCell( StringTable.GetString2002() + index, skill, index++, project.ProjectData.skills.Count);
 				}
 				break;
 			}
 			case DataCategory.Animations: {
-				foreach( var animation in project.kwr.animations) {
+				foreach( var animation in project.ProjectData.animations) {
 					if( isImport == false) {
 						exportSheet.CreateRow( exportSheet.LastRowNum + 1);
 					}
-					exportCell( StringTable.GetString2003() + index, animation, index++, project.kwr.animations.Count);
+					exportCell( StringTable.GetString2003() + index, animation, index++, project.ProjectData.animations.Count);
 				}
 				break;
 			}
 			case DataCategory.Buffs: {
-				foreach( var buff in project.kwr.buffs) {
+				foreach( var buff in project.ProjectData.buffs) {
 					if( isImport == false) {
 						exportSheet.CreateRow( exportSheet.LastRowNum + 1);
 					}
-					exportCell( StringTable.GetString2004() + index, buff, index++, project.kwr.buffs.Count);
+					exportCell( StringTable.GetString2004() + index, buff, index++, project.ProjectData.buffs.Count);
 				}
 				break;
 			}
 			case DataCategory.Achievements: {
-				foreach( var collection in project.kwr.collection) {
+				foreach( var collection in project.ProjectData.collection) {
 					if( isImport == false) {
 						exportSheet.CreateRow( exportSheet.LastRowNum + 1);
 					}
-					exportCell( StringTable.GetString2006() + index, collection, index++, project.kwr.collection.Count);
+					exportCell( StringTable.GetString2006() + index, collection, index++, project.ProjectData.collection.Count);
 				}
 				break;
 			}

@@ -43,7 +43,7 @@ namespace Creator
 				MonsterContextMenu.MenuItems.Add(new MenuItem(StringTable.GetString2074(), new EventHandler(keys.InvokeCopyAction), Shortcut.CtrlC));
 				MonsterContextMenu.MenuItems.Add(new MenuItem(StringTable.GetString2075(), new EventHandler(keys.InvokePasteAction), Shortcut.CtrlV));
 				MonsterContextMenu.MenuItems.Add(new MenuItem(StringTable.GetString2076(), new EventHandler(keys.InvokeDeleteAction), Shortcut.Del));
-				MonsterList.SelectedIndexChanged += new EventHandler(keys.ItemContext.OnMonsterSelectionChanged);
+				MonsterList.SelectedIndexChanged += new EventHandler(keys.ItemContext.OnMonsterRefresh);
 				MonsterList.CreateEntity<GameMonster>();
 				MonsterList.EntryChanged += new EntityListControl.EntryChangedHandler(keys.ItemContext.OnMonsterPasted);
 				MonsterAddButton.Click += new EventHandler(keys.ItemContext.OnMonsterGotoRequested);

@@ -156,8 +156,8 @@ namespace Commons.Server.Scripts
         public ScriptServer(GameInstance room)
         {
             _room = room;
-            _room.AddEventListener(this);
-            _script = new Script(CoreModules.Preset_SoftSandbox, 3);
+            _room.AddListener(this);
+            _script = new Script(CoreModules.Preset_SoftSandbox);
             _script.Options.CheckThreadAccess = false;
             _script.Options.DebugPrint = (s => { Console.WriteLine(s); });
             _systemGlobals = _script.Globals.Keys.ToArray();
@@ -198,7 +198,7 @@ namespace Commons.Server.Scripts
         [MoonSharpHidden]
         public void Destroy()
         {
-            _room.RemoveEventListener(this);
+            _room.RemoveListener(this);
             _script?.Globals.Clear();
             _script = null;
         }
@@ -307,21 +307,21 @@ namespace Commons.Server.Scripts
             {
                 _scriptJobs.Enqueue(() =>
                 {
-                    onJoinPlayer.Call((e.target as RoomPlayer)?.ScriptPlayer);
+                    onJoinPlayer.Call((e.args as RoomPlayer)?.ScriptPlayer);
                 });
             }
             else if (e.type == PacketId.BEFORE_LEAVE_PLAYER)
             {
                 _scriptJobs.Enqueue(() =>
                 {
-                    var target = (e.target as RoomPlayer);
+                    var target = (e.args as RoomPlayer);
                     onLeavePlayer.Call(target?.ScriptPlayer);
                     target?.SaveToDatabase(true);
                 });
             }
             else if (e.type == PacketId.UNIT_DEAD)
             {
-                var realE = e.target as AttackEvent;
+                var realE = e.args as AttackEvent;
                 _scriptJobs.Enqueue(() =>
                 {
                     onUnitDead.Call(realE.target.ScriptUnit, realE.attacker?.ScriptUnit);
@@ -330,7 +330,7 @@ namespace Commons.Server.Scripts
             }
             else if (e.type == PacketId.UNIT_LEVEL_UP)
             {
-                var realE = e.target as Unit;
+                var realE = e.args as Unit;
                 _scriptJobs.Enqueue(() =>
                 {
                     onUnitLevelUp.Call(realE.ScriptUnit, (realE).GetLevel());
@@ -339,12 +339,12 @@ namespace Commons.Server.Scripts
             }
             else if (e.type == PacketId.REFRESH_STATS)
             {
-                var realE = e.target as Unit;
+                var realE = e.args as Unit;
                 onRefreshStats.Call(realE.ScriptUnit);
             }
             else if (e.type == PacketId.BUY_ITEM)
             {
-                var realE = e.target as BuyItemEvent;
+                var realE = e.args as BuyItemEvent;
                 _scriptJobs.Enqueue(() =>
                 {
                     onBuyItem.Call(realE.player.ScriptPlayer, realE.isCashStore, realE.shopItem);
@@ -352,7 +352,7 @@ namespace Commons.Server.Scripts
             }
             else if (e.type == PacketId.PET_LEVEL_UP)
             {
-                var realE = (e.target as Pet);
+                var realE = (e.args as Pet);
                 _scriptJobs.Enqueue(() =>
                 {
                     onPetUnitLevelUp.Call(realE.ScriptUnit, realE.data.level);
@@ -360,8 +360,8 @@ namespace Commons.Server.Scripts
             }
             else if (e.type == PacketId.ADD_ITEM)
             {
-                var unit = e.args[0] as PlayerCharacter;
-                var item = e.args[1] as Network.TItem;
+                var unit = (e.args as object[])[0] as PlayerCharacter;
+                var item = (e.args as object[])[1] as Network.TItem;
                 _scriptJobs.Enqueue(() =>
                 {
                     onAddItem.Call(unit.ScriptUnit, item);
@@ -369,8 +369,8 @@ namespace Commons.Server.Scripts
             }
             else if (e.type == PacketId.REMOVE_ITEM)
             {
-                var unit = e.args[0] as PlayerCharacter;
-                var item = e.args[1] as Network.TItem;
+                var unit = (e.args as object[])[0] as PlayerCharacter;
+                var item = (e.args as object[])[1] as Network.TItem;
                 _scriptJobs.Enqueue(() =>
                 {
                     onRemoveItem.Call(unit.ScriptUnit, item);
@@ -741,7 +741,7 @@ namespace Commons.Server.Scripts
 
         public ScriptParty CreateParty(string name = "", int maxPlayer = 4)
         {
-            return this._room.CreateParty(name, maxPlayer).scriptParty;
+            return this._room.CreateParty(name, maxPlayer).ScriptHandle;
         }
 
         public ScriptDropItem CreateDropItem(int dataID, int count, int level = 0)
@@ -864,7 +864,7 @@ namespace Commons.Server.Scripts
 
         public Network.TItem CreateItem(int dataID, int count)
         {
-            return new Network.TItem() { id = GameManager.NewGuid(), dataID = dataID, count = count };
+            return new Network.TItem() { id = GameManager.NextItemId(), dataID = dataID, count = count };
         }
 
         sealed class EventArgumentsBinder : SerializationBinder

@@ -54,7 +54,7 @@ namespace Creator
 
         private void EventCommandDialog_SpawnMonster_Load(object sender, EventArgs e)
         {
-            List<NameData<string>> list = Project.instance.selectedMap.getAllMapNamesAndIndexesUnmodifiable();
+            List<NameData<string>> list = Project.instance.selectedMap.GetEventNames();
             list.Insert(0, new NameData<string>(StringTable.CurrentMapText(), StringTable.GetString229(), new string[] { }));
             list.Insert(1, new NameData<string>(StringTable.NoMapText(), null, new string[] { }));
             ControlExtensions.FillComboBox<string>(map, list, false);
@@ -66,10 +66,10 @@ namespace Creator
 
         private void button3_Click(object sender, EventArgs e)
         {
-            var list = new EventTeleportDIalog().ShowAt(Project.instance.selectedMap.id,
+            var list = new EventTeleportDIalog().ShowAt(Project.instance.selectedMap.Id,
                 Helpers.GetArg<int>(currentCommand, StringTable.GetString252(), -1),
                 Helpers.GetArg<int>(currentCommand, StringTable.GetString253(), -1),
-                Project.instance.selectedMap.id);
+                Project.instance.selectedMap.Id);
             if (list != null) {
                 Helpers.SetArg<int>(currentCommand, StringTable.GetString252(), (int)list.Value.Value.X);
                 Helpers.SetArg<int>(currentCommand, StringTable.GetString253(), (int)list.Value.Value.Y);
@@ -112,10 +112,10 @@ namespace Creator
 
         private void button1_Click_1(object sender, EventArgs e)
         {
-            var list = new EventTeleportDIalog().ShowAt(Project.instance.selectedMap.id,
+            var list = new EventTeleportDIalog().ShowAt(Project.instance.selectedMap.Id,
                 Helpers.GetArg<int>(currentCommand, StringTable.AreaStartXKey(), -1),
                 Helpers.GetArg<int>(currentCommand, StringTable.AreaStartYKey(), -1),
-                Project.instance.selectedMap.id);
+                Project.instance.selectedMap.Id);
             if (list != null) {
                 Helpers.SetArg<int>(currentCommand, StringTable.AreaStartXKey(), (int)list.Value.Value.X);
                 Helpers.SetArg<int>(currentCommand, StringTable.AreaStartYKey(), (int)list.Value.Value.Y);
@@ -125,10 +125,10 @@ namespace Creator
 
         private void button2_Click(object sender, EventArgs e)
         {
-            var list = new EventTeleportDIalog().ShowAt(Project.instance.selectedMap.id,
+            var list = new EventTeleportDIalog().ShowAt(Project.instance.selectedMap.Id,
                 Helpers.GetArg<int>(currentCommand, StringTable.AreaEndXKey(), -1),
                 Helpers.GetArg<int>(currentCommand, StringTable.AreaEndYKey(), -1),
-                Project.instance.selectedMap.id);
+                Project.instance.selectedMap.Id);
             if (list != null) {
                 Helpers.SetArg<int>(currentCommand, StringTable.AreaEndXKey(), (int)list.Value.Value.X);
                 Helpers.SetArg<int>(currentCommand, StringTable.AreaEndYKey(), (int)list.Value.Value.Y);

@@ -63,6 +63,10 @@ namespace Dialogs
 		}
 
 
+        public void kzl(EditAction change) { Push(change); }
+        public void kzl() { Undo(); }
+        public void kzm() { Redo(); }
+
         public void Undo()
         {
             if (EditorState.isTileLayer)

@@ -46,7 +46,17 @@ namespace Game
             Friendly,
             Hostile,
             Summon,
-            None = -1
+            None = -1,
+            Player = Neutral,
+            NPC = Friendly,
+            Npc = Friendly,
+            Event = Friendly,
+            EVENT = Friendly,
+            ON_VEHICLE = Friendly,
+            Monster = Hostile,
+            Pet = Summon,
+            Projectile = Summon,
+            Any = None
         }
 
         private static readonly object idLock = new object[0];
@@ -289,7 +299,7 @@ namespace Game
 
         public Unit(UnitKind kind, GameInstance context)
         {
-            Subscribe(this);
+            AddListener(this);
 
             ScriptUnit = CreateScriptUnit(context);
 
@@ -1407,11 +1417,11 @@ namespace Game
                 }
                 else if (traitType == StringTable.GetString555())
                 {
-                    (unit as PlayerCharacter)?.session.AddItem(Helpers.GetArg(trait, StringTable.GetString574(), 0), 1, true, true);
+                    (unit as PlayerCharacter)?.session.LearnSkill(Helpers.GetArg(trait, StringTable.GetString574(), 0), 1, true, true);
                 }
                 else if (traitType == StringTable.GetString556())
                 {
-                    (unit as PlayerCharacter)?.session.RunCommonEvent(Helpers.GetArg(trait, StringTable.GetString575(), 0), true);
+                    (unit as PlayerCharacter)?.session.ForgetSkill(Helpers.GetArg(trait, StringTable.GetString575(), 0), true);
                 }
                 else if (traitType == StringTable.GetString1565())
                 {

@@ -250,6 +250,8 @@ namespace Creator
 		private EntityListControl listSelectorB;
 		private EntityListControl ItemList;
 		private EntityListControl listSelectorD;
+		private EntityListControl skillListSelector => listSelectorD;
+		private EntityListControl SkillList => listSelectorD;
 		private EntityListControl animationList;
 		private EntityListControl commonEventList;
 		private EntityListControl JobList;

@@ -59,7 +59,7 @@ namespace Creator {
         ControlExtensions.FillComboBox(EventCombo, _temp, false);
       }
       else if (Project.instance.selectedMap != null) {
-        List<NameData<string>> _temp = Project.instance.selectedMap.GetCommonEventNameData();
+        List<NameData<string>> _temp = Project.instance.selectedMap.GetEventNames();
 
         _temp.Insert(0, new NameData<string>(StringTable.GetString999(), null));
         ControlExtensions.FillComboBox(EventCombo, _temp, false);

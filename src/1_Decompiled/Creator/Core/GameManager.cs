@@ -54,7 +54,7 @@ namespace Core
 				try
 				{
 					this.UpdatePlayers(1f);
-					GameRoom.singleRoom?.euf(1f);
+					GameRoom.singleRoom?.Update(1f);
 					Thread.Sleep(1000);
 				}
 				catch (Exception e)
@@ -192,6 +192,10 @@ namespace Core
 				count = count
 			};
 		}
+
+		public static long erq() => NextItemId();
+
+		public static long GenerateItemId() => NextItemId();
 
 		public static long NextItemId()
 		{

@@ -56,7 +56,7 @@ namespace Creator
             // 
             resources.ApplyResources(this.rb_actor_literal, "rb_actor_literal");
             this.rb_actor_literal.Name = "rb_actor_literal";
-            this.rb_actor_literal.Tag = "SSL_LITERAL";
+            this.rb_actor_literal.Tag = "type=0";
             this.rb_actor_literal.UseVisualStyleBackColor = true;
             // 
             // useNumericUpDown
@@ -68,7 +68,7 @@ namespace Creator
             0,
             0});
             this.useNumericUpDown.Name = "useNumericUpDown";
-            this.useNumericUpDown.Tag = "useNumericUpDown";
+            this.useNumericUpDown.Tag = "txtLevel";
             this.useNumericUpDown.Value = new decimal(new int[] {
             1,
             0,
@@ -79,7 +79,7 @@ namespace Creator
             // 
             resources.ApplyResources(this.rb_actor_variable, "rb_actor_variable");
             this.rb_actor_variable.Name = "rb_actor_variable";
-            this.rb_actor_variable.Tag = "SSL_VAR";
+            this.rb_actor_variable.Tag = "type=1";
             this.rb_actor_variable.UseVisualStyleBackColor = true;
             // 
             // rb_actor_random
@@ -88,7 +88,7 @@ namespace Creator
             this.rb_actor_random.Checked = true;
             this.rb_actor_random.Name = "rb_actor_random";
             this.rb_actor_random.TabStop = true;
-            this.rb_actor_random.Tag = "SSL_RANDOM";
+            this.rb_actor_random.Tag = "type=2";
             this.rb_actor_random.UseVisualStyleBackColor = true;
             // 
             // groupBox2
@@ -117,7 +117,7 @@ namespace Creator
             0,
             0});
             this.maxNumericUpDown.Name = "maxNumericUpDown";
-            this.maxNumericUpDown.Tag = "maxNumericUpDown";
+            this.maxNumericUpDown.Tag = "skillRangeEnd";
             this.maxNumericUpDown.ValueChanged += new System.EventHandler(this.maxNumericUpDown_ValueChanged);
             // 
             // minNumericUpDown
@@ -129,7 +129,7 @@ namespace Creator
             0,
             0});
             this.minNumericUpDown.Name = "minNumericUpDown";
-            this.minNumericUpDown.Tag = "minNumericUpDown";
+            this.minNumericUpDown.Tag = "skillRangeStart";
             this.minNumericUpDown.ValueChanged += new System.EventHandler(this.minNumericUpDown_ValueChanged);
             // 
             // comboBox1
@@ -138,13 +138,13 @@ namespace Creator
             this.comboBox1.FormattingEnabled = true;
             resources.ApplyResources(this.comboBox1, "comboBox1");
             this.comboBox1.Name = "comboBox1";
-            this.comboBox1.Tag = "comboBox1";
+            this.comboBox1.Tag = "skillID";
             // 
             // rb_actor_var
             // 
             resources.ApplyResources(this.rb_actor_var, "rb_actor_var");
             this.rb_actor_var.Name = "rb_actor_var";
-            this.rb_actor_var.Tag = "SSL_ACTOR_VAR";
+            this.rb_actor_var.Tag = "targetType=1";
             this.rb_actor_var.UseVisualStyleBackColor = true;
             // 
             // rb_name_actor
@@ -153,7 +153,7 @@ namespace Creator
             this.rb_name_actor.Checked = true;
             this.rb_name_actor.Name = "rb_name_actor";
             this.rb_name_actor.TabStop = true;
-            this.rb_name_actor.Tag = "SSL_NAME";
+            this.rb_name_actor.Tag = "targetType=0";
             this.rb_name_actor.UseVisualStyleBackColor = true;
             // 
             // button1

@@ -17,6 +17,7 @@ namespace Creator
 
         void EventCommandDialog_SetSkillLevel_Load(object sender, EventArgs e)
         {
+            this.InitializeSkillData();
             ControlExtensions.LoadControlValues(this, editedCommand, null);
             this.Refresh();
         }

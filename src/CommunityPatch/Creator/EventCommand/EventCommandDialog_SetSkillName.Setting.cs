@@ -51,21 +51,21 @@ namespace AutoSave
             this.rb_actor.Checked = true;
             this.rb_actor.Name = "rb_actor";
             this.rb_actor.TabStop = true;
-            this.rb_actor.Tag = "SNV_ACTOR";
+            this.rb_actor.Tag = "state=1";
             this.rb_actor.UseVisualStyleBackColor = true;
             // 
             // rb_leader
             // 
             resources.ApplyResources(this.rb_leader, "rb_leader");
             this.rb_leader.Name = "rb_leader";
-            this.rb_leader.Tag = "SNV_LEADER";
+            this.rb_leader.Tag = "state=2";
             this.rb_leader.UseVisualStyleBackColor = true;
             // 
             // rb_name_leader
             // 
             resources.ApplyResources(this.rb_name_leader, "rb_name_leader");
             this.rb_name_leader.Name = "rb_name_leader";
-            this.rb_name_leader.Tag = "SNV_NAME_LEADER";
+            this.rb_name_leader.Tag = "state=3";
             this.rb_name_leader.UseVisualStyleBackColor = true;
             // 
             // bt_random
@@ -97,7 +97,7 @@ namespace AutoSave
             resources.ApplyResources(this.boolButtonPair1, "boolButtonPair1");
             this.boolButtonPair1.GroupName = "rbGroup";
             this.boolButtonPair1.Name = "boolButtonPair1";
-            this.boolButtonPair1.Tag = "SNV_BOOL";
+            this.boolButtonPair1.Tag = "scoreType=2";
             this.boolButtonPair1.UseVisualStyleBackColor = true;
             // 
             // rb_var
@@ -105,7 +105,7 @@ namespace AutoSave
             resources.ApplyResources(this.rb_var, "rb_var");
             this.rb_var.GroupName = "rbGroup";
             this.rb_var.Name = "rb_var";
-            this.rb_var.Tag = "SNV_VAR";
+            this.rb_var.Tag = "scoreType=1";
             this.rb_var.UseVisualStyleBackColor = true;
             // 
             // rb_set_name
@@ -113,7 +113,7 @@ namespace AutoSave
             resources.ApplyResources(this.rb_set_name, "rb_set_name");
             this.rb_set_name.GroupName = "rbGroup";
             this.rb_set_name.Name = "rb_set_name";
-            this.rb_set_name.Tag = "SNV_LITERAL";
+            this.rb_set_name.Tag = "scoreType=0";
             this.rb_set_name.UseVisualStyleBackColor = true;
             // 
             // cb_items
@@ -122,7 +122,7 @@ namespace AutoSave
             this.cb_items.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cb_items.FormattingEnabled = true;
             this.cb_items.Name = "cb_items";
-            this.cb_items.Tag = "cb_items";
+            this.cb_items.Tag = "playerItemID";
             // 
             // cb_mode
             // 
@@ -134,7 +134,7 @@ namespace AutoSave
             resources.GetString("cb_mode.Items1"),
             resources.GetString("cb_mode.Items2")});
             this.cb_mode.Name = "cb_mode";
-            this.cb_mode.Tag = "SNV_MODE";
+            this.cb_mode.Tag = "playerStat=#value";
             // 
             // cb_var
             // 
@@ -142,7 +142,7 @@ namespace AutoSave
             this.cb_var.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cb_var.FormattingEnabled = true;
             this.cb_var.Name = "cb_var";
-            this.cb_var.Tag = "cb_var";
+            this.cb_var.Tag = "varID";
             // 
             // EventCommandDialog_SelectVariableItem
             // 

@@ -276,7 +276,7 @@ namespace Creator
             0,
             0});
             this.numericUpDown_Min.Name = "numericUpDown_Min";
-            this.numericUpDown_Min.Tag = "F_6";
+            this.numericUpDown_Min.Tag = "variableRangeStart";
             this.numericUpDown_Min.ValueChanged += new System.EventHandler(this.numericUpDown_Max_ValueChanged);
             // 
             // numericUpDown_Max
@@ -288,7 +288,7 @@ namespace Creator
             0,
             0});
             this.numericUpDown_Max.Name = "numericUpDown_Max";
-            this.numericUpDown_Max.Tag = "F_7";
+            this.numericUpDown_Max.Tag = "variableRangeEnd";
             this.numericUpDown_Max.ValueChanged += new System.EventHandler(this.numericUpDown_Min_ValueChanged);
             // 
             // comboBox_Variable
@@ -297,13 +297,13 @@ namespace Creator
             this.comboBox_Variable.FormattingEnabled = true;
             resources.ApplyResources(this.comboBox_Variable, "comboBox_Variable");
             this.comboBox_Variable.Name = "comboBox_Variable";
-            this.comboBox_Variable.Tag = "F_5";
+            this.comboBox_Variable.Tag = "variableID";
             // 
             // radioButton_Input
             // 
             resources.ApplyResources(this.radioButton_Input, "radioButton_Input");
             this.radioButton_Input.Name = "radioButton_Input";
-            this.radioButton_Input.Tag = "F_4_0";
+            this.radioButton_Input.Tag = "targetType=1";
             this.radioButton_Input.UseVisualStyleBackColor = true;
             this.radioButton_Input.CheckedChanged += new System.EventHandler(this.radioButton_Input_CheckedChanged);
             // 
@@ -313,7 +313,7 @@ namespace Creator
             this.radioButton_MultipleChoice.Checked = true;
             this.radioButton_MultipleChoice.Name = "radioButton_MultipleChoice";
             this.radioButton_MultipleChoice.TabStop = true;
-            this.radioButton_MultipleChoice.Tag = "F_4_1";
+            this.radioButton_MultipleChoice.Tag = "targetType=0";
             this.radioButton_MultipleChoice.UseVisualStyleBackColor = true;
             this.radioButton_MultipleChoice.CheckedChanged += new System.EventHandler(this.radioButton_MultipleChoice_CheckedChanged);
             // 
@@ -344,7 +344,7 @@ namespace Creator
             this.radioButton_Not.Checked = true;
             this.radioButton_Not.Name = "radioButton_Not";
             this.radioButton_Not.TabStop = true;
-            this.radioButton_Not.Tag = "F_14";
+            this.radioButton_Not.Tag = "controlType=3";
             this.radioButton_Not.UseVisualStyleBackColor = true;
             this.radioButton_Not.CheckedChanged += new System.EventHandler(this.radioButton5_CheckedChanged);
             // 
@@ -362,7 +362,7 @@ namespace Creator
             0,
             0});
             this.numericUpDown_NotEqual.Name = "numericUpDown_NotEqual";
-            this.numericUpDown_NotEqual.Tag = "F_16";
+            this.numericUpDown_NotEqual.Tag = "controlReplaceOption";
             // 
             // label_Max
             // 
@@ -378,7 +378,7 @@ namespace Creator
             0,
             0});
             this.numericUpDown_Equal.Name = "numericUpDown_Equal";
-            this.numericUpDown_Equal.Tag = "F_15";
+            this.numericUpDown_Equal.Tag = "controlRemoveOption";
             // 
             // radioButton_Less
             // 
@@ -386,7 +386,7 @@ namespace Creator
             this.radioButton_Less.Checked = true;
             this.radioButton_Less.Name = "radioButton_Less";
             this.radioButton_Less.TabStop = true;
-            this.radioButton_Less.Tag = "F_18";
+            this.radioButton_Less.Tag = "controlType=2";
             this.radioButton_Less.UseVisualStyleBackColor = true;
             this.radioButton_Less.CheckedChanged += new System.EventHandler(this.radioButton_GreaterEqual_CheckedChanged);
             // 
@@ -396,7 +396,7 @@ namespace Creator
             this.radioButton_Greater.Checked = true;
             this.radioButton_Greater.Name = "radioButton_Greater";
             this.radioButton_Greater.TabStop = true;
-            this.radioButton_Greater.Tag = "F_17";
+            this.radioButton_Greater.Tag = "controlType=1";
             this.radioButton_Greater.UseVisualStyleBackColor = true;
             this.radioButton_Greater.CheckedChanged += new System.EventHandler(this.radioButton_NotEqual_CheckedChanged);
             // 
@@ -414,7 +414,7 @@ namespace Creator
             0,
             0});
             this.numericUpDown_Greater.Name = "numericUpDown_Greater";
-            this.numericUpDown_Greater.Tag = "F_19";
+            this.numericUpDown_Greater.Tag = "controlAddOption";
             this.numericUpDown_Greater.Value = new decimal(new int[] {
             1,
             0,
@@ -425,7 +425,7 @@ namespace Creator
             // 
             resources.ApplyResources(this.radioButton_LessEqual, "radioButton_LessEqual");
             this.radioButton_LessEqual.Name = "radioButton_LessEqual";
-            this.radioButton_LessEqual.Tag = "F_20";
+            this.radioButton_LessEqual.Tag = "controlType=0";
             this.radioButton_LessEqual.UseVisualStyleBackColor = true;
             this.radioButton_LessEqual.CheckedChanged += new System.EventHandler(this.radioButton_If_CheckedChanged);
             // 

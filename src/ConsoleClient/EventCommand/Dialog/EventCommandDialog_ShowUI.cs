@@ -89,14 +89,14 @@ namespace Creator
             this.radioButton_ShowHide.Checked = true;
             this.radioButton_ShowHide.Name = "radioButton_ShowHide";
             this.radioButton_ShowHide.TabStop = true;
-            this.radioButton_ShowHide.Tag = "F_4_0";
+            this.radioButton_ShowHide.Tag = "state=0";
             this.radioButton_ShowHide.UseVisualStyleBackColor = true;
             // 
             // radioButton_ModalHide
             // 
             resources.ApplyResources(this.radioButton_ModalHide, "radioButton_ModalHide");
             this.radioButton_ModalHide.Name = "radioButton_ModalHide";
-            this.radioButton_ModalHide.Tag = "F_4_1";
+            this.radioButton_ModalHide.Tag = "state=1";
             this.radioButton_ModalHide.UseVisualStyleBackColor = true;
             // 
             // EventCommandDialog_ShowUI

@@ -180,7 +180,7 @@ namespace Creator
             // 
             metadata.ApplyResources(this.specific, "specific");
             this.specific.Name = "specific";
-            this.specific.Tag = "";
+            this.specific.Tag = "pictureID";
             // 
             // label2
             // 
@@ -200,7 +200,7 @@ namespace Creator
             metadata.ApplyResources(this.lock_not, "lock_not");
             this.lock_not.Name = "lock_not";
             this.lock_not.TabStop = true;
-            this.lock_not.Tag = "0";
+            this.lock_not.Tag = "lock=0";
             this.lock_not.UseVisualStyleBackColor = true;
             // 
             // lock_yes
@@ -209,7 +209,7 @@ namespace Creator
             this.lock_yes.Checked = true;
             this.lock_yes.Name = "lock_yes";
             this.lock_yes.TabStop = true;
-            this.lock_yes.Tag = "1";
+            this.lock_yes.Tag = "lock=1";
             this.lock_yes.UseVisualStyleBackColor = true;
             // 
             // origintype_each
@@ -218,7 +218,7 @@ namespace Creator
             this.origintype_each.Checked = true;
             this.origintype_each.Name = "origintype_each";
             this.origintype_each.TabStop = true;
-            this.origintype_each.Tag = "2";
+            this.origintype_each.Tag = "type=0";
             this.origintype_each.UseVisualStyleBackColor = true;
             this.origintype_each.CheckedChanged += new System.EventHandler(this.OnTypeChanged);
             // 
@@ -227,7 +227,7 @@ namespace Creator
             metadata.ApplyResources(this.origintype_fix, "origintype_fix");
             this.origintype_fix.Name = "origintype_fix";
             this.origintype_fix.TabStop = true;
-            this.origintype_fix.Tag = "1";
+            this.origintype_fix.Tag = "type=1";
             this.origintype_fix.UseVisualStyleBackColor = true;
             this.origintype_fix.CheckedChanged += new System.EventHandler(this.OnTypeChanged_old);
             // 
@@ -245,7 +245,7 @@ namespace Creator
             0,
             -2147483648});
             this.originY.Name = "originY";
-            this.originY.Tag = "originY";
+            this.originY.Tag = "y";
             // 
             // label3
             // 
@@ -266,7 +266,7 @@ namespace Creator
             0,
             -2147483648});
             this.originX.Name = "originX";
-            this.originX.Tag = "originX";
+            this.originX.Tag = "x";
             // 
             // label4
             // 
@@ -421,7 +421,7 @@ namespace Creator
             this.originX_varsp.FormattingEnabled = true;
             metadata.ApplyResources(this.originX_varsp, "originX_varsp");
             this.originX_varsp.Name = "originX_varsp";
-            this.originX_varsp.Tag = "originX_varsp";
+            this.originX_varsp.Tag = "xVarID";
             // 
             // originY_varsp
             // 
@@ -429,7 +429,7 @@ namespace Creator
             this.originY_varsp.FormattingEnabled = true;
             metadata.ApplyResources(this.originY_varsp, "originY_varsp");
             this.originY_varsp.Name = "originY_varsp";
-            this.originY_varsp.Tag = "originY_varsp";
+            this.originY_varsp.Tag = "yVarID";
             // 
             // EventCommandDialog_MovePicture
             // 

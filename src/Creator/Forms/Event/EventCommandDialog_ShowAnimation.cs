@@ -54,7 +54,7 @@ namespace Creator
 
             animation.SelectedIndex = Helpers.GetArg<int>(editedCommand, StringTable.GetString625(), 0);
 
-            var list = Project.instance.selectedMap.GetSpriteNameDataList();
+            var list = Project.instance.selectedMap.GetEventNames();
 
             list.Insert(0, new NameData<string>(StringTable.GetString999(), null));
             ControlExtensions.FillComboBox(specific, list, false);

@@ -112,11 +112,11 @@ namespace Game.Pets
 		{
 			PointF? position = null;
 
-			int mode = Helpers.GetArg( command, "Position Config", 0 );
+			int mode = Helpers.GetArg( command, "positionType", 0 );
 
 			if( mode == 0 )
 			{
-				Actions.MapEvent mapEvent = map.FindEvent( Helpers.GetArg( command, "Map", null as string ) );
+				Actions.MapEvent mapEvent = map.FindEvent( Helpers.GetArg( command, "targetID", null as string ) );
 
 				if( mapEvent != null )
 				{
@@ -125,17 +125,17 @@ namespace Game.Pets
 			}
 			else if( mode == 1 )
 			{
-				int x = Helpers.GetArg( command, "X", 0 );
-				int y = Helpers.GetArg( command, "Y", 0 );
+				int x = Helpers.GetArg( command, "posX", 0 );
+				int y = Helpers.GetArg( command, "posY", 0 );
 
 				position = new PointF( (float)x* 32 + 16, (float)-y* 32 - 31.9f );
 			}
 			else if( mode == 2 )
 			{
-				int startX = Helpers.GetArg( command, "sX", 0 );
-				int startY = Helpers.GetArg( command, "sY", 0 );
-				int endX = Helpers.GetArg( command, "eX", 0 );
-				int endY = Helpers.GetArg( command, "eY", 0 );
+				int startX = Helpers.GetArg( command, "startX", 0 );
+				int startY = Helpers.GetArg( command, "startY", 0 );
+				int endX = Helpers.GetArg( command, "endX", 0 );
+				int endY = Helpers.GetArg( command, "endY", 0 );
 
 				List<int> candidates = new List<int>( );
 				for( int row = startY; row < endY; ++row )

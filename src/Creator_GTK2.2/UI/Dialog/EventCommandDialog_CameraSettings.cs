@@ -37,7 +37,7 @@ namespace Creator
 
         void OnLoad(object sender, System.EventArgs e)
         {
-            var data = Project.instance.selectedMap.GetVariablesNameList();
+            var data = Project.instance.selectedMap.GetEventNames();
             if (data.Count > 0)
             {
                 ControlExtensions.FillComboBox(focusTarget, data, false);

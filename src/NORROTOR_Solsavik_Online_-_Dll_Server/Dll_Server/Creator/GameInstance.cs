@@ -28,6 +28,9 @@ using Dialogs;
 using MapEvent = Actions.MapEvent;
 using Party2 = Core.Party2;
 using TScript = network.TScript;
+using JoinRoom = network.JoinRoom;
+using PlayerJoined = network.PlayerJoined;
+using PlayerLeft = network.PlayerLeft;
 
 namespace Game
 {

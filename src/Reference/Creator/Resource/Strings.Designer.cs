@@ -2577,5 +2577,113 @@ namespace Creator.Properties {
                 return ResourceManager.GetString("WorldVariable", resourceCulture);
             }
         }
+        
+        public static string SelectBGM {
+            get {
+                return ResourceManager.GetString("SelectBGM", resourceCulture);
+            }
+        }
+        
+        public static string SelectBGS {
+            get {
+                return ResourceManager.GetString("SelectBGS", resourceCulture);
+            }
+        }
+        
+        public static string BlankTemplateTitle {
+            get {
+                return ResourceManager.GetString("BlankTemplateTitle", resourceCulture);
+            }
+        }
+        
+        public static string BlankTemplateDescription {
+            get {
+                return ResourceManager.GetString("BlankTemplateDescription", resourceCulture);
+            }
+        }
+        
+        public static string InnTemplateTitle {
+            get {
+                return ResourceManager.GetString("InnTemplateTitle", resourceCulture);
+            }
+        }
+        
+        public static string InnTemplateDescription {
+            get {
+                return ResourceManager.GetString("InnTemplateDescription", resourceCulture);
+            }
+        }
+        
+        public static string QuickStartTemplateTitle {
+            get {
+                return ResourceManager.GetString("QuickStartTemplateTitle", resourceCulture);
+            }
+        }
+        
+        public static string QuickStartTemplateDescription {
+            get {
+                return ResourceManager.GetString("QuickStartTemplateDescription", resourceCulture);
+            }
+        }
+        
+        public static string ClassicEngineTemplateTitle {
+            get {
+                return ResourceManager.GetString("ClassicEngineTemplateTitle", resourceCulture);
+            }
+        }
+        
+        public static string ClassicEngineTemplateDescription {
+            get {
+                return ResourceManager.GetString("ClassicEngineTemplateDescription", resourceCulture);
+            }
+        }
+        
+        public static string FusionEngineTemplateTitle {
+            get {
+                return ResourceManager.GetString("FusionEngineTemplateTitle", resourceCulture);
+            }
+        }
+        
+        public static string FusionEngineTemplateDescription {
+            get {
+                return ResourceManager.GetString("FusionEngineTemplateDescription", resourceCulture);
+            }
+        }
+        
+        public static string FullGameTutorialTemplateTitle {
+            get {
+                return ResourceManager.GetString("FullGameTutorialTemplateTitle", resourceCulture);
+            }
+        }
+        
+        public static string FullGameTutorialTemplateDescription {
+            get {
+                return ResourceManager.GetString("FullGameTutorialTemplateDescription", resourceCulture);
+            }
+        }
+        
+        public static string OpenSourceTemplateTitle {
+            get {
+                return ResourceManager.GetString("OpenSourceTemplateTitle", resourceCulture);
+            }
+        }
+        
+        public static string Create_Project {
+            get {
+                return ResourceManager.GetString("Create_Project", resourceCulture);
+            }
+        }
+        
+        public static string MyAwesomeGame {
+            get {
+                return ResourceManager.GetString("MyAwesomeGame", resourceCulture);
+            }
+        }
+        
+        public static string Pause {
+            get {
+                return ResourceManager.GetString("Pause", resourceCulture);
+            }
+        }
     }
 }

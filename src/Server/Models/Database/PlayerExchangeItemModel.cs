@@ -146,13 +146,13 @@ namespace Commons.Server.Models
             DynamicParameters p = new DynamicParameters();
             p.Add("@item_data_id", item_data_id);
             return DbConnectionManager.GetInstance().Execute(db =>
-                db.Query<PlayerExchangeItemModel>("SELECT * FROM player_exchange_items WHERE item_data_id = @item_data_id AND created_at > DATE_ADD(NOW(), INTERVAL -30 DAY) AND sub_state = 1", p));
+                db.Query<PlayerExchangeItemModel>("SELECT * FROM player_exchange_items WHERE item_data_id = @item_data_id AND created_at > datetime('now', 'localtime', '-30 days') AND sub_state = 1", p));
         }
 
         public static IEnumerable<PlayerExchangeItemModel> GetExpiredItems()
         {
             return DbConnectionManager.GetInstance().Execute(db =>
-                db.Query<PlayerExchangeItemModel>("SELECT * FROM player_exchange_items WHERE state >= 0 AND sub_state = 0 AND until_at < NOW()"));
+                db.Query<PlayerExchangeItemModel>("SELECT * FROM player_exchange_items WHERE state >= 0 AND sub_state = 0 AND until_at < datetime('now', 'localtime')"));
         }
 
         public static int GetItemCount(long item_data_id)
@@ -217,7 +217,7 @@ namespace Commons.Server.Models
                     titem = Serializer.Deserialize<TItem>(ms);
                 }
                 if (titem != null)
-                    titem.id = GameManager.IssueObjectId();
+                    titem.id = GameManager.NextItemId();
             }
             catch
             {
@@ -230,7 +230,7 @@ namespace Commons.Server.Models
         {
             DbConnectionManager.GetInstance().Execute(db =>
                 db.Execute("INSERT INTO player_exchange_items(player_id, item_id, item_data_id, item_category, item_order, item_grade, item_level, data, price, settlement_amount, state, sub_state, until_at, updated_at, created_at, delete_type) " +
-                "VALUES(@player_id, @item_id, @item_data_id, @item_category, @item_order, @item_grade, @item_level, @data, @price, @settlement_amount, 0, @sub_state, @until_at, NOW(), NOW(), -1)", this)
+                "VALUES(@player_id, @item_id, @item_data_id, @item_category, @item_order, @item_grade, @item_level, @data, @price, @settlement_amount, 0, @sub_state, @until_at, datetime('now', 'localtime'), datetime('now', 'localtime'), -1)", this)
             );
         }
     }

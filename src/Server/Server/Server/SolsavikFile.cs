@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.IO;
+using Utility = GameData.Helpers;
 
 namespace Commons.Server
 {

@@ -14,6 +14,7 @@ using GameMessages;
 using Localization;
 using log4net;
 using ProtoBuf;
+using DropItemAdded = network.DropItemAdded;
 
 namespace Game
 {
@@ -367,6 +368,8 @@ namespace Game
             return allUnits.FirstOrDefault(unit => unit.Id == unitId);
         }
 
+        public Unit eev(long unitId) => FindUnit(unitId);
+
         public PlayerCharacter FindPlayer(long playerId)
         {
             return players.FirstOrDefault(player => player.Id == playerId);
@@ -488,7 +491,7 @@ namespace Game
                 {
                     if (unit != excluded && !unit.IsDead && (unit.teamTag & excludedTeams) == 0u)
                     {
-                        if (unit.Kind != Unit.UnitKind.Npc || unit.teamTag != 0u)
+                        if (unit.Kind != Unit.UnitKind.Monster || unit.teamTag != 0u)
                         {
                             if (unit.Kind != Unit.UnitKind.Event && unit.Kind != Unit.UnitKind.Projectile && Helpers.DistanceSquared(unit.Position, position) < range)
                             {

@@ -37,8 +37,8 @@ public class PlayerCharacter : Unit
 
     private GameCharacter characterData;
     public readonly RoomPlayer session;
-    private readonly BuffCollection<EventRunner> eventRunners;
-    private readonly BuffCollection<EventRunner> permanentEventRunners;
+    private readonly BuffCollection<EventRunner> eventRunners = new BuffCollection<EventRunner>();
+    private readonly BuffCollection<EventRunner> permanentEventRunners = new BuffCollection<EventRunner>();
     private int characterIndex;
     private Pet pet;
 
@@ -301,7 +301,7 @@ public class PlayerCharacter : Unit
 
         if (session.trade != null)
         {
-            session.trade.epz();
+            session.trade.SendTradeState();
         }
     }
 
@@ -329,7 +329,7 @@ public class PlayerCharacter : Unit
 
         if (session.trade != null)
         {
-            session.trade.eqa();
+            session.trade.CancelTrade();
         }
         base.DetachFromField(map);
     }
@@ -1488,7 +1488,7 @@ public class PlayerCharacter : Unit
                         editParty = session.RoomContext.CreateParty(StringTable.GetString34(), 4);
                     }
 
-                    editParty.name = Helpers.SanitizeText(request.party.name).Trim();
+                    editParty.name = Helpers.SanitizeText(request.party.Name).Trim();
                     editParty.maxPlayers = Math.Max(1, Math.Min(4, request.party.maxPlayers));
                     editParty.secret = request.party.secret;
 

@@ -37,7 +37,7 @@ namespace Creator
             {
                 return;
             }
-            dest.time = flag.isTime ? src.time : dest.time;
+            dest.Time = flag.isTime ? src.time : dest.Time;
             dest.actionName = flag.isActionName ? src.actionName : dest.actionName;
             dest.soundID = flag.isPlaySE ? src.playSE : dest.soundID;
             dest.startColor = flag.isStartColor ? ((dest.startColor & 0xFF000000u) | (src.GetStartColor() & 0xFFFFFFu)) : dest.startColor;
@@ -86,7 +86,7 @@ namespace Creator
             CharacterHandlers handlers = new CharacterHandlers();
             handlers.owner = this;
             isLoading = true;
-            GameCharacter character = ControlExtensions.FillListBox<GameCharacter>(characterList, projectData.characters.Select(item => new NameData<GameCharacter>(item)), null, true);
+            GameCharacter character = ControlExtensions.FillListBox<GameCharacter>(characterList, projectData.characters.Select(item => new NameData<GameCharacter>(item.name, item)), null, true);
             handlers.selectedCharacter = character;
             if (setup)
             {
@@ -154,7 +154,7 @@ namespace Creator
         {
             isLoading = true;
             CommonEvent commonEvent = null;
-            commonEvent = ControlExtensions.FillListBox<CommonEvent>(commonEventList, projectData.commonEvents.Select(item => new NameData<CommonEvent>(item)), null, true);
+            commonEvent = ControlExtensions.FillListBox<CommonEvent>(commonEventList, projectData.commonEvents.Select(item => new NameData<CommonEvent>(item.name, item)), null, true);
             if (setup)
             {
                 modeSelector.PopulateAs<int>();
@@ -194,7 +194,7 @@ namespace Creator
                 List<string> playerNames = PlayerSelectDialog.BuildLabels(commonEvent.targetPlayerSelector);
                 buttonAg.Text = playerNames.Count == 0 ? StringTable.mzg() : string.Join(StringTable.mzf(), playerNames);
             }
-            ControlExtensions.FillComboBox<GameVariable>(subModeCombo, projectData.variables.Select(item => new NameData<GameVariable>(item)), true);
+            ControlExtensions.FillComboBox<GameVariable>(subModeCombo, projectData.variables.Select(item => new NameData<GameVariable>(item.name, item)), true);
             subModeCombo.Enabled = commonEvent != null ? commonEvent.startCondition == 1 : false;
             subModeCombo.DataBindings.Clear();
             if (commonEvent != null)
@@ -354,7 +354,7 @@ namespace Creator
         public void HandleEvent(GameEvent gameEvent)
         {
             GameProject current = Project.instance.ProjectData;
-            if (gameEvent.packetId == PacketId.VariableWasChanged)
+            if (gameEvent.Type == PacketId.VariableWasChanged)
             {
                 if (current.variables != null)
                 {

@@ -211,7 +211,7 @@ namespace Game
                 Animation animation = Helpers.GetAtOrDefault<Animation>(this.manager.Session.data.animations, this.animationIndex, null);
                 for (int i = 0; i < animation.commands.Count; i++)
                 {
-                    float num = animation.commands[i].time + animation.commands[i].lifetime;
+                    float num = animation.commands[i].Time + animation.commands[i].lifetime;
                     if (num > this.remainingTime)
                     {
                         this.remainingTime = num;

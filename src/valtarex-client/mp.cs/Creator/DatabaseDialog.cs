@@ -128,7 +128,7 @@ namespace Creator
 			{
 				double num = animationTime - lastTime;
 				lastTime = animationTime;
-				double num2 = animationTime - command.time;
+				double num2 = animationTime - command.Time;
 				elapsed += (float)num;
 				float num3 = Math.Min(1f, elapsed / Math.Max(0.01f, command.lifetime));
 				if (image == null || image.image == null || string.IsNullOrEmpty(command.actionName))
@@ -247,7 +247,7 @@ namespace Creator
 				owner.BindEditor(false);
 				if (owner.previewWindow != null)
 				{
-					owner.previewWindow.guz();
+					owner.previewWindow.Stop2();
 				}
 				var selectedItems = owner.commandList.SelectedItems;
 				owner.propertyGrid.SelectedObject = selectedItems.Count > 0 && ((ListControl)owner.animationList).SelectedValue is Animation thisTGameAnimation ? new TGameAnimationCommandWrapper(owner.projectData, thisTGameAnimation, selectedItems[0].Tag as AnimationCommand) : null;
@@ -256,7 +256,7 @@ namespace Creator
 
 			internal void OnGotoRequested(object sender, EventArgs e)
 			{
-				var num = new DatabaseGotoDialog().ChooseIndex(owner.projectData.animations.Select(animation => new NameData<Animation>(animation.name, animation)));
+				var num = new DatabaseGotoDialog().ChooseIndex(owner.projectData.animations.Select(animation => new NameData<Animation>(animation.Name, animation)));
 				if (num >= 0)
 				{
 					((ListControl)owner.animationList).SelectedIndex = num;
@@ -328,7 +328,7 @@ namespace Creator
 					owner.ResetPreview();
 					if (owner.previewWindow != null)
 					{
-						owner.previewWindow.guz();
+						owner.previewWindow.Stop2();
 					}
 
 					return;
@@ -350,7 +350,7 @@ namespace Creator
 				((Control)owner.applyButton2).Text = Strings.Pause;
 				if (owner.previewWindow != null)
 				{
-					owner.previewWindow.guz(owner.startTicks, owner.pendingIds);
+					owner.previewWindow.Play(owner.startTicks, owner.pendingIds);
 				}
 			}
 

@@ -64,7 +64,7 @@ namespace App.Sheets.Translation
 			eventsProperty = controlType.GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance);
 			eventHandlerList = (EventHandlerList)eventsProperty.GetValue(this.control, null);
 			eventHandlerListType = eventHandlerList.GetType();
-			headField = eventHandlerListType.GetField("head", BindingFlags.NonPublic | BindingFlags.Instance);
+			headField = eventHandlerListType.GetField("head", BindingFlags.NonPublic | BindingFlags.Instance) ?? eventHandlerListType.GetField("_head", BindingFlags.NonPublic | BindingFlags.Instance);
 		}
 
 		/// <summary>
@@ -77,9 +77,9 @@ namespace App.Sheets.Translation
 			if (head != null)
 			{
 				Type itemType = head.GetType();
-				FieldInfo handlerField = itemType.GetField("handler", BindingFlags.NonPublic | BindingFlags.Instance);
-				FieldInfo keyField = itemType.GetField("key", BindingFlags.NonPublic | BindingFlags.Instance);
-				FieldInfo nextField = itemType.GetField("next", BindingFlags.NonPublic | BindingFlags.Instance);
+				FieldInfo handlerField = itemType.GetField("handler", BindingFlags.NonPublic | BindingFlags.Instance) ?? itemType.GetField("_handler", BindingFlags.NonPublic | BindingFlags.Instance);
+				FieldInfo keyField = itemType.GetField("key", BindingFlags.NonPublic | BindingFlags.Instance) ?? itemType.GetField("_key", BindingFlags.NonPublic | BindingFlags.Instance);
+				FieldInfo nextField = itemType.GetField("next", BindingFlags.NonPublic | BindingFlags.Instance) ?? itemType.GetField("_next", BindingFlags.NonPublic | BindingFlags.Instance);
 
 				StoreHandlers(head, handlerField, keyField, nextField);
 			}

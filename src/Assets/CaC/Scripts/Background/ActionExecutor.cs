@@ -331,7 +331,7 @@ namespace Core
             }
             if (statName == StringTable.GetString285())
             {
-                return target.session.saveData.exp;
+                return target.session.saveData.Exp;
             }
             if (statName == StringTable.GetString116())
             {
@@ -393,7 +393,7 @@ namespace Core
                 if (player != null)
                 {
                     if (playerInfoType == 0) { operand = player.session.saveData.level; }
-                    else if (playerInfoType == 1) { operand = player.session.saveData.exp; }
+                    else if (playerInfoType == 1) { operand = player.session.saveData.Exp; }
                     else if (playerInfoType == 2) { operand = player.Health; }
                     else if (playerInfoType == 3) { operand = player.Mana; }
                     else if (playerInfoType == 4) { operand = player.maxHP; }
@@ -829,7 +829,7 @@ namespace Core
                                 branches.Add(new SpawnQueue(command.type, command.branches[1].children, false, null));
                                 return false;
                             }
-                            if (player.session.Client.SpendPoints(Helpers.GetArg<int>(command, StringTable.GetString202(), 0), game.game.id, game.game.player_id) == null)
+                            if (player.session.Client.UseCashMoney(Helpers.GetArg<int>(command, StringTable.GetString202(), 0), game.game.id, game.game.player_id) == null)
                             {
                                 branches.Add(new SpawnQueue(command.type, command.branches[1].children, false, null));
                             }
@@ -967,7 +967,7 @@ namespace Core
                     player.session.isBusy = true;
                 }
                 messageShown = true;
-                player?.session?.trade?.Cancel();
+                player?.session?.trade?.CancelTrade();
             }
             else if (command.type == 1)
             {
@@ -1100,7 +1100,7 @@ namespace Core
                             int index = i;
                             while (index < branches.Count)
                             {
-                                branches.RemoveAt(index);
+                                branches.Remove(branches[index]);
                             }
                             return;
                         }
@@ -1348,7 +1348,7 @@ namespace Core
                         int next = i + 1;
                         while (next < branches.Count)
                         {
-                            branches.RemoveAt(next);
+                            branches.Remove(branches[next]);
                         }
                         return;
                     }
@@ -1574,7 +1574,7 @@ namespace Core
                                 sharedField.AddUnit(mover, new PointF((float)(tileX * 32 + 16), -tileY * 32 - 31.9f));
                             }
                             else if (game.RelocatePlayer(mover, mapId, new PointF((float)(tileX * 32 + 16), -tileY * 32 - 31.9f), 0)
-                                && mover.field != null && mover.field.DataId == mapId && !mover.field.data.setting.singlePlay)
+                                && mover.field != null && mover.field.DataId == mapId && !mover.field.data.MapData.singlePlay)
                             {
                                 sharedField = mover.field;
                             }
@@ -1713,7 +1713,7 @@ namespace Core
                 selectedItemId = 0L;
                 SendToUnit(player, command);
                 wait = true;
-                player.session.trade?.Cancel();
+                player.session.trade?.CancelTrade();
             }
             else if (command.type == 54)
             {
@@ -1840,7 +1840,7 @@ namespace Core
                 {
                     CheckPlayer(game, player, command);
                     string text = ReplaceVariables(Helpers.GetArg<string>(command, StringTable.GetString208(), null), player);
-                    player.party?.SendMessage(text, Array.Empty<object>());
+                    player.party?.NotifyAll(text, Array.Empty<object>());
                 }
             }
             else if (command.type == 71)
@@ -1994,7 +1994,7 @@ namespace Core
                     if (target != null)
                     {
                         target.session.saveData.level = 1;
-                        target.session.saveData.exp = 0L;
+                        target.session.saveData.Exp = 0L;
                         target.session.SaveToDatabase(false);
                         target.session.SendPlayerInfo(0u);
                         target.OnTick();
@@ -2595,7 +2595,7 @@ namespace Core
                         player.session.SendPacketTo(packet.id, Packet.PacketType.BuyNPCItemResult, new BuyNPCItemRequest.BuyNPCItemResult { status = -44, message = player.session.GetMessage(-44, Array.Empty<object>()) });
                         return;
                     }
-                    if (player.session.Client.SpendPoints(entry[StringTable.GetString297()].AsInt * request.count, game.game.id, game.game.player_id) == null)
+                    if (player.session.Client.UseCashMoney(entry[StringTable.GetString297()].AsInt * request.count, game.game.id, game.game.player_id) == null)
                     {
                         player.session.SendPacketTo(packet.id, Packet.PacketType.BuyNPCItemResult, new BuyNPCItemRequest.BuyNPCItemResult { status = -2, message = player.session.GetMessage(-2, Array.Empty<object>()) });
                         return;
@@ -2637,7 +2637,7 @@ namespace Core
             }
             if (command.type == 68)
             {
-                player.session.trade?.Cancel();
+                player.session.trade?.CancelTrade();
                 if (reply.itemID <= 0L)
                 {
                     return true;

@@ -5,6 +5,7 @@ using Actions;
 using Core;
 using Game;
 using GameData;
+using Unit = Game.Unit;
 
 namespace Commons.Server.Scripts
 {
@@ -19,14 +20,14 @@ namespace Commons.Server.Scripts
             base(parent)
         {
             _field = new WeakReference(field);
-            GetObject().AddEventListener(this);
+            GetObject().AddListener(this);
         }
 
         public int dataID { get { return GetObject().DataId; } }
-        public int width { get { return GetObject().data.info.width; } }
-        public int height { get { return GetObject().data.info.height; } }
+        public int width { get { return GetObject().data.MapData.width; } }
+        public int height { get { return GetObject().data.MapData.height; } }
         public int channelID { get { return GetObject().channelID; } }
-        public string name { get { return GetObject().data.info.name; } }
+        public string name { get { return GetObject().data.MapData.name; } }
         public int playerCount { get { return GetObject().playerCount; } }
         public ScriptEventPublisher onJoinField { get; private set; } = new ScriptEventPublisher();
         public ScriptEventPublisher onLeaveField { get; private set; } = new ScriptEventPublisher();
@@ -97,19 +98,19 @@ namespace Commons.Server.Scripts
         {
             if (e.type == PacketId.FIELD_JOIN)
             {
-                onJoinField.Call(this, (e.arg as Unit).ScriptUnit);
+                onJoinField.Call(this, (e.args as Unit).ScriptUnit);
             }
             else if (e.type == PacketId.FIELD_LEAVE)
             {
-                onLeaveField.Call(this, (e.arg as Unit).ScriptUnit);
+                onLeaveField.Call(this, (e.args as Unit).ScriptUnit);
             }
             else if (e.type == PacketId.FIELD_JOIN_DROPITEM)
             {
-                onJoinDropItem.Call(this, (e.arg as DroppedItem).ScriptItem);
+                onJoinDropItem.Call(this, (e.args as DroppedItem).ScriptItem);
             }
             else if (e.type == PacketId.FIELD_LEAVE_DROPITEM)
             {
-                onLeaveDropItem.Call(this, (e.arg as DroppedItem).ScriptItem);
+                onLeaveDropItem.Call(this, (e.args as DroppedItem).ScriptItem);
             }
         }
 
@@ -236,7 +237,7 @@ namespace Commons.Server.Scripts
 
         public void SendCenterLabel(string text)
         {
-            GetObject().Broadcast(Packet.PacketType.SC_CENTER_MESSAGE, new GameMessages.SendCenterLabel()
+            GetObject().Broadcast(Packet.PacketType.SC_CENTER_MESSAGE, new network.SendCenterLabel()
             {
                 text = text
             }, null);

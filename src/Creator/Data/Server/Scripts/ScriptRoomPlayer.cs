@@ -18,11 +18,11 @@ namespace Commons.Server.Scripts
         internal RoomPlayer GetObject() { return (_rp.Target as RoomPlayer); }
 
         public long id { get { return GetObject().id; } }
-        public string name { get { return GetObject().Client.name; } }
+        public string name { get { return GetObject().Client.Name; } }
         public bool isGM { get { return GetObject().isGameMaster; } }
         public ScriptUnit unit { get { return GetObject().Avatar.ScriptUnit; } }
         public int level { get { return GetObject().saveData.level; } }
-        public long exp { get { return GetObject().saveData.exp; } }
+        public long exp { get { return GetObject().saveData.Exp; } }
         public long baseEXP { get { return GetObject().GetCurrentLevelExp(); } }
         public long maxEXP { get { return GetObject().GetNextLevelExp(); } }
         public int score { get { return GetObject().ScoreboardValue; } set { GetObject().ScoreboardValue = value; } }
@@ -42,7 +42,7 @@ namespace Commons.Server.Scripts
                 using (var m = new System.IO.MemoryStream())
                 {
                     f.Serialize(m, arguments);
-                    GetObject().SendPacketTo(0ul, Packet.PacketType.SC_SCRIPT_EVENT, new GameMessages.FireGameEvent()
+                    GetObject().SendPacketTo(0ul, Packet.PacketType.SC_SCRIPT_EVENT, new network.FireGameEvent()
                     {
                         topic = topic,
                         args = m.ToArray()
@@ -51,7 +51,7 @@ namespace Commons.Server.Scripts
             }
             catch(Exception e)
             {
-                GetObject().RoomContext.SendChatMessage(0xFFFF0000u, e.ToString());
+                GetObject().RoomContext.BroadcastChat(0xFFFF0000u, e.ToString());
             }
         }
 

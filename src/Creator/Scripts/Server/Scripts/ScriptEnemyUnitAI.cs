@@ -85,7 +85,7 @@ namespace Commons.Server.Scripts {
         }
 
         public void SetTargetUnitID(long unitID) {
-            _enemyUnit.target = _enemyUnit.field.GetUnitRefByID(unitID);
+            _enemyUnit.target = _enemyUnit.field.FindUnit(unitID);
         }
 
         public void SetTargetUnit(ScriptUnit unit) {

@@ -52,7 +52,7 @@ namespace Commons.Server.Models
             var result = DbConnectionManager.GetInstance().Execute(db =>
             {
                 return db.Execute(@"INSERT INTO player_guestbooks(player_id, `text`,created_at)
-VALUES(@player_id, @text, NOW())
+VALUES(@player_id, @text, datetime('now', 'localtime'))
 ", this);
             });
         }

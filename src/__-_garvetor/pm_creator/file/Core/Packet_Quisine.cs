@@ -5,6 +5,7 @@ namespace Core
     using Game.Pets;
     using GameData;
     using Localization;
+    using Unit = Game.Unit;
 
     internal class StatCalculator
     {

@@ -267,7 +267,7 @@ namespace Core
                         if (member == player)
                         {
                             //アサイン
-                            member.SendPacketTo(user, Packet.PacketType.JoinParty, new JoinParty.JoinPartyResult()
+                            member.SendPacketTo(user, Packet.PacketType.JoinPartyResult, new JoinParty.JoinPartyResult()
                             {
                                 status = 0,
                                 party = BuildPartyInfo()
@@ -362,7 +362,7 @@ namespace Core
 
                 player.Avatar.SendUnitUpdate(0u, false);
                 // パーティ脱退
-                player.SendPacketTo(0ul, Packet.PacketType.LeaveParty, new LeaveParty.LeavePartyResult()
+                player.SendPacketTo(0ul, Packet.PacketType.LeavePartyResult, new LeaveParty.LeavePartyResult()
                 {
                     status = 2
                 });

@@ -15,7 +15,12 @@ namespace Game
             Score,
             Gold,
             Rank,
-            Tier
+            Tier,
+            Level = Rating,
+            Exp = Score,
+            Money = Gold,
+            Variable = Rank,
+            Timer = Tier
         }
 
         private readonly GameInstance game;

@@ -96,7 +96,7 @@ namespace Creator {
             resources.GetString(StringTable.SkillActionItem6())});
             resources.ApplyResources(this.cb_Skill_Action, StringTable.SkillActionComboName());
             this.cb_Skill_Action.Name = StringTable.SkillActionComboName();
-            this.cb_Skill_Action.Tag = "type";
+            this.cb_Skill_Action.Tag = StringTable.mwa();
             // 
             // lbl_Action
             // 

@@ -26,7 +26,7 @@ namespace Creator {
             this.init = false;
             ControlExtensions.FillComboBox<Animation>(nud_AnimationId, Project.instance.ProjectData.animations.Select(c => new Creator.Components.NameData<Animation>(c.Name, c)), true);
             ControlExtensions.LoadControlValues(this, command, null);
-            this.oldType = (BattleResult)Helpers.GetArg(this.command, "type", 0);
+            this.oldType = (BattleResult)Helpers.GetArg(this.command, StringTable.mwa(), 0);
             this.Refresh();
             this.init = true;
         }

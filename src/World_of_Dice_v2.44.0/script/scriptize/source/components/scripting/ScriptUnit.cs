@@ -255,7 +255,7 @@ namespace Commons.Server.Scripts
         /// 指定したマップIDのマップ上に出現させます
         /// </summary>
         public void SpawnAtFieldID(int mapID, float x, float y)
-            => (GetObject() as PlayerCharacter)?.session.RoomContext.JoinAtMap((GetObject() as PlayerCharacter), mapID, new PointF(x, y), 0);
+            => (GetObject() as PlayerCharacter)?.session.RoomContext.RelocatePlayer((GetObject() as PlayerCharacter), mapID, new PointF(x, y), 0);
         /// <summary>
         /// 指定したマップ上に出現させます。
         /// </summary>
@@ -525,7 +525,7 @@ namespace Commons.Server.Scripts
         {
             get
             {
-                return (GetObject() as PlayerCharacter)?.party?.scriptParty;
+                return (GetObject() as PlayerCharacter)?.party?.ScriptHandle;
             }
         }
 
@@ -549,7 +549,7 @@ namespace Commons.Server.Scripts
             get
             {
                 var player = GetObject() as PlayerCharacter;
-                return player.session.saveData.exp;
+                return player.session.saveData.Exp;
             }
         }
 
@@ -561,7 +561,7 @@ namespace Commons.Server.Scripts
             get
             {
                 var player = GetObject() as PlayerCharacter;
-                return player.session.saveData.exp - player.session.GetCurrentLevelExp();
+                return player.session.saveData.Exp - player.session.GetCurrentLevelExp();
             }
         }
 
@@ -860,7 +860,7 @@ namespace Commons.Server.Scripts
         /// <param name="color">テキストのカラー情報</param>
         public void SendSay(string text, uint color = 0xFFFFFFFF) => (GetObject() as PlayerCharacter)?.session.SendSystemMessage(text, color);
 
-        public void SendCenterLabel(string text) => GetObject().OnProtocolMessage(Packet.PacketType.SMSG_CENTER_LABEL, new GameMessages.SendCenterLabel() { text = text });
+        public void SendCenterLabel(string text) => GetObject().OnProtocolMessage(Packet.PacketType.SMSG_CENTER_LABEL, new network.SendCenterLabel() { text = text });
 
         /// <summary>
         /// ユニットをFieldから削除する
@@ -886,7 +886,7 @@ namespace Commons.Server.Scripts
             }
             catch (Exception ex)
             {
-                GetObject().field?.room.SendChatMessage(0xFFFF0000u, ex.ToString());
+                GetObject().field?.room.BroadcastChat(0xFFFF0000u, ex.ToString());
             }
         }
 

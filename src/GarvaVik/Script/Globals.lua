@@ -1,0 +1,2 @@
+-- Globals.lua: loaded by ScriptServer.Start before the game's own server scripts (Scripts/Servers, ServerScripts).
+-- The server API (Server, Utility, rand, randFloat, Point, Color, Rect, TItemOption, AI_*) is set from C#.

@@ -1,0 +1,7 @@
+namespace Creator
+{
+  public static class GameType
+  {
+    public const int BATTLE = 1;
+  }
+}

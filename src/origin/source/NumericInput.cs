@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Dialogs
+{
+    public class NumericInput : NumericUpDown
+    {
+    }
+}
