@@ -119,7 +119,8 @@ namespace Creator
 				FileName = Path.Combine(path, StringTable.GetPlayerExeName()),
 				Arguments = testConfigFileNameBox.Text.Replace(StringTable.GetString305(), StringTable.GetString34()) + StringTable.GetString305() + testIdBox.Text.Replace(StringTable.GetString305(), StringTable.GetString34()),
 				WorkingDirectory = Project.instance.ProjectPath,
-				RedirectStandardOutput = true
+				RedirectStandardOutput = true,
+				RedirectStandardError = true
 			};
 			this.testIdBox.Text = StringTable.GetTestIdPrefix() + (uniqueNameIndex++);
 			try
