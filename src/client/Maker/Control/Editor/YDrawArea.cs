@@ -919,7 +919,7 @@ namespace AutoSave
             graphics.Clear(Color.LightGray);
 
             graphics.InterpolationMode = InterpolationMode.High;
-            graphics.CompositingMode = CompositingMode.SourceCopy;
+            graphics.CompositingMode = CompositingMode.SourceOver;
 
             if (this.mapBitmap != null)
                 e.Graphics.DrawImage(this.mapBitmap, new Rectangle(this.mainForm.MapHorizontalScrollBar.Value * 32, this.mainForm.MapVerticalScrollBar.Value * 32, cellsToDrawX * 32, cellsToDrawY * 32),
