@@ -1069,7 +1069,7 @@ public class MainForm : Form, SolsavikEventListener {
   }
 
   private void helpLink_Click(object sender, System.EventArgs e) {
-    Process.Start(StringTable.rkj());
+    Process.Start(StringTable.ouu(), StringTable.rkj());
   }
 
   private void showCollision_Click(object sender, System.EventArgs e) {
@@ -1103,18 +1103,18 @@ public class MainForm : Form, SolsavikEventListener {
   private void manual_Click(object sender, System.EventArgs e) {
     string path = System.IO.Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), StringTable.rkl());
     try {
-      Process.Start(path);
+      Process.Start(StringTable.ouu(), path);
     }
     catch {
     }
   }
 
   private void website_Click(object sender, System.EventArgs e) {
-    Process.Start(StringTable.rkm());
+    Process.Start(StringTable.ouu(), StringTable.rkm());
   }
 
   private void wiki_Click(object sender, System.EventArgs e) {
-    Process.Start(Strings.WelraniawikiURL_Main);
+    Process.Start(StringTable.ouu(), Strings.WelraniawikiURL_Main);
   }
 
   private void devMenuItem3_Click(object sender, System.EventArgs e) {
@@ -1245,7 +1245,7 @@ public class MainForm : Form, SolsavikEventListener {
   }
 
   private void updateHistory_Click(object sender, System.EventArgs e) {
-    Process.Start(Strings.UpdateHistory);
+    Process.Start(StringTable.ouu(), Strings.UpdateHistory);
   }
 
   private void teamEditor_Click(object sender, System.EventArgs e) {
@@ -1260,7 +1260,7 @@ public class MainForm : Form, SolsavikEventListener {
   }
 
   private void recruit_Click(object sender, System.EventArgs e) {
-    Process.Start(Strings.RecruitURL);
+    Process.Start(StringTable.ouu(), Strings.RecruitURL);
   }
 
   private void recover_Click(object sender, System.EventArgs e) {
@@ -1403,8 +1403,8 @@ public class MainForm : Form, SolsavikEventListener {
       return;
     }
     Project.instance.SwapMaps(previousItem, selectedItem);
-    previousNode.Parent?.Nodes.Clear();
     mapTree.SelectedNode = null;
+    previousNode.Parent?.Nodes.Clear();
     UpdateMapTree(false);
   }
 
@@ -1422,8 +1422,8 @@ public class MainForm : Form, SolsavikEventListener {
       return;
     }
     Project.instance.SwapMaps(nextItem, selectedItem);
-    nextNode.Parent?.Nodes.Clear();
     mapTree.SelectedNode = null;
+    nextNode.Parent?.Nodes.Clear();
     UpdateMapTree(false);
   }
 

@@ -919,7 +919,6 @@ namespace AutoSave
             graphics.Clear(Color.LightGray);
 
             graphics.InterpolationMode = InterpolationMode.High;
-            graphics.CompositingMode = CompositingMode.SourceCopy;
 
             if (this.mapBitmap != null)
                 e.Graphics.DrawImage(this.mapBitmap, new Rectangle(this.mainForm.MapHorizontalScrollBar.Value * 32, this.mainForm.MapVerticalScrollBar.Value * 32, cellsToDrawX * 32, cellsToDrawY * 32),
