@@ -212,7 +212,7 @@ namespace Localization {
 		public static String ScriptButtonName() { return "buttonScript"; }
 		public static String SeCategory() { return "ME"; }
 		public static String SeNameKey() { return "meID"; }
-		public static String SelectImageTitle() { return "Select Image"; }
+		public static String SelectImageTitle() { return "Characters"; }
 		public static String SelectItemButtonName() { return "buttonSelectItem"; }
 		public static String SelectVariableItemButtonName() { return "buttonSelectVariableItem"; }
 		public static String SelectionButtonName() { return "buttonSelection"; }
