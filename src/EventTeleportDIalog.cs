@@ -147,7 +147,7 @@ namespace Creator
 			int scrollX = this.hScrollBar.Value;
 			int scrollY = this.vScrollBar.Value;
 			graphics.InterpolationMode = InterpolationMode.High;
-			graphics.CompositingMode = CompositingMode.SourceCopy;
+			graphics.CompositingMode = CompositingMode.SourceOver;
 			graphics.DrawImage(this.mapBitmap, new Rectangle(0, 0, Math.Min(columns, this.mapBitmap.Width / tileSize - scrollX) * tileSize, Math.Min(rows, this.mapBitmap.Height / tileSize - scrollY) * tileSize), new Rectangle(scrollX * tileSize, scrollY * tileSize, Math.Min(columns, this.mapBitmap.Width / tileSize - scrollX) * tileSize, Math.Min(rows, this.mapBitmap.Height / tileSize - scrollY) * tileSize), GraphicsUnit.Pixel);
 			if (!this.selectedPosition.HasValue)
 			{
