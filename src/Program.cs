@@ -16,6 +16,8 @@ namespace Creator
                 ServerHost.RunServer(args.Skip(1).ToArray());
                 return;
             }
+            log4net.LogManager.CreateRepository(StringTable.GetString34());
+            Core.Localizer.GetInstance().Load();
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new MainForm());

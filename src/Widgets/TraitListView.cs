@@ -86,10 +86,10 @@ namespace App.Sheets.Translation
             SelectedObject = result;
         }
 
-        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        protected override void OnMouseDown(MouseEventArgs e)
         {
-            base.OnMouseDoubleClick(e);
-            if (e.Button == MouseButtons.Left)
+            base.OnMouseDown(e);
+            if (e.Button == MouseButtons.Left && e.Clicks == 2)
             {
                 EditTrait((GetItemAt(e.X, e.Y) as OLVListItem)?.RowObject as GameMapEventCommand);
             }
