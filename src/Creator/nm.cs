@@ -28,13 +28,7 @@ namespace Core
                 packet.id = message.id;
                 packet.type = message.type;
                 ProtoBuf.Extensible.AppendValue(packet, (int)message.type, message.extensible);
-                IByteBuffer buffer = context.Allocator.HeapBuffer();
-                using (var stream = new Dialogs.ByteBufferWriteStream(buffer))
-                using (var cipher = new Dialogs.XorStream(stream, cryptoKey))
-                {
-                    ProtoBuf.Serializer.Serialize(cipher, packet);
-                }
-                output.Add(buffer);
+                output.Add(no.Write(context, packet, cryptoKey));
             }
             catch (Exception e)
             {

@@ -24,18 +24,23 @@ namespace Core
         {
             try
             {
-                IByteBuffer buffer = context.Allocator.HeapBuffer();
-                using (var stream = new Dialogs.ByteBufferWriteStream(buffer))
-                using (var cipher = new Dialogs.XorStream(stream, cryptoKey))
-                {
-                    ProtoBuf.Serializer.Serialize(cipher, message);
-                }
-                output.Add(buffer);
+                output.Add(Write(context, message, cryptoKey));
             }
             catch (Exception e)
             {
                 log.Warn(StringTable.GetString110(), e);
             }
+        }
+
+        internal static IByteBuffer Write(IChannelHandlerContext context, Packet packet, byte key)
+        {
+            IByteBuffer buffer = context.Allocator.HeapBuffer();
+            using (var stream = new Dialogs.ByteBufferWriteStream(buffer))
+            using (var cipher = new Dialogs.XorStream(stream, key))
+            {
+                ProtoBuf.Serializer.Serialize(cipher, packet);
+            }
+            return buffer;
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using GameData;
+using App.Sheets.Translation;
 using Localization;
 
 namespace Creator
@@ -44,6 +46,17 @@ namespace Creator
         internal static NumericUpDown Number(decimal min, decimal max, int decimals = 0)
         {
             return new NumericUpDown { Minimum = min, Maximum = max, DecimalPlaces = decimals, Increment = decimals > 0 ? 0.1m : 1m };
+        }
+
+        internal static GameMapEventCommand Edit(Form form, ref GameMapEventCommand command, GameMapEventCommand data, int type)
+        {
+            command = data == null ? new GameMapEventCommand { type = type } : Helpers.DeepCloneMessage(data);
+            if (form.ShowDialog() != DialogResult.OK)
+            {
+                return null;
+            }
+            ControlExtensions.SaveControlValues(form, command, null);
+            return command;
         }
 
         internal static void Finish(Form form, string title, int y)

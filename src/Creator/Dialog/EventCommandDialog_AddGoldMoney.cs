@@ -28,13 +28,7 @@ namespace Creator
 
         public GameMapEventCommand Edit(GameMapEventCommand data = null)
         {
-            editedCommand = data == null ? new GameMapEventCommand { type = add ? 17 : 63 } : Helpers.DeepCloneMessage(data);
-            if (ShowDialog() == DialogResult.OK)
-            {
-                ControlExtensions.SaveControlValues(this, editedCommand, null);
-                return editedCommand;
-            }
-            return null;
+            return CommandDialogLayout.Edit(this, ref editedCommand, data, add ? 17 : 63);
         }
 
         private void InitializeComponent()

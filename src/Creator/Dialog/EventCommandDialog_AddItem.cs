@@ -30,13 +30,7 @@ namespace Creator
 
         public GameMapEventCommand Edit(GameMapEventCommand data = null)
         {
-            editedCommand = data == null ? new GameMapEventCommand { type = add ? 18 : 58 } : Helpers.DeepCloneMessage(data);
-            if (ShowDialog() == DialogResult.OK)
-            {
-                ControlExtensions.SaveControlValues(this, editedCommand, null);
-                return editedCommand;
-            }
-            return null;
+            return CommandDialogLayout.Edit(this, ref editedCommand, data, add ? 18 : 58);
         }
 
         private void InitializeComponent()

@@ -27,13 +27,7 @@ namespace Creator
 
         public GameMapEventCommand Edit(GameMapEventCommand data = null)
         {
-            editedCommand = data == null ? new GameMapEventCommand { type = 60 } : Helpers.DeepCloneMessage(data);
-            if (ShowDialog() == DialogResult.OK)
-            {
-                ControlExtensions.SaveControlValues(this, editedCommand, null);
-                return editedCommand;
-            }
-            return null;
+            return CommandDialogLayout.Edit(this, ref editedCommand, data, 60);
         }
 
         private void InitializeComponent()

@@ -19,13 +19,7 @@ namespace Creator
 
         public GameMapEventCommand EditItem(GameMapEventCommand data = null)
         {
-            editedCommand = data == null ? new GameMapEventCommand { type = 1 } : Helpers.DeepCloneMessage(data);
-            if (ShowDialog() == DialogResult.OK)
-            {
-                ControlExtensions.SaveControlValues(this, editedCommand, null);
-                return editedCommand;
-            }
-            return null;
+            return CommandDialogLayout.Edit(this, ref editedCommand, data, 1);
         }
 
         private void InitializeComponent()

@@ -26,13 +26,7 @@ namespace Creator
 
         public GameMapEventCommand EditItem(GameMapEventCommand data = null)
         {
-            editedCommand = data == null ? new GameMapEventCommand { type = 71 } : Helpers.DeepCloneMessage(data);
-            if (ShowDialog() == DialogResult.OK)
-            {
-                ControlExtensions.SaveControlValues(this, editedCommand, null);
-                return editedCommand;
-            }
-            return null;
+            return CommandDialogLayout.Edit(this, ref editedCommand, data, 71);
         }
 
         private void InitializeComponent()

@@ -26,13 +26,7 @@ namespace Creator
 
         public GameMapEventCommand EditCommand(GameMapEventCommand data = null)
         {
-            editedCommand = data == null ? new GameMapEventCommand { type = 57 } : Helpers.DeepCloneMessage(data);
-            if (ShowDialog() == DialogResult.OK)
-            {
-                ControlExtensions.SaveControlValues(this, editedCommand, null);
-                return editedCommand;
-            }
-            return null;
+            return CommandDialogLayout.Edit(this, ref editedCommand, data, 57);
         }
 
         private void InitializeComponent()

@@ -27,13 +27,7 @@ namespace Creator
 
         public GameMapEventCommand EditItem(GameMapEventCommand data = null)
         {
-            editedCommand = data == null ? new GameMapEventCommand { type = 98 } : Helpers.DeepCloneMessage(data);
-            if (ShowDialog() == DialogResult.OK)
-            {
-                ControlExtensions.SaveControlValues(this, editedCommand, null);
-                return editedCommand;
-            }
-            return null;
+            return CommandDialogLayout.Edit(this, ref editedCommand, data, 98);
         }
 
         private void InitializeComponent()
