@@ -139,6 +139,11 @@ namespace Core
                     }
                     break;
                 }
+                case PacketType.StartUseMapRoom:
+                {
+                    this.useMapRoom?.StartCountdown(this);
+                    break;
+                }
                 case PacketType.ROOM_MAP_CAR_RES:
                 {
                     GameRoom __mapRoom = this.useMapRoom;

@@ -2474,7 +2474,6 @@ namespace Localization {
 		public static String mvt() { return "Hello"; }
 		public static String mvu() { return "Game.neko"; }
 		public static String mvv() { return " seconds until the game starts!"; }
-		public static String mvw() { return "127.0.0.1:5000"; }
 		public static String mvx() { return "The game will start shortly!"; }
 		public static String mwa() { return "skillType"; }
 		public static String mwe() { return "TestServer.db"; }

@@ -17,6 +17,8 @@ namespace Core
 
         public readonly string remoteAddress;
 
+        public readonly string localAddress;
+
         private PlayerSession playerSession;
 
         private readonly Ping pingMessage;
@@ -28,6 +30,8 @@ namespace Core
             this.pingMessage = new Ping();
             this.channel = a;
             this.remoteAddress = ((IPEndPoint)this.channel.RemoteAddress).Address.ToString();
+            IPEndPoint local = (IPEndPoint)this.channel.LocalAddress;
+            this.localAddress = new IPEndPoint(local.Address.IsIPv4MappedToIPv6 ? local.Address.MapToIPv4() : local.Address, local.Port).ToString();
         }
 
         public void Disconnect()

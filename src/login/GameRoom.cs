@@ -213,7 +213,7 @@ namespace Core
                     if (this.countdownTicks >= this.countdownSeconds)
                     {
                         this.countdownTicks = 0;
-                        this.host = StringTable.mvw();
+                        this.host = this.FindPlayer(this.hostPlayerId)?.session?.localAddress;
                         this.state = RoomState.Started;
                         this.NotifyStarted();
                         return;

@@ -67,6 +67,7 @@ namespace Player
 			["lobby join"] = ("JoinUseMapRoom", new[] { "snsID", "snsName" }),
 			["lobby say"] = ("SayUseMapRoom", new[] { "text*" }),
 			["lobby slot"] = ("MoveSlotUseMapRoom", new[] { "slot" }),
+			["lobby start"] = ("StartUseMapRoom", new string[0]),
 			["lobby leave"] = ("LeaveUseMapRoom", new string[0]),
 		};
 

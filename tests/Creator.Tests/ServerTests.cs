@@ -127,20 +127,22 @@ namespace Creator.Tests
             File.Delete(file);
         }
 
-        private static string NewProject(MapEventPage commonEvent)
+        internal static string NewProject(MapEventPage commonEvent, Action<GameProject> edit = null)
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             var project = new Actions.Project();
             project.CreateProject(dir, "Test");
-            if (commonEvent != null)
+            if (commonEvent != null || edit != null)
             {
-                project.ProjectData.commonEvents[0].page = commonEvent;
+                if (commonEvent != null)
+                    project.ProjectData.commonEvents[0].page = commonEvent;
+                edit?.Invoke(project.ProjectData);
                 project.SaveProject(null);
             }
             return dir;
         }
 
-        private static Process StartServer(string dir, out int port)
+        internal static Process StartServer(string dir, out int port)
         {
             var server = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(ServerHost).Assembly.Location + "\" " + StringTable.GetTestGameArgument() + "-1")
             {
@@ -164,7 +166,7 @@ namespace Creator.Tests
             return server;
         }
 
-        private static void Stop(Process server, string dir)
+        internal static void Stop(Process server, string dir)
         {
             if (!server.HasExited)
                 server.Kill();
@@ -172,7 +174,7 @@ namespace Creator.Tests
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
-        private static void Send<T>(Stream stream, Packet.PacketType type, T body)
+        internal static void Send<T>(Stream stream, Packet.PacketType type, T body)
         {
             var packet = new Packet { id = 1, type = type };
             ProtoBuf.Extensible.AppendValue(packet, (int)type, body);
@@ -184,7 +186,7 @@ namespace Creator.Tests
             stream.Write(data, 0, n);
         }
 
-        private static Packet ReadUntil(Stream stream, Packet.PacketType type)
+        internal static Packet ReadUntil(Stream stream, Packet.PacketType type)
         {
             stream.ReadTimeout = 20000;
             while (true)
@@ -206,13 +208,13 @@ namespace Creator.Tests
             return data;
         }
 
-        private static T Query<T>(string db, string sql)
+        internal static T Query<T>(string db, string sql)
         {
             using (var connection = new SQLiteConnection("Data Source=" + db + ";Version=3;"))
                 return connection.QuerySingle<T>(sql);
         }
 
-        private static bool SpinWait(Func<bool> condition)
+        internal static bool SpinWait(Func<bool> condition)
         {
             for (int i = 0; i < 100 && !condition(); i++)
                 System.Threading.Thread.Sleep(100);
