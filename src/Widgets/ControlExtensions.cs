@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 
@@ -419,12 +420,25 @@ namespace App.Sheets.Translation
 
         public static Binding BindControlSafe(this Control control, string propertyName, object source, string dataMember, bool formattingEnabled = false, DataSourceUpdateMode updateMode = DataSourceUpdateMode.OnPropertyChanged)
         {
+            control.DataBindings.CollectionChanging -= StopClearedBindings;
+            control.DataBindings.CollectionChanging += StopClearedBindings;
             control.DataBindings.Clear();
             try {
                 return control.DataBindings.Add(propertyName, source, dataMember, formattingEnabled, updateMode);
             } catch {
                 return null;
             }
+        }
+
+        // Mono keeps a binding that DataBindings.Clear() removed listening to its control: stop it before it goes.
+        static void StopClearedBindings(object sender, CollectionChangeEventArgs e)
+        {
+            if (e.Action == CollectionChangeAction.Refresh)
+                foreach (Binding binding in (BindingsCollection)sender)
+                {
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+                    binding.ControlUpdateMode = ControlUpdateMode.Never;
+                }
         }
 
         public static void DrawNineSlice(this Graphics graphics, Image image, Rectangle destination, Padding padding = default(Padding))

@@ -343,7 +343,7 @@ namespace Creator
                 Helpers.Resize<GamePlayerSlot>(projectData.playerSlots, projectData.maxPlayers);
             }
             Project.instance.ProjectData = Helpers.DeepCloneMessage<GameProject>(projectData);
-            Project.instance.SaveDatabase();
+            Project.instance.SaveProject();
             EditorState.NotifyListeners(PacketId.DatabaseChanged, null);
         }
 
