@@ -45,7 +45,7 @@ namespace Creator
 
 			private static Random random = new Random(Environment.TickCount);
 
-			private IWavePlayer audioOutput = new WaveOut();
+			private IWavePlayer audioOutput;
 
 			private WaveStream audioReader;
 
@@ -110,14 +110,24 @@ namespace Creator
 						return;
 					}
 				}
-				audioOutput.Init(audioReader);
-				audioOutput.Play();
+				try
+				{
+					audioOutput = new WaveOut();
+					audioOutput.Init(audioReader);
+					audioOutput.Play();
+				}
+				catch (DllNotFoundException)
+				{
+					// NAudio's WaveOut needs winmm.dll: without it the frames play without their sound.
+					GC.SuppressFinalize(audioOutput);
+					audioOutput = null;
+				}
 			}
 
 			public void Dispose2()
 			{
 				audioReader?.Dispose();
-				audioOutput.Dispose();
+				audioOutput?.Dispose();
 				image?.ReleaseImages();
 				audioReader = null;
 				audioOutput = null;

@@ -190,7 +190,7 @@ namespace Dialogs
         {
             //表示非表示を変更するメソッド
             BrowsableAttribute attrBrowse = (BrowsableAttribute)TypeDescriptor.GetProperties(animationCommonPropertyGrid.SelectedObject.GetType())[name].Attributes[typeof(BrowsableAttribute)];
-            attrBrowse.GetType().GetField(Global.BROWSABLE_ATTRIBUTE_FLAG, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(attrBrowse, check);
+            Global.BrowsableField.SetValue(attrBrowse, check);
         }
         /// <summary>
         /// 表示回復処理
@@ -203,7 +203,7 @@ namespace Dialogs
             {
                 //非表示を変更するフラグを摘出し、強制的に表示させる
                 BrowsableAttribute attrBrowse = (BrowsableAttribute)pdc[i].Attributes[typeof(BrowsableAttribute)];
-                attrBrowse.GetType().GetField(Global.BROWSABLE_ATTRIBUTE_FLAG, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(attrBrowse, true);
+                Global.BrowsableField.SetValue(attrBrowse, true);
             }
         }
         protected override void Dispose(bool disposing)
