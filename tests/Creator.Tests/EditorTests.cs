@@ -38,7 +38,7 @@ namespace Creator.Tests
             thread.Start();
         }
 
-        static void Ui(Action action)
+        internal static void Ui(Action action)
         {
             Exception error = null;
             var done = new ManualResetEventSlim();
@@ -79,7 +79,7 @@ namespace Creator.Tests
 
         int Tile(int x, int y, int layer = 0) => Map.tiles[layer][x, y].Top;
 
-        static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
+        internal static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
         void Invoke(string handler) => typeof(MainForm).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
 
