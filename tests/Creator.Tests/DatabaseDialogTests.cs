@@ -138,6 +138,72 @@ namespace Creator.Tests
             Assert.Equal(new[] { 3f, 3f }, animation.commands.Select(c => c.lifetime));
         });
 
+        // Runs each step, in order, once a visible form of its type is open (the modal dialogs wait in their own loops).
+        static void WhenOpen(params (Type form, Action<Form> step)[] steps)
+        {
+            int next = 0;
+            EventHandler idle = null;
+            idle = (s, e) =>
+            {
+                Form form = next < steps.Length ? Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.GetType() == steps[next].form) : null;
+                if (form == null)
+                    return;
+                if (++next == steps.Length)
+                    Application.Idle -= idle;
+                steps[next - 1].step(form);
+            };
+            Application.Idle += idle;
+        }
+
+        static Button ButtonOf(Form form, string text) => Descendants(form).OfType<Button>().First(b => b.Text == text);
+
+        static System.Collections.Generic.IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        [Theory]
+        [InlineData(0, typeof(SkillCommandDialog_Damage), "txt_Value", "a.atk * 2", "damageFormula")]
+        [InlineData(1, typeof(SkillCommandDialog_Heal), "healValueBox", "50", "healFormula")]
+        [InlineData(2, typeof(SkillCommandDialog_Dash), "directionMagnitudeNumeric", "3", "distance")]
+        [InlineData(3, typeof(SkillCommandDialog_Stun), "nop_num", "2", "time")]
+        [InlineData(5, typeof(SkillCommandDialog_Speed), "nop_value", "1.5", "speedFormula")]
+        [InlineData(6, typeof(SkillCommandDialog_Knockback), "knockbackHeightNumeric", "45", "angle")]
+        public void SkillCommandHoldsTheKeysTheServerReadsAndEditingShowsThem(int action, Type effectDialog, string controlName, string value, string key) => EditorTests.Ui(() =>
+        {
+            WhenOpen(
+                (typeof(SkillCommandDialog), f =>
+                {
+                    EditorTests.Field<ComboBox>(f, "cb_Skill_Action").SelectedIndex = action;
+                    ButtonOf(f, "Edit...").PerformClick();
+                }),
+                (effectDialog, f =>
+                {
+                    foreach (RadioButton number in Descendants(f).OfType<RadioButton>().Where(r => (r.Tag as string) == "valueType=0"))
+                        number.Checked = true;
+                    Control control = EditorTests.Field<Control>(f, controlName);
+                    if (control is NumericUpDown)
+                        ((NumericUpDown)control).Value = decimal.Parse(value);
+                    else
+                        control.Text = value;
+                    ButtonOf(f, "OK").PerformClick();
+                }),
+                (typeof(SkillCommandDialog), f => ButtonOf(f, "OK").PerformClick()));
+            GameMapEventCommand command = new SkillCommandDialog().EditCommand();
+            Assert.Equal(action, command.GetArg("skillType", -1));
+            Assert.Equal(value, command.GetArg(key, ""));
+
+            string shown = null;
+            WhenOpen(
+                (typeof(SkillCommandDialog), f => ButtonOf(f, "Edit...").PerformClick()),
+                (effectDialog, f =>
+                {
+                    var control = EditorTests.Field<Control>(f, controlName);
+                    shown = control is NumericUpDown ? ((NumericUpDown)control).Value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) : control.Text;
+                    ButtonOf(f, "Cancel").PerformClick();
+                }),
+                (typeof(SkillCommandDialog), f => ButtonOf(f, "Cancel").PerformClick()));
+            Assert.Null(new SkillCommandDialog().EditCommand(command));
+            Assert.Equal(value, shown);
+        });
+
         [Fact]
         public void PreviewPlaysTheActionsFramesWithoutASoundDevice() => EditorTests.Ui(() =>
         {
