@@ -291,11 +291,11 @@ namespace Creator {
             ControlExtensions.SelectComboIndexSafe(defaultCharacterCombo, projectData.defaultCharacterID);
             if (reloadList) {
                 defaultCharacterCombo.SelectedValueChanged += OnDefaultCharacterChanged;
-                timingTextBox2.DataBindings.Clear();
-                ControlExtensions.BindControlSafe(timingTextBox2, StringTable.nem(), projectData, StringTable.GetString278(), false, DataSourceUpdateMode.OnPropertyChanged);
                 choiceEditorI.SelectedIndexChanged += OnGameTypeChanged;
                 maxPlayersInput.LostFocus += OnMaxPlayersChanged;
             }
+            timingTextBox2.DataBindings.Clear();
+            ControlExtensions.BindControlSafe(timingTextBox2, StringTable.nem(), projectData, StringTable.GetString278(), false, DataSourceUpdateMode.OnPropertyChanged);
             choiceEditorI.DataBindings.Clear();
             ControlExtensions.BindControlSafe(choiceEditorI, StringTable.nek(), this, StringTable.qrq(), false, DataSourceUpdateMode.OnPropertyChanged);
             maxPlayersInput.Enabled = projectData.gameType == 1;

@@ -50,9 +50,11 @@ namespace Creator.Tests
         GameProject Data => EditorTests.Field<GameProject>(dialog, "projectData");
 
         // Selects every tab page holding the control, as the user does to reach it.
-        T Show<T>(string name) where T : Control
+        T Show<T>(string name) where T : Control => Reach<T>(dialog, name);
+
+        static T Reach<T>(Form form, string name) where T : Control
         {
-            var control = Control<T>(name);
+            var control = EditorTests.Field<T>(form, name);
             for (Control parent = control; parent != null; parent = parent.Parent)
                 if (parent is TabPage)
                     ((TabControl)parent.Parent).SelectedTab = (TabPage)parent;
@@ -202,6 +204,23 @@ namespace Creator.Tests
                 (typeof(SkillCommandDialog), f => ButtonOf(f, "Cancel").PerformClick()));
             Assert.Null(new SkillCommandDialog().EditCommand(command));
             Assert.Equal(value, shown);
+        });
+
+        [Fact]
+        public void GameTitleTypedInTheReopenedDialogIsSaved() => EditorTests.Ui(() =>
+        {
+            dialog.Close();
+            DatabaseDialog.ResetCache();
+            WhenOpen((typeof(DatabaseDialog), f => EditorTests.Field<Button>(f, "toolButtonD").PerformClick()));
+            DatabaseDialog.ShowInstance();
+            WhenOpen((typeof(DatabaseDialog), f =>
+            {
+                Reach<TextBox>(f, "timingTextBox2").Text = "Quest8";
+                EditorTests.Field<Button>(f, "toolButtonD").PerformClick();
+            }));
+            DatabaseDialog.ShowInstance();
+            DatabaseDialog.ResetCache();
+            Assert.Equal("Quest8", Saved().name);
         });
 
         [Fact]
