@@ -118,7 +118,7 @@ namespace Dialogs
                     {
                         if (MessageBox.Show(string.Format(StringTable.UpdateAvailableMessage(), Helpers.FormatMilliseconds(latest, false)), Strings.Alert, MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
                         {
-                            System.Diagnostics.Process.Start(result[StringTable.UpdateUrlKey()].AsString);
+                            System.Diagnostics.Process.Start(StringTable.ouu(), result[StringTable.UpdateUrlKey()].AsString);
                         }
                     }
                     else if (!silent)

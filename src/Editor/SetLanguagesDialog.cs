@@ -74,7 +74,7 @@ namespace Creator {
 
 		private void checkedListBox1_ItemCheck(object sender, ItemCheckEventArgs e) {
 			if (e.NewValue == CheckState.Checked && checkedListBox1.CheckedItems.Count>=1) {
-				foreach (int i in checkedListBox1.CheckedIndices) {
+				foreach (int i in checkedListBox1.CheckedIndices.Cast<int>().ToList()) {
 					checkedListBox1.SetItemChecked(i, i == e.Index);
 				}
 				e.NewValue = CheckState.Checked;
@@ -88,7 +88,7 @@ namespace Creator {
 				checkedListBox1.SetItemChecked(checkedListBox1.SelectedIndex, false);
 			}
 			else {
-				foreach (int i in checkedListBox1.CheckedIndices) {
+				foreach (int i in checkedListBox1.CheckedIndices.Cast<int>().ToList()) {
 					checkedListBox1.SetItemChecked(i, checkedListBox1.SelectedIndex == i);
 				}
 				checkedListBox1.SetItemChecked(checkedListBox1.SelectedIndex, true);
