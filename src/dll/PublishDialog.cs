@@ -285,7 +285,7 @@ public class PublishDialog : Form
 			if( e.Result is int && (int)e.Result >= 0 ){
 				MessageBox.Show( this, Localizer.GetInstance().TranslateLocalized(StringTable.rrv(), Array.Empty<object>()), StringTable.ndt(), MessageBoxButtons.OK, MessageBoxIcon.Information );
 				if( !string.IsNullOrEmpty( inspectionUrl ) ){
-					Process.Start( inspectionUrl );
+					Process.Start( StringTable.ouu(), inspectionUrl );
 				}
 				currentStatus = status;
 				DialogResult = DialogResult.OK;
@@ -788,7 +788,7 @@ public class PublishDialog : Form
 
 	private void defaultButton_Click(object sender, EventArgs e)
 	{
-		Process.Start(StringTable.ndu());
+		Process.Start(StringTable.ouu(), StringTable.ndu());
 	}
 
 	private void cbLevel_SelectionChangeCommitted(object sender, EventArgs e)
@@ -807,7 +807,7 @@ public class PublishDialog : Form
 		{
 			return;
 		}
-		Process.Start(string.Format(StringTable.ovb(), StringTable.ndl(), gameNumber));
+		Process.Start(StringTable.ouu(), string.Format(StringTable.ovb(), StringTable.ndl(), gameNumber));
 	}
 
 	/// <summary>

@@ -1,4 +1,4 @@
-// Stands in for the editor's unknown web services (127.0.0.1 only): sign-in, games list, publish upload,
+// Stands in for the editor's unknown web services (127.0.0.1 only): sign-in, games list, publish upload, APK,
 // event pages, translation upload, market and version check, with everything kept as plain files in a data folder.
 using System;
 using System.Collections.Generic;
@@ -44,6 +44,7 @@ namespace WebApi
                 else if (method == "GET" && path == "/api/users/me") Me(context);
                 else if (method == "GET" && path == "/api/games/list") GameList(context);
                 else if (method == "POST" && path == "/api/games/publish") Publish(context);
+                else if (method == "POST" && path == "/api/games/apk") Apk(context);
                 else if (method == "POST" && path == "/api/games/translateStrings") Translate(context);
                 else if (method == "GET" && path == "/api/version") Send(context, Path.Combine(dataPath, "version.json"), "{}");
                 else if (method == "GET" && (match = Regex.Match(path, "^/solsavik-api/event_game/([^/]+)/$")).Success) GetEventPages(context, match.Groups[1].Value);
@@ -189,6 +190,23 @@ namespace WebApi
             }
             File.WriteAllText(file, game.ToString());
             Http.Json(context, result);
+        }
+
+        // POST /api/games/apk, multipart: gameId, version -> the package of a live game (here: its uploaded archive)
+        static void Apk(HttpListenerContext context)
+        {
+            string account = SignedIn(context);
+            if (account == null) return;
+            var parts = Http.ReadMultipart(context.Request);
+            string dir = GameDir(parts.TryGetValue("gameId", out Part idPart) ? idPart.Text : ""), file = Path.Combine(dir, "game.json");
+            var game = File.Exists(file) ? (EventCommand)JsonParser.ToParams(File.ReadAllText(file)) : null;
+            string archive = Path.Combine(dir, "archive.zip");
+            if (game == null || game["owner"].AsString != account || game["status"].AsInt != 0 || !File.Exists(archive))
+            {
+                Http.Json(context, Http.Status(-1, "No live game with this id."), 404);
+                return;
+            }
+            Http.Send(context, 200, "application/vnd.android.package-archive", File.ReadAllBytes(archive));
         }
 
         // GET /api/games/list -> {status, games: [...]}: the games this account published

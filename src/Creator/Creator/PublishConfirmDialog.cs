@@ -72,12 +72,12 @@ namespace Creator
 
         void llPublishDevelopTerms_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start(Properties.Strings.WelraniaDevTermsURL);
+            System.Diagnostics.Process.Start(Localization.StringTable.ouu(), Properties.Strings.WelraniaDevTermsURL);
         }
 
         void llPublishDevelopTerms_LinkClicked_1(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start(Properties.Strings.WelraniaMonetizationTErmsURL);
+            System.Diagnostics.Process.Start(Localization.StringTable.ouu(), Properties.Strings.WelraniaMonetizationTErmsURL);
         }
 
         void cbConfirmChanged_CheckedChanged(object sender, EventArgs e)
