@@ -2278,6 +2278,7 @@ namespace Creator
                             {
                                 m_currentPage = m_pages[index];
                             }
+                            m_currentHistory = m_historys[m_currentPage];
                             Refresh();
                         }
                     }

@@ -1942,6 +1942,7 @@ namespace Creator
                     currentPage = pageList2.Last();
                 else
                     currentPage = pageList2[index];
+                currentPageRect = pageRects[currentPage];
 
                 Refresh();
             }

@@ -8,5 +8,11 @@ namespace Dialogs
         {
             this.DoubleBuffered = true;
         }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            this.Focus();
+            base.OnMouseDown(e);
+        }
     }
 }
