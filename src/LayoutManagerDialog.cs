@@ -2247,6 +2247,7 @@ namespace Creator
                             }
                         }
                         m_pages = m_pages.Concat(pages).ToList();
+                        m_modified = true;
                         Refresh();
                     }
                     catch (Exception)
