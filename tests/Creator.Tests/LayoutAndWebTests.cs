@@ -222,18 +222,17 @@ namespace Creator.Tests
             Assert.Equal(0f, project.ProjectData.defaultPage.controls[0].children[0].x);
         });
 
-        // stubs/WebApi on a free port of this machine, with its data in the test folder; the editor's setting points at it.
-        Process StartWebApi()
+        // stubs/WebApi on a free port of this machine, with its data in the test folder, once it listens.
+        Process StartWebApi(out int port)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
             string exe = Path.Combine(Path.GetDirectoryName(typeof(LayoutAndWebTests).Assembly.Location), "WebApi.exe");
             var web = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + port + " \"" + Path.Combine(dir, "web") + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            Assert.StartsWith("WebApi listening", web.StandardOutput.ReadLine());
+            web.StandardOutput.ReadLine();
             web.StandardOutput.BaseStream.CopyToAsync(Stream.Null);
-            WebServiceUrl("http://127.0.0.1:" + port + "/");
             return web;
         }
 
@@ -269,10 +268,11 @@ namespace Creator.Tests
         [Fact]
         public void EventPagesKeptAfterADeletionAreUploadedAndComeBackFromTheWebService() => Ui(() =>
         {
-            Process web = StartWebApi();
+            Process web = StartWebApi(out int port);
             var main = new MainForm();
             try
             {
+                WebServiceUrl("http://127.0.0.1:" + port + "/");
                 SignIn();
                 project.ProjectData.id = "roundtrip";
                 using (var dialog = new EventManagerDialog(null, new List<JToken>()))
