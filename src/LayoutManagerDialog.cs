@@ -2247,6 +2247,7 @@ namespace Creator
                             }
                         }
                         m_pages = m_pages.Concat(pages).ToList();
+                        m_modified = true;
                         Refresh();
                     }
                     catch (Exception)
@@ -2278,6 +2279,7 @@ namespace Creator
                             {
                                 m_currentPage = m_pages[index];
                             }
+                            m_currentHistory = m_historys[m_currentPage];
                             Refresh();
                         }
                     }
