@@ -30,6 +30,9 @@ namespace Creator
 
 		private int initialMapId = -1;
 
+		// the map chosen when the dialog closes (under Mono the tree drops its selection once ShowDialog returns)
+		private TreeNode closingNode;
+
 		public EventTeleportDIalog()
 		{
 			InitializeComponent();

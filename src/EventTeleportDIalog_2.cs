@@ -110,6 +110,7 @@ namespace Creator
 
 		private void EventTeleportDIalog_FormClosing(object sender, FormClosingEventArgs e)
 		{
+			this.closingNode = this.mapTree.SelectedNode;
 			if (this.mapBitmap != null)
 			{
 				this.mapBitmap.Dispose();

@@ -19,7 +19,7 @@ namespace Creator
 			this.filterMapId = showMap;
 			if (base.ShowDialog() == DialogResult.OK && this.selectedPosition.HasValue)
 			{
-				if (!(this.mapTree.SelectedNode is TreeNode treeNode))
+				if (!(this.closingNode is TreeNode treeNode))
 				{
 					return null;
 				}
