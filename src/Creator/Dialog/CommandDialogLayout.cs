@@ -69,7 +69,7 @@ namespace Creator
             form.AcceptButton = okButton;
             form.CancelButton = cancelButton;
             form.ClientSize = new Size(width, y + 4 + 26 + Margin);
-            form.FormBorderStyle = FormBorderStyle.FixedDialog;
+            form.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             form.MaximizeBox = false;
             form.MinimizeBox = false;
             form.ShowIcon = false;
