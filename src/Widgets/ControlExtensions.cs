@@ -255,6 +255,13 @@ namespace App.Sheets.Translation
             return numeric.Value = Math.Max(numeric.Minimum, Math.Min(numeric.Maximum, value));
         }
 
+        // Under Mono a spinner can miss the first edit typed into it (its Value keeps the old number): read the shown text.
+        public static decimal TypedValue(this NumericUpDown numeric)
+        {
+            decimal typed;
+            return decimal.TryParse(numeric.Text, out typed) ? numeric.ClampNumericValue(typed) : numeric.Value;
+        }
+
         public static int ClampTrackValue(this TrackBar trackBar, int value)
         {
             return trackBar.Value = Math.Max(trackBar.Minimum, Math.Min(trackBar.Maximum, value));
@@ -326,7 +333,7 @@ namespace App.Sheets.Translation
                                 numericUpDown.SetIntValue(command.GetArg(tagName, 0));
                         }
                         else
-                            c.Text = command.GetArg(tagName, "");
+                            c.Text = command.GetArg(tagName, c.Text);
                     }
                 }
             }
@@ -405,9 +412,9 @@ namespace App.Sheets.Translation
                             if (numericUpDown != null) 
                             {
                                 if (numericUpDown.DecimalPlaces > 0)
-                                    command.SetArg(tagName, (float)numericUpDown.Value);
+                                    command.SetArg(tagName, (float)numericUpDown.TypedValue());
                                 else
-                                    command.SetArg(tagName, (long)numericUpDown.Value);
+                                    command.SetArg(tagName, (long)numericUpDown.TypedValue());
                             }
                             else 
                                 command.SetArg(tagName, c.Text);
