@@ -38,7 +38,7 @@ namespace Creator.Tests
             thread.Start();
         }
 
-        static void Ui(Action action)
+        internal static void Ui(Action action)
         {
             Exception error = null;
             var done = new ManualResetEventSlim();

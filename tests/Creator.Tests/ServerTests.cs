@@ -127,7 +127,7 @@ namespace Creator.Tests
             File.Delete(file);
         }
 
-        private static string NewProject(MapEventPage commonEvent)
+        internal static string NewProject(MapEventPage commonEvent)
         {
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             var project = new Actions.Project();
@@ -140,7 +140,7 @@ namespace Creator.Tests
             return dir;
         }
 
-        private static Process StartServer(string dir, out int port)
+        internal static Process StartServer(string dir, out int port)
         {
             var server = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(ServerHost).Assembly.Location + "\" " + StringTable.GetTestGameArgument() + "-1")
             {
@@ -164,7 +164,7 @@ namespace Creator.Tests
             return server;
         }
 
-        private static void Stop(Process server, string dir)
+        internal static void Stop(Process server, string dir)
         {
             if (!server.HasExited)
                 server.Kill();
@@ -172,7 +172,7 @@ namespace Creator.Tests
             try { Directory.Delete(dir, true); } catch (IOException) { }
         }
 
-        private static void Send<T>(Stream stream, Packet.PacketType type, T body)
+        internal static void Send<T>(Stream stream, Packet.PacketType type, T body)
         {
             var packet = new Packet { id = 1, type = type };
             ProtoBuf.Extensible.AppendValue(packet, (int)type, body);
@@ -184,7 +184,7 @@ namespace Creator.Tests
             stream.Write(data, 0, n);
         }
 
-        private static Packet ReadUntil(Stream stream, Packet.PacketType type)
+        internal static Packet ReadUntil(Stream stream, Packet.PacketType type)
         {
             stream.ReadTimeout = 20000;
             while (true)
