@@ -9,7 +9,7 @@ namespace App.Sheets.Translation
 		#region [Events]
 
 		// https://stackoverflow.com/questions/5287198/c-sharp-best-way-to-raise-an-event
-		public event EventHandler SelectionChanged = delegate { }; //<-Events will be null https://stackoverflow.com/questions/2268066/best-way-to-define-delegate-for-event-in-c#:~:text=There%27s%20no%20point%20calling%20MulticastDelegate.Combine%20with%20a%20null%20value.
+		public event EventHandler SelectedChanged = delegate { }; //<-Events will be null https://stackoverflow.com/questions/2268066/best-way-to-define-delegate-for-event-in-c#:~:text=There%27s%20no%20point%20calling%20MulticastDelegate.Combine%20with%20a%20null%20value.
 
 		#endregion [Events]
 
@@ -62,7 +62,7 @@ namespace App.Sheets.Translation
 			if (radio.Checked && radio.Tag != null && Int32.TryParse(radio.Tag.ToString(), out selectedIndex))
 			{
 				selected = selectedIndex;
-				this.SelectionChanged(this, new EventArgs());
+				this.SelectedChanged(this, new EventArgs());
 			}
 		}
 
