@@ -249,6 +249,26 @@ namespace Creator.Tests
             Assert.Equal(new[] { 0, 1, 5, 3 }, new[] { "type", "mapID", "x", "y" }.Select(key => command.GetArg(key, -1)));
         });
 
+        // The page condition, movement, trigger and move route set in the event dialog reach the map's event.
+        [Fact]
+        public void EventDialogKeepsConditionMovementTriggerAndRoute() => EditorTests.Ui(() =>
+        {
+            int touch = -1;
+            On<EventDialog>(dialog =>
+            {
+                Set(dialog, "checkBoxCondition1ConditionFlagEnabled", "comboBoxCondition1ConditionFlag:3", "eventHandlingComboBoxCustomMove:3",
+                    "comboBoxMoveMode:4", "comboBoxMoveFrequency:2", "Player touch", "buttonSetMoveRoutePath");
+                touch = int.Parse((string)Find(dialog, "Player touch").Tag);
+            });
+            On<EventCommandDialog_MovePath>(route => { Set(route, "Move down", "Move left"); Ok(route); });
+            On<EventDialog>(Ok);
+            Run(() => { new EventDialog().ShowEvent(4, 4); return 0; });
+            MapEvent ev = project.selectedMap.events[4, 4];
+            Assert.True(ev.pages[0].conditionSwitch1);
+            Assert.Equal(new[] { 3, 3, 4, 2, touch }, new[] { ev.pages[0].conditionSwitch1ID, ev.moveStyle, ev.moveSpeed, ev.moveFrequency, ev.startCondition });
+            Assert.Equal(2, ev.customMovePath.GetArg("pathCount", 0));
+        });
+
         // A value typed into Set Variable and a branch made in the If dialog run on the test server as set.
         [Fact]
         public void DialogMadeCommandsRunOnTheTestServer()
