@@ -140,76 +140,77 @@ namespace Creator.Tests
             button.PerformClick();
         }
 
-        static object[] Row(string button, int type, string settings, string args) => new object[] { button, type, settings.Split('|'), args.Split('|') };
+        static object[] Row(string button, int type, string settings, string args, string description) => new object[] { button, type, settings.Split('|'), args.Split('|'), description };
 
-        // The picker's button, the command type, what the user sets ("|" between), the arguments its runner branch reads ({door}: the map's event).
+        // The picker's button, the command type, what the user sets ("|" between), the arguments its runner branch reads ({door}: the map's event),
+        // the command's line in the tree.
         public static IEnumerable<object[]> Dialogs() => new[]
         {
-            Row("Show Message", 0, "textBox1:Hello \\V3", "text=Hello \\V3"),
-            Row("Show Choices", 1, "selection1:Yes|selection2:No|cancel:2", "selection1=Yes|selection2=No|cancel=2"),
-            Row("Teleport", 19, "type=1|varMapID:1|varMapX:2|varMapY:3|direction:2|partyPlayers:true", "type=1|varMapID=1|varMapX=2|varMapY=3|direction=2|partyPlayers=True"),
-            Row("Set Variable", 15, "targetType=0|variableID:3|controlType=1|valueType=1|valueVariableID:5", "targetType=0|variableID=3|controlType=1|valueType=1|valueVariableID=5"),
-            Row("Set Field Variable", 84, "targetType=0|variableID:2|controlType=0|valueType=0|valueInteger:7", "targetType=0|variableID=2|controlType=0|valueType=0|valueInteger=7"),
-            Row("Set World Variable", 69, "targetType=1|variableRangeStart:2|variableRangeEnd:4|controlType=2|valueType=2|valueRandomStart:1|valueRandomEnd:9", "targetType=1|variableRangeStart=2|variableRangeEnd=4|controlType=2|valueType=2|valueRandomStart=1|valueRandomEnd=9"),
-            Row("Set Self Switch", 65, "selfSwitchID:2|ON", "selfSwitchID=2|state=True"),
-            Row("Set Timer", 16, "targetType:1|Start|time:90", "targetType=1|state=True|time=90"),
-            Row("Spawn Monster", 52, "monsterID:0|positionType=0|targetID=-:2", "monsterID=0|positionType=0|targetID={door}"),
-            Row("Shake Screen", 31, "intense:5|speed:3|time:1.5", "intense=5|speed=3|time=1.5"),
-            Row("Flash Screen", 30, "NumericUpDown#0:128|NumericUpDown#1:1.5", "color=-2130706433|time=1.5"),
-            Row("Conditional Branch", 7, "type=0|varID:3|varTarget=0|varTargetInteger:7|varCompare:2|includeElse:true", "type=0|varID=3|varTarget=0|varTargetInteger=7|varCompare=2|includeElse=True"),
-            Row("Show Picture", 32, "pictureID:2|type=0|x:100|y:50|lock=1", "pictureID=2|type=0|x=100|y=50|lock=1"),
-            Row("Move Picture", 33, "pictureID:2|type=1|xVarID:4|yVarID:5|alpha:128", "pictureID=2|type=1|xVarID=4|yVarID=5|alpha=128"),
-            Row("Rotate Picture", 34, "pictureID:1|type=0|angle:90|time:2", "pictureID=1|type=0|angle=90|time=2"),
-            Row("Set Move Route", 25, "targetID=-:2|Move down|Move left|loop:true", "targetID={door}|pathCount=2|loop=True"),
-            Row("Tint Screen", 54, "colorSaturationTrackBar:128|redTrackBar:255|greenTrackBar:0|blueTrackBar:0|scaleInput:1.5", "color=-2130771968|time=1.5"),
-            Row("Shop", 47, "itemComboBox:0|uiPrice|uiPriceValue:300|Add", "itemCount=1|items=[{\"itemID\":0,\"priceType\":1,\"price\":300}]"),
-            Row("Add Gold", 17, "type=0|amount:250", "type=0|amount=250"),
-            Row("Remove Gold", 63, "type=1|varAmountID:4", "type=1|varAmountID=4"),
-            Row("Add Item", 18, "itemID:0|type=0|count:3", "itemID=0|type=0|count=3"),
-            Row("Remove Item", 58, "itemID:0|type=1|varCountID:6|equippedItemExclude:true", "itemID=0|type=1|varCountID=6|equippedItemExclude=True"),
-            Row("Add EXP", 79, "type=0|amount:40", "type=0|amount=40"),
-            Row("Remove EXP", 85, "type=1|varAmountID:2", "type=1|varAmountID=2"),
-            Row("Learn Skill", 60, "skillID:0|type=0|level:3", "skillID=0|type=0|level=3"),
-            Row("Change Job", 57, "targetType=0|jobID:0|keepSkills:true", "targetType=0|jobID=0|keepSkills=True"),
-            Row("Show Animation", 23, "animation:0|specific:1", "animationID=0|targetID={door}"),
-            Row("Set Fog", 62, "transparency:128|blendMode:1|speedX:20|speedY:-5", "transparency=128|blendMode=1|speedX=20|speedY=-5"),
-            Row("Script", 51, "script:return 1|client:true", "script=return 1|client=True"),
-            Row("Show Emoticon", 61, "emoticonID:3|targetID=-:1", "emoticonID=3|targetID={door}"),
-            Row("Say", 66, "targetID=-:1|text:Hi", "targetID={door}|text=Hi"),
-            Row("Set Team", 67, "CheckListBox_TeamTag:2", "teamTag=5"),
-            Row("Show Notification", 70, "targetType:1|text:Welcome", "targetType=1|text=Welcome"),
-            Row("Set Home Position", 72, "type=1|varMapID:1|varMapX:2|varMapY:3", "type=1|varMapID=1|varMapX=2|varMapY=3"),
-            Row("Damage", 49, "type=0|amount:30", "type=0|amount=30"),
-            Row("Ambient Light", 74, "trackBar4:128|redTrackBar:255|greenTrackBar:0|blueTrackBar:0|scaleInput:2", "color=-2130771968|time=2"),
-            Row("Set Quick Slot", 78, "id:3|type=1|itemID:0", "id=3|type=1|itemID=0"),
-            Row("Comment", 6, "text:note", "text=note"),
-            Row("Set Ranking", 80, "id:2|type=0|value:15|controlType=1", "id=2|type=0|value=15|controlType=1"),
-            Row("Show Rankings", 81, "id:2|name:Top|descending:true|weekly:true", "id=2|name=Top|descending=True|weekly=True"),
-            Row("Select Item", 68, "targetType=0|variableID:3|itemType:1", "targetType=0|variableID=3|itemType=1"),
-            Row("Set Item Level", 71, "targetType=0|variableID:3|type:2|txtLevel:5", "targetType=0|variableID=3|type=2|txtLevel=5"),
-            Row("Set Item Options", 82, "targetType=0|variableID:3|controlType=0|controlAddOption:2", "targetType=0|variableID=3|controlType=0|controlAddOption=2"),
-            Row("Input Number", 2, "varID:3|maxLength:4|minusPermit:true", "varID=3|maxLength=4|minusPermit=True"),
-            Row("Show/Hide Controller", 83, "state=1", "state=1"),
-            Row("Show/Hide UI", 87, "state=1", "state=1"),
-            Row("Set Weather", 37, "type=2|intensityBox:5", "type=2|intense=0.5"),
-            Row("Set Fatigue", 86, "valueType=1|amount:5", "valueType=1|amount=5|enable=False"),
-            Row("Show Storage", 88, "id:1|name:Bank|type=0|capacity:20", "id=1|name=Bank|type=0|capacity=20"),
-            Row("Spawn Pet", 89, "targetType=0|petID:2|petCharacterID:0|jobID:0|positionType=0|targetID=-:2", "targetType=0|petID=2|petCharacterID=0|jobID=0|positionType=0|targetID={door}"),
-            Row("Change Pet", 92, "targetType=0|petID:1|checkName:true|name:Rex", "targetType=0|petID=1|checkName=True|name=Rex"),
-            Row("Set Clan Ranking", 94, "id:1|type=0|value:9|controlType=0|setRewardVariables:true", "id=1|type=0|value=9|controlType=0|setRewardVariables=True"),
-            Row("Show Clan Rankings", 95, "id:1|name:Clans|descending:true", "id=1|name=Clans|descending=True"),
-            Row("Use Coupon", 93, "varID:3|maxLength:8", "varID=3|maxLength=8"),
-            Row("Set Skill Level", 96, "targetType=0|skillID:0|type=2|txtLevel:4", "targetType=0|skillID=0|type=2|txtLevel=4"),
-            Row("Scoreboard", 98, "state:1|type=1|varID:3", "state=1|type=1|varID=3"),
-            Row("End Game", 97, "state=1|scoreType=1|varID:3", "state=1|scoreType=1|varID=3"),
-            Row("Camera Settings", 103, "type=1|targetType=1|targetUnitID:12", "type=1|targetType=1|targetUnitID=12"),
-            Row("Camera Size", 104, "type=2|orthographic:300", "type=2|orthographic=300"),
+            Row("Show Message", 0, "textBox1:Hello \\V3", "text=Hello \\V3", "Chat: Hello \\V3"),
+            Row("Show Choices", 1, "selection1:Yes|selection2:No|cancel:2", "selection1=Yes|selection2=No|cancel=2", "Show choices"),
+            Row("Teleport", 19, "type=1|varMapID:1|varMapX:2|varMapY:3|direction:2|partyPlayers:true", "type=1|varMapID=1|varMapX=2|varMapY=3|direction=2|partyPlayers=True", "Teleport: #001:- (#002:-, #003:-)"),
+            Row("Set Variable", 15, "targetType=0|variableID:3|controlType=1|valueType=1|valueVariableID:5", "targetType=0|variableID=3|controlType=1|valueType=1|valueVariableID=5", "Variable #003:- += Variable #5"),
+            Row("Set Field Variable", 84, "targetType=0|variableID:2|controlType=0|valueType=0|valueInteger:7", "targetType=0|variableID=2|controlType=0|valueType=0|valueInteger=7", "Field variable #002:- = 7"),
+            Row("Set World Variable", 69, "targetType=1|variableRangeStart:2|variableRangeEnd:4|controlType=2|valueType=2|valueRandomStart:1|valueRandomEnd:9", "targetType=1|variableRangeStart=2|variableRangeEnd=4|controlType=2|valueType=2|valueRandomStart=1|valueRandomEnd=9", "World variable #002:- ~ #004:- -= Random (1 ~ 9)"),
+            Row("Set Self Switch", 65, "selfSwitchID:2|ON", "selfSwitchID=2|state=True", "Self switch C = ON"),
+            Row("Set Timer", 16, "targetType:1|Start|time:90", "targetType=1|state=True|time=90", "Timer on: 90 sec"),
+            Row("Spawn Monster", 52, "monsterID:0|positionType=0|targetID=-:2", "monsterID=0|positionType=0|targetID={door}", "Spawn monster: #000:- Door"),
+            Row("Shake Screen", 31, "intense:5|speed:3|time:1.5", "intense=5|speed=3|time=1.5", "Shake screen: strength 5, speed 3, 1.5 sec"),
+            Row("Flash Screen", 30, "NumericUpDown#0:128|NumericUpDown#1:1.5", "color=-2130706433|time=1.5", "Flash screen: (255, 255, 255, 128), 1.5 sec"),
+            Row("Conditional Branch", 7, "type=0|varID:3|varTarget=0|varTargetInteger:7|varCompare:2|includeElse:true", "type=0|varID=3|varTarget=0|varTargetInteger=7|varCompare=2|includeElse=True", "If Variable #003:- >= 7"),
+            Row("Show Picture", 32, "pictureID:2|type=0|x:100|y:50|lock=1", "pictureID=2|type=0|x=100|y=50|lock=1", "Show picture #2: (None) Anchor : TopLeft"),
+            Row("Move Picture", 33, "pictureID:2|type=1|xVarID:4|yVarID:5|alpha:128", "pictureID=2|type=1|xVarID=4|yVarID=5|alpha=128", "Move picture: #2"),
+            Row("Rotate Picture", 34, "pictureID:1|type=0|angle:90|time:2", "pictureID=1|type=0|angle=90|time=2", "Rotate picture: #1"),
+            Row("Set Move Route", 25, "targetID=-:2|Move down|Move left|loop:true", "targetID={door}|pathCount=2|loop=True", "Move route (2 steps)"),
+            Row("Tint Screen", 54, "colorSaturationTrackBar:128|redTrackBar:255|greenTrackBar:0|blueTrackBar:0|scaleInput:1.5", "color=-2130771968|time=1.5", "Screen tone: (255, 0, 0, 128), 1.5 sec"),
+            Row("Shop", 47, "itemComboBox:0|uiPrice|uiPriceValue:300|Add", "itemCount=1|items=[{\"itemID\":0,\"priceType\":1,\"price\":300}]", "Shop (1 items)"),
+            Row("Add Gold", 17, "type=0|amount:250", "type=0|amount=250", "Add gold: 250"),
+            Row("Remove Gold", 63, "type=1|varAmountID:4", "type=1|varAmountID=4", "Remove gold: #004:-"),
+            Row("Add Item", 18, "itemID:0|type=0|count:3", "itemID=0|type=0|count=3", "Add item: #000:- x 3"),
+            Row("Remove Item", 58, "itemID:0|type=1|varCountID:6|equippedItemExclude:true", "itemID=0|type=1|varCountID=6|equippedItemExclude=True", "Remove item: #000:- x #006:-"),
+            Row("Add EXP", 79, "type=0|amount:40", "type=0|amount=40", "Add EXP: 40"),
+            Row("Remove EXP", 85, "type=1|varAmountID:2", "type=1|varAmountID=2", "Remove EXP: #002:-"),
+            Row("Learn Skill", 60, "skillID:0|type=0|level:3", "skillID=0|type=0|level=3", "Add skill: #000:- (level 3)"),
+            Row("Change Job", 57, "targetType=0|jobID:0|keepSkills:true", "targetType=0|jobID=0|keepSkills=True", "Set job: #000:-"),
+            Row("Show Animation", 23, "animation:0|specific:1", "animationID=0|targetID={door}", "Show animation:  on Door"),
+            Row("Set Fog", 62, "transparency:128|blendMode:1|speedX:20|speedY:-5", "transparency=128|blendMode=1|speedX=20|speedY=-5", "Fog: (None)"),
+            Row("Script", 51, "script:return 1|client:true", "script=return 1|client=True", "Script: return 1"),
+            Row("Show Emoticon", 61, "emoticonID:3|targetID=-:1", "emoticonID=3|targetID={door}", "Show emoticon #3 on Door"),
+            Row("Say", 66, "targetID=-:1|text:Hi", "targetID={door}|text=Hi", "Message (Door): Hi"),
+            Row("Set Team", 67, "CheckListBox_TeamTag:2", "teamTag=5", "Set team tag: Team 1, Team 3"),
+            Row("Show Notification", 70, "targetType:1|text:Welcome", "targetType=1|text=Welcome", "Notification to Map: Welcome"),
+            Row("Set Home Position", 72, "type=1|varMapID:1|varMapX:2|varMapY:3", "type=1|varMapID=1|varMapX=2|varMapY=3", "Set home position: #001:- (#002:-, #003:-)"),
+            Row("Damage", 49, "type=0|amount:30", "type=0|amount=30", "Damage: 30"),
+            Row("Ambient Light", 74, "trackBar4:128|redTrackBar:255|greenTrackBar:0|blueTrackBar:0|scaleInput:2", "color=-2130771968|time=2", "Ambient light: (255, 0, 0, 128), 2 sec"),
+            Row("Set Quick Slot", 78, "id:3|type=1|itemID:0", "id=3|type=1|itemID=0", "Set quick slot D Item : #000:-"),
+            Row("Comment", 6, "text:note", "text=note", "// note"),
+            Row("Set Ranking", 80, "id:2|type=0|value:15|controlType=1", "id=2|type=0|value=15|controlType=1", "Register ranking: #2"),
+            Row("Show Rankings", 81, "id:2|name:Top|descending:true|weekly:true", "id=2|name=Top|descending=True|weekly=True", "Show ranking: #2"),
+            Row("Select Item", 68, "targetType=0|variableID:3|itemType:1", "targetType=0|variableID=3|itemType=1", "Select item: Armor (#003:-)"),
+            Row("Set Item Level", 71, "targetType=0|variableID:3|type:2|txtLevel:5", "targetType=0|variableID=3|type=2|txtLevel=5", "Item level: #003:- = 5"),
+            Row("Set Item Options", 82, "targetType=0|variableID:3|controlType=0|controlAddOption:2", "targetType=0|variableID=3|controlType=0|controlAddOption=2", "Item option: #003:- Add option 2"),
+            Row("Input Number", 2, "varID:3|maxLength:4|minusPermit:true", "varID=3|maxLength=4|minusPermit=True", "Input number (max 4 digits) into #003:-"),
+            Row("Show/Hide Controller", 83, "state=1", "state=1", "Hide Controller"),
+            Row("Show/Hide UI", 87, "state=1", "state=1", "Hide UI"),
+            Row("Set Weather", 37, "type=2|intensityBox:5", "type=2|intense=0.5", "Snow (50%)"),
+            Row("Set Fatigue", 86, "valueType=1|amount:5", "valueType=1|amount=5|enable=False", "Remove fatigue: 5"),
+            Row("Show Storage", 88, "id:1|name:Bank|type=0|capacity:20", "id=1|name=Bank|type=0|capacity=20", "Show storage #1 (capacity 20)"),
+            Row("Spawn Pet", 89, "targetType=0|petID:2|petCharacterID:0|jobID:0|positionType=0|targetID=-:2", "targetType=0|petID=2|petCharacterID=0|jobID=0|positionType=0|targetID={door}", "Spawn pet 2: #000:- (#000:-) Door"),
+            Row("Change Pet", 92, "targetType=0|petID:1|checkName:true|name:Rex", "targetType=0|petID=1|checkName=True|name=Rex", "Change pet: 1, name: Rex"),
+            Row("Set Clan Ranking", 94, "id:1|type=0|value:9|controlType=0|setRewardVariables:true", "id=1|type=0|value=9|controlType=0|setRewardVariables=True", "Register clan ranking: #1"),
+            Row("Show Clan Rankings", 95, "id:1|name:Clans|descending:true", "id=1|name=Clans|descending=True", "Show clan ranking: #1"),
+            Row("Use Coupon", 93, "varID:3|maxLength:8", "varID=3|maxLength=8", "Use coupon (max 8 characters) into #003:-"),
+            Row("Set Skill Level", 96, "targetType=0|skillID:0|type=2|txtLevel:4", "targetType=0|skillID=0|type=2|txtLevel=4", "Skill level: #000:- = 4"),
+            Row("Scoreboard", 98, "state:1|type=1|varID:3", "state=1|type=1|varID=3", "Show scoreboard Player variable: #003:-"),
+            Row("End Game", 97, "state=1|scoreType=1|varID:3", "state=1|scoreType=1|varID=3", "End game: Victory"),
+            Row("Camera Settings", 103, "type=1|targetType=1|targetUnitID:12", "type=1|targetType=1|targetUnitID=12", "Camera settings: Target type (Target ID: 12)"),
+            Row("Camera Size", 104, "type=2|orthographic:300", "type=2|orthographic=300", "Camera size: 300"),
         };
 
-        // Cancel inserts nothing; OK inserts the command with the arguments its EventRunner branch reads; editing it again shows them.
+        // Cancel inserts nothing; OK inserts the command with the arguments its EventRunner branch reads and the line that describes them; editing it again shows them.
         [Theory]
         [MemberData(nameof(Dialogs))]
-        public void CommandDialogWritesTheArgumentsItsRunnerReads(string button, int type, string[] settings, string[] args) => EditorTests.Ui(() =>
+        public void CommandDialogWritesTheArgumentsItsRunnerReads(string button, int type, string[] settings, string[] args, string description) => EditorTests.Ui(() =>
         {
             var list = new List<GameMapEventCommand>();
             On<EventCommandDialog>(picker => Click(picker, button));
@@ -222,6 +223,7 @@ namespace Creator.Tests
             args = args.Select(a => a.Replace("{door}", door.id)).ToArray();
             Func<string[]> read = () => args.Select(a => a.Substring(0, a.IndexOf('=') + 1) + command.GetArg<string>(a.Substring(0, a.IndexOf('=')), null)).ToArray();
             Assert.Equal(args, read());
+            Assert.Equal(description, global::Dialogs.EventCommandFormatter.GetCommandDescription(command, project.selectedMap, false));
             On<Form>(Ok);
             Run(() => { EventCommandDialog.EditCommand(command); return 0; });
             Assert.Equal(args, read());
