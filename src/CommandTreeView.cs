@@ -45,6 +45,7 @@ namespace AutoSave {
         Func<bool> _doEdit;
         ContextMenu _menuCommand;
         bool _isCommon;
+        bool _addOnMouseUp;
         #endregion
 
         public CommandTreeView(bool isCommon) : this() {
@@ -289,6 +290,14 @@ namespace AutoSave {
                     if (x != null) {
                         SelectedObject = x.RowObject;
                     }
+                    _addOnMouseUp = true;
+                }
+            };
+            // the picker opens once the button is up: under Mono a dialog opened during the press takes the release,
+            // and the list then counts its next click (even a right-click) as the second of a double-click
+            MouseUp += (sender, e) => {
+                if (_addOnMouseUp) {
+                    _addOnMouseUp = false;
                     _doAdd();
                 }
             };
