@@ -271,10 +271,25 @@ namespace Creator.Tests
             Assert.Equal(2, ev.customMovePath.GetArg("pathCount", 0));
         });
 
-        // A value typed into Set Variable and a branch made in the If dialog run on the test server as set.
+        // Each condition kind of the If dialog, around a value typed into Set Variable, runs on the test server as set:
+        // the branch each one takes shows its message.
         [Fact]
-        public void DialogMadeCommandsRunOnTheTestServer()
+        public void DialogMadeConditionsRunOnTheTestServer()
         {
+            var conditions = new[]
+            {
+                "type=0|varID:3|varTarget=0|varTargetInteger:7|varCompare:0",
+                "type=1|selfSwitchID:0|selfSwitchCompare:0",
+                "type=2|targetType:0|timerMinute:0|timerSecond:0|timerCompare:0",
+                "type=3|heroSubType=3|heroHasGoldCompare:1|heroHasGoldAmount:5",
+                "type=3|heroSubType=0|heroHasItemID:0|heroHasItemCount:1",
+                "type=4|targetTargetID=-:0|targetDirection:2",
+                "type=5|script:1 < 2",
+                "type=6|worldVarID:0|worldVarTarget=0|worldVarTargetInteger:0|worldVarCompare:0",
+                "type=7|fieldVarID:0|fieldVarTarget=0|fieldVarTargetInteger:1|fieldVarCompare:0",
+                "type=8|playerType:0",
+                "type=9|compareScoreType=var|compareScoreVarID:3|scoreCompareType:0",
+            };
             var page = new MapEventPage();
             EditorTests.Ui(() =>
             {
@@ -282,14 +297,17 @@ namespace Creator.Tests
                 {
                     On<EventCommandDialog>(picker => Click(picker, button));
                     On<Form>(dialog => { Set(dialog, settings); Ok(dialog); });
-                    return Run(() => new EventCommandDialog().ShowCommandEditor(list, list.Count, null, true));
+                    return Run(() => new EventCommandDialog().ShowCommandEditor(list, list.Count, null, false));
                 };
                 add(page.commands, "Set Variable", new[] { "targetType=0", "variableID:3", "controlType=0", "valueType=0", "valueInteger:7" });
-                GameMapEventCommand branch = add(page.commands, "Conditional Branch", new[] { "type=0", "varID:3", "varTarget=0", "varTargetInteger:7", "varCompare:0", "includeElse:true" });
-                using (var tree = new CommandTreeView(true))
-                    tree.LoadScript(page, null);
-                add(branch.branches[0].children, "Show Message", new[] { "textBox1:yes \\V3" });
-                add(branch.branches[1].children, "Show Message", new[] { "textBox1:no \\V3" });
+                for (int i = 0; i < conditions.Length; i++)
+                {
+                    GameMapEventCommand branch = add(page.commands, "Conditional Branch", (conditions[i] + "|includeElse:true").Split('|'));
+                    using (var tree = new CommandTreeView(false))
+                        tree.LoadScript(page, null);
+                    add(branch.branches[0].children, "Show Message", new[] { "textBox1:" + i + " yes \\V3" });
+                    add(branch.branches[1].children, "Show Message", new[] { "textBox1:" + i + " no" });
+                }
             });
             string dir2 = ServerTests.NewProject(page);
             Process server = ServerTests.StartServer(dir2, out int port);
@@ -301,10 +319,16 @@ namespace Creator.Tests
                     ServerTests.Send(stream, Packet.PacketType.Login, new LoginRequest { snsID = "tester", deviceOS = "linux", language = "en" });
                     ServerTests.ReadUntil(stream, Packet.PacketType.WelcomeField);
                     ServerTests.Send(stream, Packet.PacketType.PlayCommonEvent, new PlayCommonEvent { commonEventID = 0 });
-                    GameMapEventCommand shown = null;
-                    while (shown == null)
-                        shown = Helpers.GetExtensionValue<network.GotEventCommand>(ServerTests.ReadUntil(stream, Packet.PacketType.GotEventCommand)).commands.FirstOrDefault(c => c.type == 0);
-                    Assert.Equal("yes 7", shown.GetArg<string>("text", null));
+                    var shown = new List<string>();
+                    while (shown.Count < conditions.Length)
+                    {
+                        GameMapEventCommand message = Helpers.GetExtensionValue<network.GotEventCommand>(ServerTests.ReadUntil(stream, Packet.PacketType.GotEventCommand)).commands.FirstOrDefault(c => c.type == 0);
+                        if (message == null)
+                            continue;
+                        shown.Add(message.GetArg<string>("text", null));
+                        ServerTests.Send(stream, Packet.PacketType.NPCCommandReply, new network.NPCCommandReply { type = 0 });
+                    }
+                    Assert.Equal(new[] { "0 yes 7", "1 no", "2 yes 7", "3 yes 7", "4 no", "5 yes 7", "6 yes 7", "7 yes 7", "8 no", "9 no", "10 yes 7" }, shown);
                 }
             }
             finally
