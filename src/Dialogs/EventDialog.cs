@@ -232,16 +232,26 @@ namespace Creator
 			}
 			tab.Visible = true;
 
+			this.checkBox8.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.checkBox8, StringTable.CheckBoxBindingProperty(), this.ev, StringTable.EventOptionMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.checkBoxOptionStopEvent.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.checkBoxOptionStopEvent, StringTable.CheckBoxBindingProperty(), this.ev, StringTable.StopEventMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.checkBoxOptionPenetrate.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.checkBoxOptionPenetrate, StringTable.CheckBoxBindingProperty(), this.ev, StringTable.PenetrateMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.checkBoxOptionWalkAction.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.checkBoxOptionWalkAction, StringTable.CheckBoxBindingProperty(), this.ev, StringTable.WalkActionMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.checkBoxOptionHideByPicture.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.checkBoxOptionHideByPicture, StringTable.CheckBoxBindingProperty(), this.ev, StringTable.HideByPictureMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.checkBoxOption.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.checkBoxOption, StringTable.CheckBoxBindingProperty(), this.ev, StringTable.ExtraOptionMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.radioButtonGroup.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.radioButtonGroup, StringTable.RadioGroupBindingProperty(), this.ev, StringTable.RadioGroupMember(), false, DataSourceUpdateMode.OnPropertyChanged);
 
+			this.eventHandlingComboBoxCustomMove.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.eventHandlingComboBoxCustomMove, StringTable.ComboBoxBindingProperty(), this.ev, StringTable.CustomMoveMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.comboBoxMoveFrequency.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.comboBoxMoveFrequency, StringTable.ComboBoxBindingProperty(), this.ev, StringTable.MoveFrequencyMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.comboBoxMoveMode.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.comboBoxMoveMode, StringTable.ComboBoxBindingProperty(), this.ev, StringTable.MoveModeMember(), false, DataSourceUpdateMode.OnPropertyChanged);
 
 			if (this.comboBoxCondition1ConditionFlag.Items.Count <= 0)
@@ -254,21 +264,32 @@ namespace Creator
 				ControlExtensions.FillComboBox<GameVariable>(this.comboBoxConditionWorldFlag, Project.instance.ProjectData.worldVariables.Select(x => new NameData<GameVariable>(x.name, x, Array.Empty<string>())), true);
 			}
 
+			this.checkBoxCondition1ConditionFlagEnabled.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.checkBoxCondition1ConditionFlagEnabled, StringTable.CheckBoxBindingProperty(), currentPage, StringTable.Condition1EnabledMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.checkBoxCondition2ConditionFlagEnabled.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.checkBoxCondition2ConditionFlagEnabled, StringTable.CheckBoxBindingProperty(), currentPage, StringTable.Condition2EnabledMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.checkBoxCondition1ConditionBoolean.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.checkBoxCondition1ConditionBoolean, StringTable.CheckBoxBindingProperty(), currentPage, StringTable.ConditionBooleanEnabledMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.checkBoxWorldFlagEnabled.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.checkBoxWorldFlagEnabled, StringTable.CheckBoxBindingProperty(), currentPage, StringTable.WorldConditionEnabledMember(), false, DataSourceUpdateMode.OnPropertyChanged);
 
+			this.comboBoxCondition1ConditionFlag.DataBindings.Clear();
 			currentPage.conditionSwitch1ID = Math.Min(Math.Max(0, currentPage.conditionSwitch1ID), this.comboBoxCondition1ConditionFlag.Items.Count - 1);
 			ControlExtensions.BindControlSafe(this.comboBoxCondition1ConditionFlag, StringTable.ComboBoxBindingProperty(), currentPage, StringTable.Condition1SwitchMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.comboBoxCondition2ConditionFlag.DataBindings.Clear();
 			currentPage.conditionSwitch2ID = Math.Min(Math.Max(0, currentPage.conditionSwitch2ID), this.comboBoxCondition2ConditionFlag.Items.Count - 1);
 			ControlExtensions.BindControlSafe(this.comboBoxCondition2ConditionFlag, StringTable.ComboBoxBindingProperty(), currentPage, StringTable.Condition2SwitchMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.comboBoxCondition1ConditionBoolean.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.comboBoxCondition1ConditionBoolean, StringTable.ComboBoxBindingProperty(), currentPage, StringTable.ConditionBooleanMember(), false, DataSourceUpdateMode.OnPropertyChanged);
 			currentPage.conditionWorldSwitch1ID = Math.Min(Math.Max(0, currentPage.conditionWorldSwitch1ID), this.comboBoxConditionWorldFlag.Items.Count - 1);
+			this.comboBoxConditionWorldFlag.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.comboBoxConditionWorldFlag, StringTable.ComboBoxBindingProperty(), currentPage, StringTable.WorldConditionSwitchMember(), false, DataSourceUpdateMode.OnPropertyChanged);
 
+			this.numericUpDownCondition1ConditionValue.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.numericUpDownCondition1ConditionValue, StringTable.NumericBindingProperty(), currentPage, StringTable.Condition1ValueMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.numericUpDownCondition2ConditionValue.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.numericUpDownCondition2ConditionValue, StringTable.NumericBindingProperty(), currentPage, StringTable.Condition2ValueMember(), false, DataSourceUpdateMode.OnPropertyChanged);
+			this.numericUpDownConditionWorldValue.DataBindings.Clear();
 			ControlExtensions.BindControlSafe(this.numericUpDownConditionWorldValue, StringTable.NumericBindingProperty(), currentPage, StringTable.WorldConditionValueMember(), false, DataSourceUpdateMode.OnPropertyChanged);
 
 			this.treeListViewSpriteUI.LoadScript(currentPage, Project.instance.selectedMap);
