@@ -256,13 +256,6 @@ namespace App.Sheets.Translation
             return numeric.Value = Math.Max(numeric.Minimum, Math.Min(numeric.Maximum, value));
         }
 
-        // Under Mono a spinner can miss the first edit typed into it (its Value keeps the old number): read the shown text.
-        public static decimal TypedValue(this NumericUpDown numeric)
-        {
-            decimal typed;
-            return decimal.TryParse(numeric.Text, out typed) ? numeric.ClampNumericValue(typed) : numeric.Value;
-        }
-
         public static int ClampTrackValue(this TrackBar trackBar, int value)
         {
             return trackBar.Value = Math.Max(trackBar.Minimum, Math.Min(trackBar.Maximum, value));
@@ -413,9 +406,9 @@ namespace App.Sheets.Translation
                             if (numericUpDown != null) 
                             {
                                 if (numericUpDown.DecimalPlaces > 0)
-                                    command.SetArg(tagName, (float)numericUpDown.TypedValue());
+                                    command.SetArg(tagName, (float)numericUpDown.Value);
                                 else
-                                    command.SetArg(tagName, (long)numericUpDown.TypedValue());
+                                    command.SetArg(tagName, (long)numericUpDown.Value);
                             }
                             else 
                                 command.SetArg(tagName, c.Text);

@@ -27,8 +27,8 @@ namespace Creator
             editedCommand = data == null ? new GameMapEventCommand { type = 30 } : Helpers.DeepCloneMessage(data);
             if (ShowDialog() == DialogResult.OK)
             {
-                Helpers.SetArg(editedCommand, StringTable.GetString234(), Color.FromArgb((int)alphaInput.TypedValue(), colorButton.BackColor).ToArgb());
-                Helpers.SetArg(editedCommand, StringTable.GetString227(), (float)timeInput.TypedValue());
+                Helpers.SetArg(editedCommand, StringTable.GetString234(), Color.FromArgb((int)alphaInput.Value, colorButton.BackColor).ToArgb());
+                Helpers.SetArg(editedCommand, StringTable.GetString227(), (float)timeInput.Value);
                 return editedCommand;
             }
             return null;

@@ -30,7 +30,7 @@ namespace Creator
             if (DialogResult.OK == this.ShowDialog())
             {
                 App.Sheets.Translation.ControlExtensions.SaveControlValues(this, this.mLastEventCommand);
-                GameData.Helpers.SetArg(this.mLastEventCommand, Localization.StringTable.IntensityKey(), (float)(App.Sheets.Translation.ControlExtensions.TypedValue(this.uiOpacity) / this.uiOpacity.Maximum));
+                GameData.Helpers.SetArg(this.mLastEventCommand, Localization.StringTable.IntensityKey(), (float)(this.uiOpacity.Value / this.uiOpacity.Maximum));
                 return this.mLastEventCommand;
             }
 

@@ -106,12 +106,12 @@ namespace Creator
             else if (this.uiPrice.Checked)
             {
                 goods[Localization.StringTable.GetString296()] = new App.Sheets.Translation.IntParam(1);
-                goods[Localization.StringTable.GetString297()] = new App.Sheets.Translation.IntParam((long)App.Sheets.Translation.ControlExtensions.TypedValue(this.uiPriceValue));
+                goods[Localization.StringTable.GetString297()] = new App.Sheets.Translation.IntParam((long)this.uiPriceValue.Value);
             }
             else if (this.uiVipPrice.Checked)
             {
                 goods[Localization.StringTable.GetString296()] = new App.Sheets.Translation.IntParam(2);
-                goods[Localization.StringTable.GetString297()] = new App.Sheets.Translation.IntParam((long)App.Sheets.Translation.ControlExtensions.TypedValue(this.uiVipPriceValue));
+                goods[Localization.StringTable.GetString297()] = new App.Sheets.Translation.IntParam((long)this.uiVipPriceValue.Value);
             }
 
             this.Shop(goods);

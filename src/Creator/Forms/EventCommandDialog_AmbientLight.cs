@@ -44,7 +44,7 @@ namespace Creator
             if (this.ShowDialog() == DialogResult.OK)
             {
                 GameData.Helpers.SetArg<int>(this.eventCommand, Localization.StringTable.GetString234(), Color.FromArgb(this.trackBar4.Value, this.trackBar1.Value, this.trackBar2.Value, this.trackBar3.Value).ToArgb());
-                GameData.Helpers.SetArg<float>(this.eventCommand, Localization.StringTable.GetString227(), (float)App.Sheets.Translation.ControlExtensions.TypedValue(this.floatUpDown1));
+                GameData.Helpers.SetArg<float>(this.eventCommand, Localization.StringTable.GetString227(), (float)this.floatUpDown1.Value);
                 return this.eventCommand;
             }
             return null;

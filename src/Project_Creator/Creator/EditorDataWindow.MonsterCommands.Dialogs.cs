@@ -320,7 +320,7 @@ namespace Creator
             currentCommand = (command == null) ? new GameMapEventCommand() { type = 54 } : Helpers.DeepCloneMessage(command);
             if (ShowDialog() == DialogResult.OK) {
                 Helpers.SetArg<int>(currentCommand, StringTable.GetString234(), Color.FromArgb(colorSaturationTrackBar.Value, colorRedTrackBar.Value, colorGreenTrackBar.Value, colorBlueTrackBar.Value).ToArgb());
-                Helpers.SetArg<float>(currentCommand, StringTable.GetString227(), (float)colorRGBMultiplyKerValue.TypedValue());
+                Helpers.SetArg<float>(currentCommand, StringTable.GetString227(), (float)colorRGBMultiplyKerValue.Value);
                 return currentCommand;
             }
             return null;
