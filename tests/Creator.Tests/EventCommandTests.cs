@@ -156,7 +156,7 @@ namespace Creator.Tests
             Row("Set Timer", 16, "targetType:1|Start|time:90", "targetType=1|state=True|time=90", "Timer on: 90 sec"),
             Row("Spawn Monster", 52, "monsterID:0|positionType=0|targetID=-:2", "monsterID=0|positionType=0|targetID={door}", "Spawn monster: #000:- Door"),
             Row("Shake Screen", 31, "intense:5|speed:3|time:1.5", "intense=5|speed=3|time=1.5", "Shake screen: strength 5, speed 3, 1.5 sec"),
-            Row("Flash Screen", 30, "NumericUpDown#0:128|NumericUpDown#1:1.5", "color=-2130706433|time=1.5", "Flash screen: (255, 255, 255, 128), 1.5 sec"),
+            Row("Flash Screen", 30, "NumericInput#0:128|NumericInput#1:1.5", "color=-2130706433|time=1.5", "Flash screen: (255, 255, 255, 128), 1.5 sec"),
             Row("Conditional Branch", 7, "type=0|varID:3|varTarget=0|varTargetInteger:7|varCompare:2|includeElse:true", "type=0|varID=3|varTarget=0|varTargetInteger=7|varCompare=2|includeElse=True", "If Variable #003:- >= 7"),
             Row("Show Picture", 32, "pictureID:2|type=0|x:100|y:50|lock=1", "pictureID=2|type=0|x=100|y=50|lock=1", "Show picture #2: (None) Anchor : TopLeft"),
             Row("Move Picture", 33, "pictureID:2|type=1|xVarID:4|yVarID:5|alpha:128", "pictureID=2|type=1|xVarID=4|yVarID=5|alpha=128", "Move picture: #2"),

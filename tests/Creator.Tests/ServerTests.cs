@@ -139,6 +139,8 @@ namespace Creator.Tests
                 edit?.Invoke(project.ProjectData);
                 project.SaveProject(null);
             }
+            // an editor window made by an earlier test hears the new project: its auto-save must not outlive this test
+            AutoSave.AutoSaver.GetInstance().CancelSave();
             return dir;
         }
 

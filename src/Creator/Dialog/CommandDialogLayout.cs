@@ -45,7 +45,7 @@ namespace Creator
 
         internal static NumericUpDown Number(decimal min, decimal max, int decimals = 0)
         {
-            return new NumericUpDown { Minimum = min, Maximum = max, DecimalPlaces = decimals, Increment = decimals > 0 ? 0.1m : 1m };
+            return new Dialogs.NumericInput { Minimum = min, Maximum = max, DecimalPlaces = decimals, Increment = decimals > 0 ? 0.1m : 1m };
         }
 
         internal static GameMapEventCommand Edit(Form form, ref GameMapEventCommand command, GameMapEventCommand data, int type)

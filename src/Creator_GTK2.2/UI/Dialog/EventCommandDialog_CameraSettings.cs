@@ -118,11 +118,11 @@ namespace Creator
             this.okButton = new Button();
             this.cancelButton = new Button();
             this.locateEnable = new ComboBox();
-            this.locationTime = new NumericUpDown();
+            this.locationTime = new NumericInput();
             this.intensityLabel = new Label();
             this.resetTarget = new RadioButtonGroup();
             this.focusTarget = new ComboBox();
-            this.focusValue = new NumericUpDown();
+            this.focusValue = new NumericInput();
             this.focusDefault = new RadioButton();
             this.focusValueNow = new RadioButton();
             this.focusTargetNow = new RadioButton();
