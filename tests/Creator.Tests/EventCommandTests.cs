@@ -111,7 +111,10 @@ namespace Creator.Tests
                 else if (value == null)
                     ((Button)control).PerformClick();
                 else if (control is NumericUpDown)
+                {
                     control.Controls.OfType<TextBox>().Single().Text = value;
+                    _ = ((NumericUpDown)control).Value; // leaving the box takes what was typed
+                }
                 else if (control is ComboBox)
                     ((ComboBox)control).SelectedIndex = int.Parse(value);
                 else if (control is TrackBar)
@@ -251,14 +254,16 @@ namespace Creator.Tests
             Assert.Equal(new[] { 0, 1, 5, 3 }, new[] { "type", "mapID", "x", "y" }.Select(key => command.GetArg(key, -1)));
         });
 
-        // The page condition, movement, trigger and move route set in the event dialog reach the map's event.
+        // The page condition, movement, trigger and move route set in the event dialog reach the map's event;
+        // a second page's condition stays on that page.
         [Fact]
         public void EventDialogKeepsConditionMovementTriggerAndRoute() => EditorTests.Ui(() =>
         {
             int touch = -1;
             On<EventDialog>(dialog =>
             {
-                Set(dialog, "checkBoxCondition1ConditionFlagEnabled", "comboBoxCondition1ConditionFlag:3", "eventHandlingComboBoxCustomMove:3",
+                Set(dialog, "checkBoxCondition1ConditionFlagEnabled", "comboBoxCondition1ConditionFlag:3", "numericUpDownCondition1ConditionValue:4",
+                    "buttonPageAdd", "checkBoxWorldFlagEnabled", "numericUpDownConditionWorldValue:9", "eventHandlingComboBoxCustomMove:3",
                     "comboBoxMoveMode:4", "comboBoxMoveFrequency:2", "Player touch", "buttonSetMoveRoutePath");
                 touch = int.Parse((string)Find(dialog, "Player touch").Tag);
             });
@@ -266,7 +271,9 @@ namespace Creator.Tests
             On<EventDialog>(Ok);
             Run(() => { new EventDialog().ShowEvent(4, 4); return 0; });
             MapEvent ev = project.selectedMap.events[4, 4];
-            Assert.True(ev.pages[0].conditionSwitch1);
+            Assert.Equal(new[] { true, false }, ev.pages.Select(page => page.conditionSwitch1));
+            Assert.Equal(new[] { false, true }, ev.pages.Select(page => page.conditionWorldSwitch1));
+            Assert.Equal(new[] { 4, 9 }, new[] { ev.pages[0].conditionSwitch1Value, ev.pages[1].conditionWorldSwitch1Value });
             Assert.Equal(new[] { 3, 3, 4, 2, touch }, new[] { ev.pages[0].conditionSwitch1ID, ev.moveStyle, ev.moveSpeed, ev.moveFrequency, ev.startCondition });
             Assert.Equal(2, ev.customMovePath.GetArg("pathCount", 0));
         });
