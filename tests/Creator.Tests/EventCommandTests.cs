@@ -316,32 +316,19 @@ namespace Creator.Tests
                     add(branch.branches[1].children, "Show Message", new[] { "textBox1:" + i + " no" });
                 }
             });
-            string dir2 = ServerTests.NewProject(page);
-            Process server = ServerTests.StartServer(dir2, out int port);
-            try
+            ServerTests.PlayCommonEventOnServer(page, null, stream =>
             {
-                using (var client = new TcpClient("127.0.0.1", port))
+                var shown = new List<string>();
+                while (shown.Count < conditions.Length)
                 {
-                    Stream stream = client.GetStream();
-                    ServerTests.Send(stream, Packet.PacketType.Login, new LoginRequest { snsID = "tester", deviceOS = "linux", language = "en" });
-                    ServerTests.ReadUntil(stream, Packet.PacketType.WelcomeField);
-                    ServerTests.Send(stream, Packet.PacketType.PlayCommonEvent, new PlayCommonEvent { commonEventID = 0 });
-                    var shown = new List<string>();
-                    while (shown.Count < conditions.Length)
-                    {
-                        GameMapEventCommand message = Helpers.GetExtensionValue<network.GotEventCommand>(ServerTests.ReadUntil(stream, Packet.PacketType.GotEventCommand)).commands.FirstOrDefault(c => c.type == 0);
-                        if (message == null)
-                            continue;
-                        shown.Add(message.GetArg<string>("text", null));
-                        ServerTests.Send(stream, Packet.PacketType.NPCCommandReply, new network.NPCCommandReply { type = 0 });
-                    }
-                    Assert.Equal(new[] { "0 yes 7", "1 no", "2 yes 7", "3 yes 7", "4 no", "5 yes 7", "6 yes 7", "7 yes 7", "8 no", "9 no", "10 yes 7" }, shown);
+                    GameMapEventCommand message = Helpers.GetExtensionValue<network.GotEventCommand>(ServerTests.ReadUntil(stream, Packet.PacketType.GotEventCommand)).commands.FirstOrDefault(c => c.type == 0);
+                    if (message == null)
+                        continue;
+                    shown.Add(message.GetArg<string>("text", null));
+                    ServerTests.Send(stream, Packet.PacketType.NPCCommandReply, new network.NPCCommandReply { type = 0 });
                 }
-            }
-            finally
-            {
-                ServerTests.Stop(server, dir2);
-            }
+                Assert.Equal(new[] { "0 yes 7", "1 no", "2 yes 7", "3 yes 7", "4 no", "5 yes 7", "6 yes 7", "7 yes 7", "8 no", "9 no", "10 yes 7" }, shown);
+            });
         }
     }
 }

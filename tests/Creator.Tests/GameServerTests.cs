@@ -20,40 +20,28 @@ namespace Creator.Tests
         {
             var spawn = new MapEventPage();
             spawn.commands.Add(new GameMapEventCommand { type = 52 }.SetArg("monsterID", 0));
-            string dir = NewProject(spawn, data =>
+            PlayCommonEventOnServer(spawn, data =>
             {
                 data.skills[0].damageType = 1;
                 data.skills[0].damageFormula = "6 * 2 + level";
                 data.monsters[0].maxHP = 30;
                 data.monsters[0].dropEXP = 50;
                 data.monsters[0].dropItems.Add(new DropItem { itemDataID = 0, percent = 100, minCount = 1, maxCount = 1 });
-            });
-            Process server = StartServer(dir, out int port);
-            try
+            }, stream =>
             {
-                using (var client = new TcpClient("127.0.0.1", port))
+                long monster = Next<UnitJoined>(stream, Packet.PacketType.UnitJoined, j => j.unit.type == 2).unit.id;
+                foreach (int hp in new[] { 18, 6, -6 })
                 {
-                    Stream stream = client.GetStream();
-                    Login(stream);
-                    Send(stream, Packet.PacketType.PlayCommonEvent, new PlayCommonEvent { commonEventID = 0 });
-                    long monster = Next<UnitJoined>(stream, Packet.PacketType.UnitJoined, j => j.unit.type == 2).unit.id;
-                    foreach (int hp in new[] { 18, 6, -6 })
-                    {
-                        Send(stream, Packet.PacketType.UnitAttacked, new UnitAttacked { targetID = monster, dataSkillID = 0 });
-                        var hit = Next<UnitAttacked>(stream, Packet.PacketType.UnitAttacked, a => a.targetID == monster);
-                        Assert.Equal(12, hit.damage);
-                        Assert.Equal(hp, hit.hp);
-                    }
-                    long drop = Next<network.DropItemAdded>(stream, Packet.PacketType.DropItemAdded, d => true).dropItem.id;
-                    Next<network.RoomPlayerUpdated>(stream, Packet.PacketType.RoomPlayerUpdated, u => u.player.game.exp == 50);
-                    Send(stream, Packet.PacketType.GetDropItemRequest, new GetDropItemRequest { dropItemID = drop });
-                    Assert.Equal(0, Next<GetDropItemRequest.GetDropItemResult>(stream, Packet.PacketType.GetDropItemResult, r => true).status);
+                    Send(stream, Packet.PacketType.UnitAttacked, new UnitAttacked { targetID = monster, dataSkillID = 0 });
+                    var hit = Next<UnitAttacked>(stream, Packet.PacketType.UnitAttacked, a => a.targetID == monster);
+                    Assert.Equal(12, hit.damage);
+                    Assert.Equal(hp, hit.hp);
                 }
-            }
-            finally
-            {
-                Stop(server, dir);
-            }
+                long drop = Next<network.DropItemAdded>(stream, Packet.PacketType.DropItemAdded, d => true).dropItem.id;
+                Next<network.RoomPlayerUpdated>(stream, Packet.PacketType.RoomPlayerUpdated, u => u.player.game.exp == 50);
+                Send(stream, Packet.PacketType.GetDropItemRequest, new GetDropItemRequest { dropItemID = drop });
+                Assert.Equal(0, Next<GetDropItemRequest.GetDropItemResult>(stream, Packet.PacketType.GetDropItemResult, r => true).status);
+            });
         }
 
         [Fact]
@@ -61,24 +49,12 @@ namespace Creator.Tests
         {
             var spawn = new MapEventPage();
             spawn.commands.Add(new GameMapEventCommand { type = 89 }.SetArg("petCharacterID", 0).SetArg("jobID", 0).SetArg("targetType", 0).SetArg("petID", 1));
-            string dir = NewProject(spawn, data => { data.jobs[0].maxHPs.Add(50); data.jobs[0].maxMPs.Add(20); });
-            Process server = StartServer(dir, out int port);
-            try
+            PlayCommonEventOnServer(spawn, data => { data.jobs[0].maxHPs.Add(50); data.jobs[0].maxMPs.Add(20); }, stream =>
             {
-                using (var client = new TcpClient("127.0.0.1", port))
-                {
-                    Stream stream = client.GetStream();
-                    Login(stream);
-                    Send(stream, Packet.PacketType.PlayCommonEvent, new PlayCommonEvent { commonEventID = 0 });
-                    Next<UnitJoined>(stream, Packet.PacketType.UnitJoined, j => j.unit.type == 3);
-                    var pet = Next<UnitJoined>(stream, Packet.PacketType.UnitJoined, j => j.unit.type == 3).unit;
-                    Assert.Equal(new long[] { 50, 50, 20, 20 }, new long[] { pet.hp, pet.maxHP, pet.mp, pet.maxMP });
-                }
-            }
-            finally
-            {
-                Stop(server, dir);
-            }
+                Next<UnitJoined>(stream, Packet.PacketType.UnitJoined, j => j.unit.type == 3);
+                var pet = Next<UnitJoined>(stream, Packet.PacketType.UnitJoined, j => j.unit.type == 3).unit;
+                Assert.Equal(new long[] { 50, 50, 20, 20 }, new long[] { pet.hp, pet.maxHP, pet.mp, pet.maxMP });
+            });
         }
 
         [Fact]
@@ -105,12 +81,6 @@ namespace Creator.Tests
             {
                 Stop(server, dir);
             }
-        }
-
-        private static void Login(Stream stream)
-        {
-            Send(stream, Packet.PacketType.Login, new LoginRequest { snsID = "tester", deviceOS = "linux", language = "en" });
-            ReadUntil(stream, Packet.PacketType.WelcomeField);
         }
 
         private static T Next<T>(Stream stream, Packet.PacketType type, Func<T, bool> match)

@@ -201,6 +201,8 @@ namespace Creator.Tests
             Assert.True(File.Exists(Path.Combine(dir, "layouts.dat")));
             Assert.Empty(project.ProjectData.layoutPages.SelectMany(p => p.controls));
 
+            // Mono's file dialog opens on the desktop folder and first shows a message when that folder is missing.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             using (var dialog = new LayoutManagerDialog())
             {
                 dialog.Show();

@@ -62,26 +62,13 @@ namespace Creator.Tests
             page.commands.Add(new GameMapEventCommand { type = 15 }.SetArg("variableID", 3).SetArg("controlType", 0).SetArg("valueType", 0).SetArg("valueInteger", 5));
             page.commands.Add(new GameMapEventCommand { type = 15 }.SetArg("variableID", 3).SetArg("controlType", 1).SetArg("valueType", 0).SetArg("valueInteger", 2));
             page.commands.Add(branch);
-            string dir = NewProject(page);
-            Process server = StartServer(dir, out int port);
-            try
+            PlayCommonEventOnServer(page, null, stream =>
             {
-                using (var client = new TcpClient("127.0.0.1", port))
-                {
-                    Stream stream = client.GetStream();
-                    Send(stream, Packet.PacketType.Login, new LoginRequest { snsID = "tester", deviceOS = "linux", language = "en" });
-                    ReadUntil(stream, Packet.PacketType.WelcomeField);
-                    Send(stream, Packet.PacketType.PlayCommonEvent, new PlayCommonEvent { commonEventID = 0 });
-                    GameMapEventCommand shown = null;
-                    while (shown == null)
-                        shown = Helpers.GetExtensionValue<network.GotEventCommand>(ReadUntil(stream, Packet.PacketType.GotEventCommand)).commands.FirstOrDefault(c => c.type == 0);
-                    Assert.Equal("yes 7", shown.GetArg<string>("text", null));
-                }
-            }
-            finally
-            {
-                Stop(server, dir);
-            }
+                GameMapEventCommand shown = null;
+                while (shown == null)
+                    shown = Helpers.GetExtensionValue<network.GotEventCommand>(ReadUntil(stream, Packet.PacketType.GotEventCommand)).commands.FirstOrDefault(c => c.type == 0);
+                Assert.Equal("yes 7", shown.GetArg<string>("text", null));
+            });
         }
 
         [Fact]
@@ -142,6 +129,29 @@ namespace Creator.Tests
             // an editor window made by an earlier test hears the new project: its auto-save must not outlive this test
             AutoSave.AutoSaver.GetInstance().CancelSave();
             return dir;
+        }
+
+        // Starts the test server in a new project whose common event 0 is the page, logs a player in, plays the event
+        // and hands over the player's connection.
+        internal static void PlayCommonEventOnServer(MapEventPage page, Action<GameProject> edit, Action<Stream> play)
+        {
+            string dir = NewProject(page, edit);
+            Process server = StartServer(dir, out int port);
+            try
+            {
+                using (var client = new TcpClient("127.0.0.1", port))
+                {
+                    Stream stream = client.GetStream();
+                    Send(stream, Packet.PacketType.Login, new LoginRequest { snsID = "tester", deviceOS = "linux", language = "en" });
+                    ReadUntil(stream, Packet.PacketType.WelcomeField);
+                    Send(stream, Packet.PacketType.PlayCommonEvent, new PlayCommonEvent { commonEventID = 0 });
+                    play(stream);
+                }
+            }
+            finally
+            {
+                Stop(server, dir);
+            }
         }
 
         internal static Process StartServer(string dir, out int port)
