@@ -30,6 +30,7 @@ namespace Creator.Tests
 
         // One thread runs every window call (the window's controls answer on the thread that made them).
         static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        static bool hung;
 
         static EditorTests()
         {
@@ -43,8 +44,12 @@ namespace Creator.Tests
             Exception error = null;
             var done = new ManualResetEventSlim();
             work.Add(() => { try { action(); } catch (Exception e) { error = e; } finally { done.Set(); } });
-            if (!done.Wait(TimeSpan.FromMinutes(2)))
+            // Once the window thread is stuck, the tests after it fail at once instead of each waiting.
+            if (hung || !done.Wait(TimeSpan.FromMinutes(2)))
+            {
+                hung = true;
                 throw new TimeoutException("the editor did not answer");
+            }
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
         }
