@@ -157,9 +157,7 @@ namespace Creator.Tests
             Application.Idle += idle;
         }
 
-        static Button ButtonOf(Form form, string text) => Descendants(form).OfType<Button>().First(b => b.Text == text);
-
-        static System.Collections.Generic.IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        static Button ButtonOf(Form form, string text) => EditorTests.All(form).OfType<Button>().First(b => b.Text == text);
 
         [Theory]
         [InlineData(0, typeof(SkillCommandDialog_Damage), "txt_Value", "a.atk * 2", "damageFormula")]
@@ -178,7 +176,7 @@ namespace Creator.Tests
                 }),
                 (effectDialog, f =>
                 {
-                    foreach (RadioButton number in Descendants(f).OfType<RadioButton>().Where(r => (r.Tag as string) == "valueType=0"))
+                    foreach (RadioButton number in EditorTests.All(f).OfType<RadioButton>().Where(r => (r.Tag as string) == "valueType=0"))
                         number.Checked = true;
                     Control control = EditorTests.Field<Control>(f, controlName);
                     if (control is NumericUpDown)

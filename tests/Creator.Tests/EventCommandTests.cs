@@ -12,6 +12,7 @@ using GameData;
 using GameMessages;
 using MapEvent = GameData.MapEvent;
 using Xunit;
+using static Creator.Tests.EditorTests;
 
 namespace Creator.Tests
 {
@@ -83,8 +84,6 @@ namespace Creator.Tests
                 return result;
             }
         }
-
-        static IEnumerable<Control> All(Control parent) => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
         // By Tag, Name, a button's text, or "Type#n" (the n-th control of that type).
         static Control Find(Form form, string selector)
