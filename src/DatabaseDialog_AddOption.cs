@@ -65,15 +65,15 @@ namespace Creator
 			string a = System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName.ToLower();
 			if (a == StringTable.HelpLanguageCode1())
 			{
-				System.Diagnostics.Process.Start(StringTable.HelpUrl1());
+				System.Diagnostics.Process.Start(StringTable.ouu(), StringTable.HelpUrl1());
 				return;
 			}
 			if (a == StringTable.HelpLanguageCode2())
 			{
-				System.Diagnostics.Process.Start(StringTable.HelpUrl2());
+				System.Diagnostics.Process.Start(StringTable.ouu(), StringTable.HelpUrl2());
 				return;
 			}
-			System.Diagnostics.Process.Start(StringTable.DefaultHelpUrl());
+			System.Diagnostics.Process.Start(StringTable.ouu(), StringTable.DefaultHelpUrl());
 		}
 
 		

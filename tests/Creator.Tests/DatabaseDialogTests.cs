@@ -222,6 +222,35 @@ namespace Creator.Tests
         });
 
         [Fact]
+        public void HelpLinksReachTheDesktopOpenerWithTheirAddresses() => EditorTests.Ui(() =>
+        {
+            string bin = Path.Combine(dir, "bin"), opened = Path.Combine(dir, "opened.txt");
+            Directory.CreateDirectory(bin);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + opened + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                Show<Button>("buttonU").PerformClick();
+                Show<Button>("buttonAh").PerformClick();
+                WhenOpen((typeof(DatabaseDialog_AddOption), f =>
+                {
+                    typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(EditorTests.Field<Label>(f, "helpLabel"), new object[] { EventArgs.Empty });
+                    ButtonOf(f, "Cancel").PerformClick();
+                }));
+                Assert.Null(new DatabaseDialog_AddOption().EditOption(null));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+            for (int i = 0; i < 100 && (!File.Exists(opened) || File.ReadAllLines(opened).Length < 3); i++)
+                System.Threading.Thread.Sleep(100);
+            Assert.Equal(new[] { "http://127.0.0.1:5080/help/en/item-option.html", "http://127.0.0.1:5080/wiki/damage-formula", "http://127.0.0.1:5080/wiki/stats" }, File.ReadAllLines(opened).OrderBy(l => l));
+        });
+
+        [Fact]
         public void PreviewPlaysTheActionsFramesWithoutASoundDevice() => EditorTests.Ui(() =>
         {
             string png = Path.Combine(dir, "sheet.png"), wav = Path.Combine(dir, "beep.wav");

@@ -380,7 +380,7 @@ namespace Creator
         /// </summary>
         private void OpenStatsLink(object sender, EventArgs e)
         {
-            Process.Start(Properties.Strings.WelraniawikiURL_Stats);
+            Process.Start(StringTable.ouu(), Properties.Strings.WelraniawikiURL_Stats);
         }
 
         /// <summary>
@@ -388,7 +388,7 @@ namespace Creator
         /// </summary>
         private void OpenFormulaLink(object sender, EventArgs e)
         {
-            Process.Start(Properties.Strings.WelraniawikiURL_Damage_Formula);
+            Process.Start(StringTable.ouu(), Properties.Strings.WelraniawikiURL_Damage_Formula);
         }
 
         /// <summary>
