@@ -95,6 +95,7 @@ namespace Creator
         public LayoutManagerDialog()
         {
             InitializeComponent();
+            propertyGrid1.RaiseEachValueSet(Property_PropertyValueChanged);
 
             ControlExtensions.SetDoubleBuffered(treeView1, true);
             ControlExtensions.SetDoubleBuffered(propertyGrid1, true);

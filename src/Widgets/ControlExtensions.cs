@@ -441,6 +441,67 @@ namespace App.Sheets.Translation
                 }
         }
 
+        // Mono's PropertyGrid gives the new value as OldValue, and raises no PropertyValueChanged when a property reads back
+        // other than it was set (an image takes a resource id and shows a file name). The handler is called here instead,
+        // once the grid has set a value, with the value the grid showed before. Mono refreshes a form as a modal window opens
+        // and closes over it, and only then does the grid set the value from that window, on the object it showed before:
+        // the objects shown are let go at the first other object shown with the form enabled, and not disabled just before.
+        public static void RaiseEachValueSet(this PropertyGrid grid, PropertyValueChangedEventHandler handler)
+        {
+            grid.PropertyValueChanged -= handler;
+            Action unwatch = null;
+            object watched = null;
+            bool enabled = true;
+            grid.Disposed += (sender, e) => unwatch?.Invoke();
+            grid.SelectedObjectsChanged += (sender, e) =>
+            {
+                object target = grid.SelectedObject;
+                if (target == watched)
+                    return;
+                bool wasEnabled = enabled;
+                enabled = grid.FindForm()?.Enabled != false;
+                if (enabled && wasEnabled)
+                {
+                    unwatch?.Invoke();
+                    unwatch = null;
+                }
+                watched = target;
+                if (target == null)
+                    return;
+                foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(target))
+                {
+                    object shown = property.GetValue(target);
+                    EventHandler set = (o, a) => grid.BeginInvoke((Action)(() =>
+                    {
+                        handler(grid, new PropertyValueChangedEventArgs(FindGridItem(grid.SelectedGridItem, property.Name), shown));
+                        shown = property.GetValue(target);
+                    }));
+                    property.AddValueChanged(target, set);
+                    unwatch += () => property.RemoveValueChanged(target, set);
+                }
+            };
+        }
+
+        static GridItem FindGridItem(GridItem item, string name)
+        {
+            while (item?.Parent != null)
+                item = item.Parent;
+            return item == null ? null : FindGridItemBelow(item, name);
+        }
+
+        static GridItem FindGridItemBelow(GridItem item, string name)
+        {
+            if (item.PropertyDescriptor?.Name == name)
+                return item;
+            foreach (GridItem child in item.GridItems)
+            {
+                GridItem found = FindGridItemBelow(child, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
         public static void DrawNineSlice(this Graphics graphics, Image image, Rectangle destination, Padding padding = default(Padding))
         {
             int left_x = 0;

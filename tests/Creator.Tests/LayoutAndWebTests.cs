@@ -63,6 +63,13 @@ namespace Creator.Tests
             Application.DoEvents();
         }
 
+        // Clicks the middle of a control on the Layout Manager's canvas.
+        static void ClickOnCanvas(LayoutManagerDialog dialog, ControlData control)
+        {
+            var rect = (RectangleF)typeof(LayoutManagerDialog).GetMethod("GetRect", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(ControlData), typeof(bool) }, null).Invoke(dialog, new object[] { control, false });
+            Click(Field<Panel>(dialog, "panel1"), Point.Round(new PointF(rect.X + rect.Width / 2, rect.Y + rect.Height / 2)));
+        }
+
         // A key goes to the control that has the keyboard focus; with none, it is lost.
         static void Key(Form form, Keys key)
         {
@@ -170,9 +177,7 @@ namespace Creator.Tests
                 list.SelectedIndex = 1;
                 Field<ToolStripButton>(dialog, "panelToolStripButton").PerformClick();
                 ControlData panel = ((LayoutPage)list.SelectedValue).controls.Single();
-                var canvas = Field<Panel>(dialog, "panel1");
-                var rect = (RectangleF)dialog.GetType().GetMethod("GetRect", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(ControlData), typeof(bool) }, null).Invoke(dialog, new object[] { panel, false });
-                Click(canvas, Point.Round(new PointF(rect.X + rect.Width / 2, rect.Y + rect.Height / 2)));
+                ClickOnCanvas(dialog, panel);
                 Key(dialog, Keys.Down);
                 Key(dialog, Keys.Down);
                 Key(dialog, Keys.Right);
@@ -218,6 +223,82 @@ namespace Creator.Tests
                 Modal(() => dialog.Close(), Press("Yes"));
             }
             Assert.Equal(0f, project.ProjectData.defaultPage.controls[0].children[0].x);
+        });
+
+        // Selects a property in the grid and presses its "..." button, or types a value and commits it as the text box does on Enter.
+        static void EditInGrid(PropertyGrid grid, string property, string typed = null)
+        {
+            GridItem item = grid.SelectedGridItem;
+            while (item.Parent != null)
+                item = item.Parent;
+            Func<GridItem, IEnumerable<GridItem>> below = null;
+            below = i => i.GridItems.Cast<GridItem>().SelectMany(c => new[] { c }.Concat(below(c)));
+            grid.SelectedGridItem = below(item).Single(i => i.Label == property);
+            Application.DoEvents();
+            Control view = All(grid).Single(c => c.GetType().Name == "PropertyGridView");
+            Control box = All(grid).Single(c => c.GetType().Name == "PropertyGridTextBox");
+            if (typed == null)
+                Field<Button>(box, "dialog_button").PerformClick();
+            else
+            {
+                All(box).OfType<TextBox>().Single().Text = typed;
+                view.GetType().GetMethod("TrySetEntry", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { grid.SelectedGridItem, typed });
+            }
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void PicturesChosenInTheLayoutManagerAreKeptAfterClosingAndReopening() => Ui(() =>
+        {
+            string png = Path.Combine(dir, "sky.png");
+            using (var bitmap = new Bitmap(8, 8))
+                bitmap.Save(png);
+            ImageAsset sky = project.ImportResource("Pictures", png);
+            var page = new LayoutPage { name = "Page0" };
+            page.controls.Add(new ControlData { id = "Picture", type = 3, x = 100, y = 100, width = 100, height = 100 });
+            page.controls.Add(new ControlData { id = "Bar", type = 6, x = 300, y = 300, width = 160, height = 20 });
+            project.ProjectData.layoutPages.Add(page);
+            project.SaveProject();
+
+            using (var dialog = new LayoutManagerDialog())
+            {
+                dialog.Show();
+                Application.DoEvents();
+                Field<ListBox>(dialog, "pageListBox").SelectedIndex = 1;
+                var grid = Field<PropertyGrid>(dialog, "propertyGrid1");
+                foreach (ControlData control in page.controls)
+                {
+                    ClickOnCanvas(dialog, control);
+                    foreach (string property in control.type == 3 ? new[] { "image" } : new[] { "backgroundImage", "fillImage", "handleImage" })
+                        Modal(() => EditInGrid(grid, property), Press("OK"));
+                }
+                Modal(() => dialog.Close(), Press("Yes"));
+            }
+
+            var reopened = new Project();
+            Assert.True(reopened.LoadProject(dir));
+            ControlData[] saved = reopened.ProjectData.layoutPages.Single(p => p.name == "Page0").controls.ToArray();
+            Assert.Equal(sky.Id, Helpers.GetArg<string>(saved[0], "imageID", null));
+            Assert.All(new[] { "backgroundImageID", "fillImageID", "handleImageID" }, key => Assert.Equal(sky.Id, Helpers.GetArg<string>(saved[1], key, null)));
+        });
+
+        [Fact]
+        public void AValueTypedInTheLayoutManagersGridIsUndone() => Ui(() =>
+        {
+            using (var dialog = new LayoutManagerDialog())
+            {
+                dialog.Show();
+                Application.DoEvents();
+                Field<ListBox>(dialog, "pageListBox").SelectedIndex = 1;
+                Field<ToolStripButton>(dialog, "panelToolStripButton").PerformClick();
+                ControlData panel = ((LayoutPage)Field<ListBox>(dialog, "pageListBox").SelectedValue).controls.Single();
+                EditInGrid(Field<PropertyGrid>(dialog, "propertyGrid1"), "x", "40");
+                EditInGrid(Field<PropertyGrid>(dialog, "propertyGrid1"), "x", "120");
+                Assert.Equal(120f, panel.x);
+                Call(dialog, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.Z));
+                Assert.Equal(40f, panel.x);
+                Modal(() => dialog.Close(), Press("No"));
+            }
         });
 
         // stubs/WebApi on a free port of this machine, with its data in the test folder, once it listens.

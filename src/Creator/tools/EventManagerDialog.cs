@@ -227,6 +227,7 @@ namespace Creator
         public EventManagerDialog(List<EventPageData> eventPages, List<JToken> mstGameEvents)
         {
             InitializeComponent();
+            pageProperties.RaiseEachValueSet(pageProperties_PropertyValueChanged);
             try
             {
                 byte[] fontData = Properties.Resources.NotoSansKR_Medium;
