@@ -473,7 +473,7 @@ namespace App.Sheets.Translation
                     object shown = property.GetValue(target);
                     EventHandler set = (o, a) => grid.BeginInvoke((Action)(() =>
                     {
-                        handler(grid, new PropertyValueChangedEventArgs(FindGridItem(grid.SelectedGridItem, property.Name), shown));
+                        handler(grid, new PropertyValueChangedEventArgs(AllGridItems(grid.SelectedGridItem).FirstOrDefault(i => i.PropertyDescriptor?.Name == property.Name), shown));
                         shown = property.GetValue(target);
                     }));
                     property.AddValueChanged(target, set);
@@ -482,25 +482,16 @@ namespace App.Sheets.Translation
             };
         }
 
-        static GridItem FindGridItem(GridItem item, string name)
+        // Every item of the grid that holds this one, below its root.
+        internal static IEnumerable<GridItem> AllGridItems(GridItem item)
         {
             while (item?.Parent != null)
                 item = item.Parent;
-            return item == null ? null : FindGridItemBelow(item, name);
+            return item == null ? Enumerable.Empty<GridItem>() : GridItemsBelow(item);
         }
 
-        static GridItem FindGridItemBelow(GridItem item, string name)
-        {
-            if (item.PropertyDescriptor?.Name == name)
-                return item;
-            foreach (GridItem child in item.GridItems)
-            {
-                GridItem found = FindGridItemBelow(child, name);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
+        static IEnumerable<GridItem> GridItemsBelow(GridItem item) =>
+            item.GridItems.Cast<GridItem>().SelectMany(child => new[] { child }.Concat(GridItemsBelow(child)));
 
         public static void DrawNineSlice(this Graphics graphics, Image image, Rectangle destination, Padding padding = default(Padding))
         {

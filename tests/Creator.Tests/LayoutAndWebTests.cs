@@ -228,12 +228,7 @@ namespace Creator.Tests
         // Selects a property in the grid and presses its "..." button, or types a value and commits it as the text box does on Enter.
         static void EditInGrid(PropertyGrid grid, string property, string typed = null)
         {
-            GridItem item = grid.SelectedGridItem;
-            while (item.Parent != null)
-                item = item.Parent;
-            Func<GridItem, IEnumerable<GridItem>> below = null;
-            below = i => i.GridItems.Cast<GridItem>().SelectMany(c => new[] { c }.Concat(below(c)));
-            grid.SelectedGridItem = below(item).Single(i => i.Label == property);
+            grid.SelectedGridItem = ControlExtensions.AllGridItems(grid.SelectedGridItem).Single(i => i.Label == property);
             Application.DoEvents();
             Control view = All(grid).Single(c => c.GetType().Name == "PropertyGridView");
             Control box = All(grid).Single(c => c.GetType().Name == "PropertyGridTextBox");
