@@ -223,6 +223,7 @@ namespace Game
 
 		public void ExtendDuration(float seconds)
 		{
+			this.remaining += seconds;
 			this.untilAt += (double)seconds;
 		}
 
