@@ -38,24 +38,19 @@ namespace Actions
                     return;
                 }
 
-                try
+                Mutex newLock = null;
+                if (value != null && current != null && Path.GetFullPath(value.ProjectPath) == Path.GetFullPath(current.ProjectPath))
                 {
-                    projectLock?.ReleaseMutex();
-                    projectLock?.Dispose();
+                    newLock = projectLock;
+                    projectLock = null;
                 }
-                catch (Exception)
-                {
-                }
-
-                projectLock = null;
-
-                if (value != null)
+                else if (value != null)
                 {
                     try
                     {
                         string path = Helpers.Md5Hash(Path.GetFullPath(value.ProjectPath));
                         bool createdNew;
-                        projectLock = new Mutex(true, path, out createdNew);
+                        newLock = new Mutex(true, path, out createdNew);
                         if (!createdNew)
                         {
                             throw new Exception();
@@ -65,17 +60,27 @@ namespace Actions
                     {
                         try
                         {
-                            projectLock?.Dispose();
+                            newLock?.Dispose();
                         }
                         catch (Exception)
                         {
                         }
 
-                        projectLock = null;
+                        newLock = null;
                         MessageBox.Show(StringTable.rqm(), Strings.Alert, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
                 }
+                try
+                {
+                    projectLock?.ReleaseMutex();
+                    projectLock?.Dispose();
+                }
+                catch (Exception)
+                {
+                }
+
+                projectLock = newLock;
                 current?.ClearResources();
                 current = value;
                 EditorState.NotifyListeners(PacketId.ProjectManagerSelectedProjectChanged, value);
