@@ -78,7 +78,7 @@ namespace Creator {
                 }
             }
             Size glyphSize = RadioButtonRenderer.GetGlyphSize(pevent.Graphics, RadioButtonState);
-            Rectangle textRectangle = pevent.ClipRectangle;
+            Rectangle textRectangle = ClientRectangle;
             textRectangle.Width -= glyphSize.Width;
             textRectangle.Location = new Point(textRectangle.Left + glyphSize.Width, textRectangle.Top);
             RadioButtonRenderer.DrawRadioButton(pevent.Graphics, new Point(0, textRectangle.Height / 2 - glyphSize.Height / 2), textRectangle, Text, Font, Focused, RadioButtonState);
