@@ -514,7 +514,7 @@ namespace Core
             else if (operandType == 12)
             {
                 List<int> eventIds = (Helpers.GetArg<string>(command, StringTable.GetString198(), StringTable.GetString34()) ?? StringTable.GetString34())
-                    .Split(',')
+                    .Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)
                     .Select(id => int.Parse(id))
                     .ToList();
                 int countType = Helpers.GetArg<int>(command, StringTable.GetString199(), 0);
@@ -1047,7 +1047,7 @@ namespace Core
                 {
                     return;
                 }
-                unit.SetPosition(new PointF(Helpers.GetArg<float>(command, StringTable.GetString216(), 0f) * 32f - 16f, -Helpers.GetArg<float>(command, StringTable.GetString217(), 0f) * 32f - 31.9f));
+                unit.SetPosition(new PointF(Helpers.GetArg<float>(command, StringTable.GetString216(), 0f) * 32f + 16f, -Helpers.GetArg<float>(command, StringTable.GetString217(), 0f) * 32f - 31.9f));
             }
             else if (command.type == 8)
             {
@@ -2326,7 +2326,10 @@ namespace Core
                         var skillIds = new List<int>();
                         if (Helpers.GetArg<int>(command, StringTable.GetString149(), 0) == 0)
                         {
-                            skillIds.Add(target.session.FindSkill(Helpers.GetArg<int>(command, StringTable.GetString224(), 0)).dataID);
+                            if (target.session.FindSkill(Helpers.GetArg<int>(command, StringTable.GetString224(), 0)) != null)
+                            {
+                                skillIds.Add(target.session.FindSkill(Helpers.GetArg<int>(command, StringTable.GetString224(), 0)).dataID);
+                            }
                         }
                         else
                         {
