@@ -148,6 +148,7 @@ namespace Commons.Server
 
         public void AddTime(float time)
         {
+            untilAtTimer += time;
             untilAt += time;
         }
 
