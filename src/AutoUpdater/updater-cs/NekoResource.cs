@@ -84,7 +84,10 @@ namespace Creator
 						}
 						using (var stream = new FileStream(str, FileMode.Open, FileAccess.Read))
 						{
-							_image = Image.FromStream(stream);
+							var memory = new MemoryStream();
+							stream.CopyTo(memory);
+							memory.Position = 0;
+							_image = Image.FromStream(memory);
 						}
 					}
 					catch (Exception) { }
