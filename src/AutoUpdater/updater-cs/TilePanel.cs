@@ -92,6 +92,7 @@ namespace Creator
 				}
 				else
 				{
+					tileRect.X = startTile.X * TILE_SIZE;
 					tileRect.Width = tileX * TILE_SIZE - tileRect.X;
 				}
 
@@ -102,6 +103,7 @@ namespace Creator
 				}
 				else
 				{
+					tileRect.Y = startTile.Y * TILE_SIZE;
 					tileRect.Height = tileY * TILE_SIZE - tileRect.Y;
 				}
 				this._tileRect = tileRect;
