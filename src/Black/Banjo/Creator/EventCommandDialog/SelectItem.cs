@@ -53,7 +53,7 @@ namespace Creator {
             if (this.itemComboBox.SelectedIndex != 0) {
                 int itemId = Helpers.GetArg<int>(this.command, StringTable.GetString298(), 0);
                 int index  = this.getItems().FindIndex(item => Helpers.ParseIntOrDefault(item.data, 0) == itemId);
-                this.itemComboBox.SelectedIndex = index;
+                this.itemComboBox.SelectedIndex = Math.Max(index, 0);
             }
         }
 
