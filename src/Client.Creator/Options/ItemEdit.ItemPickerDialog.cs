@@ -70,6 +70,7 @@ namespace App.Sheets.Translation
 			if (this.initialIndex >= 0)
 			{
 				ControlExtensions.SelectListIndexSafe(this.itemList, this.initialIndex);
+				this.selectedItem = this.itemList.SelectedValue as TGameItem;
 			}
 
 			ControlExtensions.FillComboBox(this.animationComboBox, Actions.Project.instance.ProjectData.animations.Select(x => new NameData<Animation>(x.Name, x)), true);
