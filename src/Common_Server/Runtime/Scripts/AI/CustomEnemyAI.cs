@@ -107,7 +107,7 @@ namespace Commons.Server.AI
             {
                 if (target.field != field || target.dead)
                 {
-                    target.StopMoveTo();
+                    _enemyUnit.StopMoveTo();
                     _enemyUnit.target = null;
                     return;
                 }
@@ -174,7 +174,7 @@ namespace Commons.Server.AI
             {
                 if (target.field != field || target.dead)
                 {
-                    target.StopMoveTo();
+                    _enemyUnit.StopMoveTo();
                     _enemyUnit.target = null;
                     return;
                 }
