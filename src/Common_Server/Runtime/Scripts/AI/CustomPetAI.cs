@@ -77,7 +77,7 @@ namespace Commons.Server.AI
             {
                 if (master.field != field || master.dead)
                 {
-                    master.StopMoveTo();
+                    _petUnit.StopMoveTo();
                     _petUnit.target = null;
                     return;
                 }
@@ -141,7 +141,7 @@ namespace Commons.Server.AI
             {
                 if (master.field != field || master.dead)
                 {
-                    master.StopMoveTo();
+                    _petUnit.StopMoveTo();
                     _petUnit.target = null;
                     return;
                 }
