@@ -571,7 +571,7 @@ namespace Commons.Server.Component.Skill
                                 {
                                     if (unit.type != MovableUnit.Type.EVENT)
                                     {
-                                        if (unit.partyID == _mainUnit.partyID || (unit.teamTag & _mainUnit.teamTag) != 0)
+                                        if ((_mainUnit.partyID != 0 && unit.partyID == _mainUnit.partyID) || (unit.teamTag & _mainUnit.teamTag) != 0)
                                         {
                                             _actionUnits.Add(unit);
                                         }
@@ -599,9 +599,9 @@ namespace Commons.Server.Component.Skill
                                 {
                                     if (unit.type != MovableUnit.Type.EVENT)
                                     {
-                                        if (_mainUnit.partyID == 0 || _targetUnit.partyID != _mainUnit.partyID)
+                                        if (_mainUnit.partyID == 0 || unit.partyID != _mainUnit.partyID)
                                         {
-                                            if ((_targetUnit.teamTag & _mainUnit.teamTag) == 0)
+                                            if ((unit.teamTag & _mainUnit.teamTag) == 0)
                                             {
                                                 _actionUnits.Add(unit);
                                             }
