@@ -349,7 +349,9 @@ namespace Commons.Server.Exchange
             playerExchangeItemModel.item_level = item.level;
             using (MemoryStream ms = WorldServer.PopBuffer())
             {
-                Serializer.Serialize(ms, item);
+                TItem listed = Serializer.DeepClone(item);
+                listed.count = p.count;
+                Serializer.Serialize(ms, listed);
                 playerExchangeItemModel.data = ms.ToArray();
             }
 
@@ -369,19 +371,37 @@ namespace Commons.Server.Exchange
         public void handleCancelExchangeItem(Packet packet)
         {
             CancelExchangeItem c = Utility.Get<CancelExchangeItem>(packet);
-
-            PlayerExchangeItemModel m =
-                PlayerExchangeItemModel.getItemWithSubState(c.exchangeItemID, 0);
-            if (m == null || m.player_id != player.id)
+            lock (reservedItems)
             {
-                player.SendPacket(packet.id, Packet.Type.CancelExchangeItemResult,
-                    new CancelExchangeItem.Result {status = -32, message = player.GetString(-32)});
-                return;
+                if (reservedItems.ContainsKey(c.exchangeItemID))
+                {
+                    player.SendPacket(packet.id, Packet.Type.CancelExchangeItemResult,
+                        new CancelExchangeItem.Result {status = -1, message = player.GetString(-1)});
+                    return;
+                }
+
+                reservedItems[c.exchangeItemID] = 1;
             }
 
-            m.UpdateSubState(3);
-            player.SendPacket(packet.id, Packet.Type.CancelExchangeItemResult,
-                new CancelExchangeItem.Result());
+            try
+            {
+                PlayerExchangeItemModel m =
+                    PlayerExchangeItemModel.getItemWithSubState(c.exchangeItemID, 0);
+                if (m == null || m.player_id != player.id)
+                {
+                    player.SendPacket(packet.id, Packet.Type.CancelExchangeItemResult,
+                        new CancelExchangeItem.Result {status = -32, message = player.GetString(-32)});
+                    return;
+                }
+
+                m.UpdateSubState(3);
+                player.SendPacket(packet.id, Packet.Type.CancelExchangeItemResult,
+                    new CancelExchangeItem.Result());
+            }
+            finally
+            {
+                reservedItems.Remove(c.exchangeItemID);
+            }
         }
 
         public void handleReceiveSettlementExchangeItem(Packet packet)
