@@ -1056,15 +1056,17 @@ namespace Commons.Server
                 var finalTilePosY = Utility.PositiveDivide(mp.Y, 32);
                 if (tilePos.X != finalTilePosX || tilePos.Y != finalTilePosY)
                 {
-                    if (_targetTile == null ||
-                        (tilePos.X == _targetTile.Value.x && tilePos.Y == _targetTile.Value.y ||
-                        Math.Abs(_targetTile.Value.x - tilePos.X) + Math.Abs(_targetTile.Value.y - tilePos.Y) > 1))
+                    var curTile = _targetTile;
+                    if (curTile == null ||
+                        (tilePos.X == curTile.Value.x && tilePos.Y == curTile.Value.y ||
+                        Math.Abs(curTile.Value.x - tilePos.X) + Math.Abs(curTile.Value.y - tilePos.Y) > 1))
                     {
                         StartMoveTo(mp, false);
                     }
-                    if (_targetTile != null)
+                    var nextTile = _targetTile;
+                    if (nextTile != null)
                     {
-                        newDir = GetDirectionToTile(_targetTile.Value);
+                        newDir = GetDirectionToTile(nextTile.Value);
                     }
                 }
                 else
@@ -1380,7 +1382,7 @@ namespace Commons.Server
                                     }
                                     else if (addStatMethod == 1)
                                     {
-                                        stats[stat] = (int)(stats[stat] + baseStats[stat] * (trait.GetArg<float>("addStatAmount1") / 100f) - 1);
+                                        stats[stat] = (int)(stats[stat] + baseStats[stat] * (trait.GetArg<float>("addStatAmount1") / 100f - 1));
                                     }
                                     else if (addStatMethod == 2)
                                     {
