@@ -1360,7 +1360,7 @@ namespace Commons.Server
                         }
 
                         var tsr = new TakeStorage.Result();
-                        player.SendPacket(p.id, Packet.Type.TakeStorage, tsr);
+                        player.SendPacket(p.id, Packet.Type.TakeStorageResult, tsr);
                         player.storage.SaveAsync();
                     }
 
