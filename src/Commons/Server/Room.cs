@@ -541,6 +541,11 @@ namespace Commons.Server {
         public int JoinPlayer(ulong packetID, WorldPlayer player, int pureSlot = -1) {
             var isNew = false;
             RoomPlayer roomPlayer;
+            var prevRoom = player.room;
+            if (prevRoom != null && prevRoom != this && !this.destroyed && this.GetPlayerByID(player.id) == null) {
+                prevRoom.LeavePlayer(player);
+            }
+
             lock (this) {
                 if (this.destroyed) {
                     return (int)STATUS.STATUS_JOINROOM_FAIL_SAME;
@@ -549,9 +554,7 @@ namespace Commons.Server {
                 roomPlayer = this.GetPlayerByID(player.id);
                 isNew = roomPlayer == null;
                 if (isNew) {
-                    if (player.room != null) {
-                        player.room.LeavePlayer(player);
-                    }
+
 
                     // 빈 슬롯을 찾아서 player에게 할당
                     var gameSlot = -1;
@@ -564,7 +567,7 @@ namespace Commons.Server {
 
                         gameSlot = pureSlot;
                         for (var i = 0; i < this.data.teams.Count; i++) {
-                            if (gameSlot < this.data.teams[i].playerSlots.Count) {
+                            if (gameSlot >= 0 && gameSlot < this.data.teams[i].playerSlots.Count) {
                                 gameSlot = this.data.teams[i].playerSlots[gameSlot];
                                 break;
                             }
