@@ -148,14 +148,14 @@ namespace Creator
         }
         private void numericUpDown_Min_ValueChanged(object sender, EventArgs e)
         {
-            if (numericUpDown_Max.Value > numericUpDown_Min.Value)
+            if (numericUpDown_Max.Value < numericUpDown_Min.Value)
             {
                 numericUpDown_Min.Value = numericUpDown_Max.Value;
             }
         }
         private void numericUpDown_Max_ValueChanged(object sender, EventArgs e)
         {
-            if (numericUpDown_Min.Value < numericUpDown_Max.Value)
+            if (numericUpDown_Min.Value > numericUpDown_Max.Value)
             {
                 numericUpDown_Max.Value = numericUpDown_Min.Value;
             }
