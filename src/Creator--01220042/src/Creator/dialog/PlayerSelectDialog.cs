@@ -116,7 +116,15 @@ namespace Dialogs
 		public List<int> SelectPlayers(List<int> list = null, GameProject gameProject = null)
 		{
 			this.selectedPlayers = ((list == null) ? new List<int>() : new List<int>(list));
-			project = gameProject;
+			project = (gameProject == null) ? Project.instance.ProjectData : gameProject;
+			while (playerListBox.Items.Count > 8)
+			{
+				playerListBox.Items.RemoveAt(8);
+			}
+			for (int j = 0; j < project.maxPlayers; j++)
+			{
+				playerListBox.Items.Add(new PlayerSelectDialog.PlayerItem(StringTable.PlayerLabelPrefix() + (j + 1), j));
+			}
 			if (base.ShowDialog() == DialogResult.OK)
 			{
 				selectedPlayers.Clear();
