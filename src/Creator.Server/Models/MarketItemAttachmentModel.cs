@@ -22,9 +22,9 @@ namespace Commons.Server.Models
       get
       {
         Regex sYoutubeVideoIdRx = new Regex(@"^.*(youtu.be\/|v\/|u\/\w\/|embed\/|watch\?v=|\&v=)([^#\&\?]*).*");
-        Match mYoutubeVideoIdRx = sYoutubeVideoIdRx.Match(url);
+        Match mYoutubeVideoIdRx = sYoutubeVideoIdRx.Match(url ?? string.Empty);
 
-        if (mYoutubeVideoIdRx.Groups.Count == 3)
+        if (mYoutubeVideoIdRx.Success && mYoutubeVideoIdRx.Groups.Count == 3)
         {
           return true;
         }
@@ -37,9 +37,9 @@ namespace Commons.Server.Models
       get
       {
         Regex sYoutubeVideoIdRx = new Regex(@"^.*(youtu.be\/|v\/|u\/\w\/|embed\/|watch\?v=|\&v=)([^#\&\?]*).*");
-        Match mYoutubeVideoIdRx = sYoutubeVideoIdRx.Match(url);
+        Match mYoutubeVideoIdRx = sYoutubeVideoIdRx.Match(url ?? string.Empty);
 
-        if (mYoutubeVideoIdRx.Groups.Count == 3)
+        if (mYoutubeVideoIdRx.Success && mYoutubeVideoIdRx.Groups.Count == 3)
         {
           return mYoutubeVideoIdRx.Groups[2].Value;
         }
