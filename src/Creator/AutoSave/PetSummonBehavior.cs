@@ -39,7 +39,7 @@ namespace AutoSave
         {
           if (master.field != field || master.IsDead)
           {
-            master.ResetMoveState();
+            this._character.ResetMoveState();
             this._character.target = null;
           }
           else
