@@ -575,8 +575,8 @@ namespace Creator {
                         _selectedRect = new Rectangle(clickedTile.Value.X * TILE_SIZE,
                             clickedTile.Value.Y * TILE_SIZE, TILE_SIZE, TILE_SIZE);
                         if (_cutRect.HasValue) {
-                            if (_cutRect.Value.Contains(mouseX + TILE_SIZE * _parent.canvasHScroll.Value, 
-                                                        mouseY + TILE_SIZE * _parent.canvasVScroll.Value)) {
+                            if (_cutRect.Value.Contains((int)(mouseX / this._scale) + TILE_SIZE * _parent.canvasHScroll.Value, 
+                                                        (int)(mouseY / this._scale) + TILE_SIZE * _parent.canvasVScroll.Value)) {
                                 _state = State.CUT_MOVE;
                                 enableMouseUpCut = false;
 
