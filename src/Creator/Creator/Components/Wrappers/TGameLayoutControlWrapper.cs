@@ -434,7 +434,7 @@ namespace Creator.Components.Wrappers
 		{
 			PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(GetType(), new Attribute[1]
 			{
-				new CategoryAttribute("\tPosition & SIze")
+				new CategoryAttribute("\tPosition & Size")
 			});
 			foreach (string rectPropertyName in TGameLayoutControlWrapper.rectPropertyNames)
 			{
