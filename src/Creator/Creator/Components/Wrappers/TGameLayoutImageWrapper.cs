@@ -295,7 +295,7 @@ namespace Creator.Components.Wrappers
 			{
 				if (Helpers.GetArg(_control, "isBackgroundTopPercent", false))
 				{
-					return Helpers.GetArg(_control, "backgroundTop", 25) + "%";
+					return Helpers.GetArg(_control, "backgroundTop", 25f) + "%";
 				}
 				return Helpers.GetArg(_control, "backgroundTop", controlHeight / 4f).ToString();
 			}
@@ -321,7 +321,7 @@ namespace Creator.Components.Wrappers
 			{
 				if (Helpers.GetArg(_control, "isBackgroundBottomPercent", false))
 				{
-					return Helpers.GetArg(_control, "backgroundBottom", 25) + "%";
+					return Helpers.GetArg(_control, "backgroundBottom", 25f) + "%";
 				}
 				return Helpers.GetArg(_control, "backgroundBottom", controlHeight / 4f).ToString();
 			}
