@@ -353,9 +353,9 @@ namespace Creator.Plugins
         {
             if (isImport) {
                 if (values.FirstOrDefault (x => x != null) == null && _stringDic.ContainsKey (key)) {
-                    values = _stringDic [key] [cursor]?.ToString ().Split (new []{ ',' });
+                    values = (cursor < _stringDic [key].Length ? _stringDic [key] [cursor]?.ToString ().Split (new []{ ',' }) : null) ?? values;
                 }
-                value = (arrayCursor >= 0 && arrayCursor < values.Length) ? values [arrayCursor] : "";
+                value = (arrayCursor >= 0 && arrayCursor < values.Length) ? values [arrayCursor] ?? value : "";
             } else {
                 if (!keyDic.ContainsKey (key)) {
                     keyDic.Add (key, new string[size]);
