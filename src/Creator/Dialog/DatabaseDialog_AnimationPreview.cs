@@ -72,6 +72,10 @@ namespace Creator
                 }
                 _randSeed.Clear();
                 TGameAnimation ani = _aniList.SelectedValue as TGameAnimation;
+                if (ani == null)
+                {
+                    return;
+                }
                 for (int i = 0; i < ani.commands.Count; i++)
                 {
                     _randSeed.Add(Environment.TickCount + i);
