@@ -145,6 +145,11 @@ namespace Creator
 				}
 
 			}
+			catch (Exception) when (Directory.Exists(searchFolder))
+			{
+				var prefix = Uri.UnescapeDataString(folderUri.MakeRelativeUri(new Uri(searchFolder + Path.DirectorySeparatorChar)).ToString()).Replace('\\', '/').ToLower();
+				oldResourceNames.RemoveAll(n => n.StartsWith(prefix, StringComparison.Ordinal));
+			}
 			catch (Exception) {}
 			return ret;
 		}
