@@ -242,7 +242,7 @@ namespace Dialogs
                 return null;
             }
             var list = parent != null ? parent.children : Nodes;
-            foreach (var d in list)
+            foreach (var d in list ?? Enumerable.Empty<ControlData>())
             {
                 if ((object)d == (object)data)
                 {
