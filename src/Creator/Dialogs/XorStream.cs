@@ -82,9 +82,10 @@ namespace Dialogs
 
     public override void Write(byte[] buffer, int offset, int count)
     {
+      byte[] data = new byte[count];
       for (int i = 0; i < count; i++)
-        buffer[offset + i] = (byte) (buffer[offset + i] ^ this.key);
-      this.inner.Write(buffer, offset, count);
+        data[i] = (byte) (buffer[offset + i] ^ this.key);
+      this.inner.Write(data, 0, count);
     }
   }
 }
