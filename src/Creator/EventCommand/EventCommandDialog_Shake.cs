@@ -126,6 +126,7 @@ namespace Creator
 
             resources.ApplyResources(this.uiWidth, Localization.StringTable.IntensityBoxName());
             this.uiWidth.Maximum = new decimal(new int[] { 10, 0, 0, 0 });
+            this.uiWidth.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.uiWidth.Name = Localization.StringTable.IntensityBoxName();
             this.uiWidth.Tag = Localization.StringTable.IntensityKey();
             this.uiWidth.Value = new decimal(new int[] { 1, 0, 0, 0 });
@@ -133,6 +134,7 @@ namespace Creator
 
             resources.ApplyResources(this.uiHeight, Localization.StringTable.DurationBoxName());
             this.uiHeight.Maximum = new decimal(new int[] { 10, 0, 0, 0 });
+            this.uiHeight.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.uiHeight.Name = Localization.StringTable.DurationBoxName();
             this.uiHeight.Tag = Localization.StringTable.ShakeSpeedKey();
             this.uiHeight.Value = new decimal(new int[] { 1, 0, 0, 0 });
