@@ -1100,7 +1100,7 @@ namespace Creator {
                     if (checkJob)
                         str += string.Format(Strings.Command_ChangeJob, GetJobName(c.GetArg("jobID", 0)));
                     if (checkName)
-                        str += string.Format(Strings.Command_ChangeName, c.GetArg("name", (string) null));
+                        str += string.Format(Strings.Command_ChangeName, c.GetArg("name", (string) null)).Replace("{", "{{").Replace("}", "}}");
                     if (checkEXP) {
                         var expType = c.GetArg("targetEXPType", 0);
                         if (expType == 0) {
