@@ -52,7 +52,8 @@ namespace Creator
 
             animation.DataSource = animations;
 
-            animation.SelectedIndex = Helpers.GetArg<int>(editedCommand, StringTable.GetString625(), 0);
+            var animIndex = Helpers.GetArg<int>(editedCommand, StringTable.GetString625(), 0);
+            animation.SelectedIndex = animIndex >= 0 && animIndex < animation.Items.Count ? animIndex : -1;
 
             var list = Project.instance.selectedMap.GetEventNames();
 
