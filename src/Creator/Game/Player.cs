@@ -419,7 +419,7 @@ namespace Core
                         GameManager.GetInstance().StartCountdown(sec);
                         return;
                     }
-                    else if (Client.model.gm_level >= 1000)
+                    else if (Client.model.gm_level >= 1000 && tokens[0] != StringTable.GetString328())
                     {
                         if (tokens[0] == StringTable.GetString325())
                         {
@@ -999,7 +999,7 @@ namespace Core
             if (trafficUpdateTime >= 60f)
             {
                 trafficUpdateTime = 0f;
-                Task.Run(() => { SaveToDatabase(false); });
+                SaveToDatabase(false);
             }
 
             gameMoneyUpdateTime += deltaTime;
