@@ -81,6 +81,16 @@ namespace AutoSave
         {
             data = Helpers.DeepCloneMessage(source.data);
             layers = Helpers.DeepCopy(source.layers);
+            for (int j = 0; j < height; j++)
+            {
+                for (int k = 0; k < width; k++)
+                {
+                    if (source.eventCells[k, j] != null)
+                    {
+                        eventCells[k, j] = Helpers.DeepCloneMessage(source.eventCells[k, j]);
+                    }
+                }
+            }
         }
         public List<MapEvent> GetEvents()
         {
@@ -406,9 +416,9 @@ namespace AutoSave
             {
                 return false;
             }
-            Dialogs.Bounds[][,] array = new Dialogs.Bounds[4][,];
+            Dialogs.Bounds[][,] array = new Dialogs.Bounds[layers.Length][,];
             MapEvent[,] array2 = new MapEvent[newWidth, newHeight];
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < layers.Length; i++)
             {
                 array[i] = new Dialogs.Bounds[newWidth, newHeight];
                 if (i == 0)
