@@ -88,7 +88,7 @@ namespace Commons.Server.Models
         }
         public static void Set(long game_id, long player_id, int type, long value, int yearweek)
         {
-            var cache_key = $"{player_id}_{type}_{yearweek}";
+            var cache_key = $"{player_id}_{game_id}_{type}_{yearweek}";
             var item = MemoryCache.Default.Get(cache_key);
             if (item != null)
             {
@@ -131,7 +131,7 @@ namespace Commons.Server.Models
             if (value == 0)
                 return;
 
-            var cache_key = $"{player_id}_{type}_{yearweek}";
+            var cache_key = $"{player_id}_{game_id}_{type}_{yearweek}";
             MemoryCache.Default.Remove(cache_key);
             var p = new DynamicParameters();
             p.Add("@game_id", game_id);
