@@ -58,6 +58,7 @@ namespace Dialogs
                 if (seDIalogRandomTime == null) seDIalogRandomTime = new List<int>();
                 seDIalogRandomTime.Clear();
                 Animation set = seDialogTestData.SelectedValue as Animation;
+                if (set == null) return;
                 for (int i = 0; i < set.commands.Count; i++)
                 {
                     seDIalogRandomTime.Add(Environment.TickCount + i);
