@@ -77,11 +77,13 @@ namespace Game.Pets
 
 			characterData = Helpers.GetAtOrDefault( game.data.characters, PetRecord.characterID, null as GameCharacter );
 			Name = owner.session.name + "의 " + PetRecord.Name.Replace( "@", "" );
-			ImageId = characterData.imageID;
+			if( characterData != null )
+				ImageId = characterData.imageID;
 			maxHP = Health = 100;
 			maxMP = Mana = 100;
 			autoMoveEnabled = true;
-			MoveSpeed = characterData.moveSpeed;
+			if( characterData != null )
+				MoveSpeed = characterData.moveSpeed;
 
 			if( MoveSpeed == 0 )
 				MoveSpeed = 100;
@@ -89,7 +91,7 @@ namespace Game.Pets
 			OwnerRef = new WeakReference( owner );
 			teamTag = master.teamTag;
 
-			if( characterData.collision )
+			if( characterData != null && characterData.collision )
 				CollisionTag = 1u;
 
 			TargetUnit = null;
