@@ -223,6 +223,7 @@ namespace Creator
         private int resizeHandle = -1;
         PrivateFontCollection fontCollection;
         FontFamily fontFamily;
+        IntPtr fontPointer = IntPtr.Zero;
 
         public EventManagerDialog(List<EventPageData> eventPages, List<JToken> mstGameEvents)
         {
@@ -235,7 +236,7 @@ namespace Creator
                 Marshal.Copy(fontData, 0, pointer, fontData.Length);
                 fontCollection = new PrivateFontCollection();
                 fontCollection.AddMemoryFont(pointer, fontData.Length);
-                Marshal.FreeCoTaskMem(pointer);
+                fontPointer = pointer;
                 fontFamily = fontCollection.Families[0];
             }
             catch
@@ -1543,7 +1544,8 @@ namespace Creator
 
         private void ClearHistory_Click(object sender, EventArgs e)
         {
-            pageRects.Remove(currentPage);
+            pageRects[currentPage] = new UndoHistory(currentPage.controls);
+            currentPageRect = pageRects[currentPage];
             currentControl = null;
             selectPath = null;
             clearCache = true;
@@ -2660,7 +2662,16 @@ namespace Creator
             {
                 components.Dispose();
             }
+            if (disposing && fontCollection != null)
+            {
+                fontCollection.Dispose();
+            }
             base.Dispose(disposing);
+            if (fontPointer != IntPtr.Zero)
+            {
+                Marshal.FreeCoTaskMem(fontPointer);
+                fontPointer = IntPtr.Zero;
+            }
         }
 
         private IContainer components;
