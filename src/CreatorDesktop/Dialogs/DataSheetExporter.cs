@@ -254,11 +254,11 @@ namespace Dialogs {
 		private static string exportCell( string key, string value, int row, int count, int attributeRow, ref string[] attributeRow_ ) {
 			if( isImport) {
 				if( attributeRow_.FirstOrDefault( str => str != null) == null) {
-					if(importData.ContainsKey(key)) {
-						attributeRow_ = importData[key][row]?.ToString().Split( ',');
+					if(importData.ContainsKey(key) && row < importData[key].Length && !string.IsNullOrEmpty( importData[key][row])) {
+						attributeRow_ = importData[key][row].ToString().Split( ',');
 					}
 				}
-				value = attributeRow >= 0 && attributeRow < attributeRow_.Length ? attributeRow_[ attributeRow] : StringTable.GetString34();
+				value = attributeRow >= 0 && attributeRow < attributeRow_.Length ? attributeRow_[ attributeRow] ?? value : StringTable.GetString34();
 			} else {
 				if( exportData.ContainsKey(key) == false) {
 					exportData.Add( key, new string[ count]);
