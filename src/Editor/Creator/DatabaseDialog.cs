@@ -79,6 +79,8 @@ namespace Creator
 			MonsterRangeNumeric.DataBindings.Clear();
 			MonsterRankNumeric.DataBindings.Clear();
 			MonsterShadowSizeNumeric.DataBindings.Clear();
+			MonsterShadowXNumeric.DataBindings.Clear();
+			MonsterShadowYNumeric.DataBindings.Clear();
 			MonsterBossCheck.DataBindings.Clear();
 			image = handlers.selectedMonster != null ? Project.instance.GetResource(handlers.selectedMonster.imageID) : null;
 			if (image != null)
