@@ -589,19 +589,41 @@ namespace Game
         {
             CancelExchangeItem cancel_req = Helpers.GetExtensionValue<CancelExchangeItem>(req);
 
-            PlayerExchangeItemModel item = PlayerExchangeItemModel.getItemWithSubState(cancel_req.exchangeItemID, 0);
-            if (item == null || item.player_id != this.role.id)
+            lock (processing)
             {
-                this.role.SendPacketTo(req.id, PacketType.XCHG_CANCEL_ITEM_JACK, new CancelExchangeItem.CancelExchangeItemResult
+                if (processing.ContainsKey(cancel_req.exchangeItemID))
                 {
-                    status = TRADE_RESULT_EXCHANGE_ITEM_UNREGIST,
-                    message = this.role.GetMessage(TRADE_RESULT_EXCHANGE_ITEM_UNREGIST)
-                });
-                return;
+                    this.role.SendPacketTo(req.id, PacketType.XCHG_CANCEL_ITEM_JACK, new CancelExchangeItem.CancelExchangeItemResult
+                    {
+                        status = TRADE_RESULT_ETC,
+                        message = this.role.GetMessage(TRADE_RESULT_ETC)
+                    });
+                    return;
+                }
+
+                processing[cancel_req.exchangeItemID] = 1;
             }
 
-            item.UpdateSubState(3); // 1:판매, 2:만료
-            this.role.SendPacketTo(req.id, PacketType.XCHG_CANCEL_ITEM_JACK, new CancelExchangeItem.CancelExchangeItemResult { });
+            try
+            {
+                PlayerExchangeItemModel item = PlayerExchangeItemModel.getItemWithSubState(cancel_req.exchangeItemID, 0);
+                if (item == null || item.player_id != this.role.id)
+                {
+                    this.role.SendPacketTo(req.id, PacketType.XCHG_CANCEL_ITEM_JACK, new CancelExchangeItem.CancelExchangeItemResult
+                    {
+                        status = TRADE_RESULT_EXCHANGE_ITEM_UNREGIST,
+                        message = this.role.GetMessage(TRADE_RESULT_EXCHANGE_ITEM_UNREGIST)
+                    });
+                    return;
+                }
+
+                item.UpdateSubState(3); // 1:판매, 2:만료
+                this.role.SendPacketTo(req.id, PacketType.XCHG_CANCEL_ITEM_JACK, new CancelExchangeItem.CancelExchangeItemResult { });
+            }
+            finally
+            {
+                processing.Remove(cancel_req.exchangeItemID);
+            }
         }
         
         public void ClaimProceeds(Packet req)
