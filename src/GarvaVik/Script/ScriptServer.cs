@@ -461,13 +461,16 @@ namespace Commons.Server.Scripts
 
         public void StartState(int state, float time = 0.0f)
         {
-            this._nextState = 0;
+            this._nextState = null;
             this._nextStateTimeout = 0;
             var oldState = _state;
-            _scriptJobs.Enqueue(() =>
+            if (time <= float.Epsilon)
             {
-                onEndState.Call(oldState);
-            });
+                _scriptJobs.Enqueue(() =>
+                {
+                    onEndState.Call(oldState);
+                });
+            }
             if (time > float.Epsilon)
             {
                 this._nextState = state;
