@@ -137,7 +137,7 @@ namespace Creator
 					{
 						containerChildCount = container.afterParent?.children?.Count;
 						containerBeforeIndex = container.afterIndex;
-						if (containerChildCount >= containerBeforeIndex)
+						if (containerBeforeIndex != -1 && containerChildCount > containerBeforeIndex)
 						{
 							container.afterParent.children.RemoveAt(container.afterIndex);
 						}
