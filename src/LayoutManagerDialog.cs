@@ -1816,6 +1816,7 @@ namespace Creator
             m_defaultPage = MakeDefaultLayoutPage();
             m_historys.Add(m_defaultPage, new UndoHistory(m_defaultPage.controls));
             m_currentPage = m_defaultPage;
+            m_currentHistory = m_historys[m_currentPage];
             m_lastSelected = null;
             sameHitList = null;
             m_modified = true;
@@ -2281,6 +2282,7 @@ namespace Creator
                                 m_currentPage = m_pages[index];
                             }
                             m_currentHistory = m_historys[m_currentPage];
+                            m_modified = true;
                             Refresh();
                         }
                     }
