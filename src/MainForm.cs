@@ -2668,6 +2668,7 @@ public class MainForm : Form, SolsavikEventListener {
     this.layer6Button.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
     resources.ApplyResources(this.layer6Button, StringTable.rpj());
     this.layer6Button.Name = StringTable.rpj();
+    this.layer6Button.Click += new System.EventHandler(this.layer_Click);
     // 
     // toolSeparator3
     // 
