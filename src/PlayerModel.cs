@@ -156,8 +156,8 @@ namespace Commons.Server.Models
             
             this.updated_at = DateTime.UtcNow;
             this.created_at = DateTime.UtcNow;
-            this.id = DbConnectionManager.GetInstance().Execute(db => db.ExecuteScalar<long>(@"INSERT INTO players(sns_id, name, secret, login_token, updated_at, created_at)
-                    VALUES(@sns_id, @name, @secret, @login_token, @updated_at, @created_at);
+            this.id = DbConnectionManager.GetInstance().Execute(db => db.ExecuteScalar<long>(@"INSERT INTO players(sns_id, name, secret, login_token, email, updated_at, created_at)
+                    VALUES(@sns_id, @name, @secret, @login_token, @email, @updated_at, @created_at);
                     SELECT last_insert_rowid();", this));
         }
         
@@ -253,7 +253,7 @@ namespace Commons.Server.Models
                 x.Query<PlayerModel>(@"
 SELECT p.* FROM player_games pg 
 JOIN players p ON p.id = pg.player_id AND p.id > @fromID AND p.option_push = 1 AND p.push_token IS NOT NULL
-WHERE pg.game_id = @game_id LIMIT @count", p)
+WHERE pg.game_id = @game_id ORDER BY p.id LIMIT @count", p)
             );
         }
 
@@ -265,7 +265,7 @@ WHERE pg.game_id = @game_id LIMIT @count", p)
             p.Add("@count", count);
 
             return DbConnectionManager.GetInstance().Execute(x =>
-                x.Query<PlayerModel>(@"SELECT p.* FROM players p JOIN player_games pg ON p.id = pg.player_id AND pg.game_id = @game_id WHERE id > @fromID LIMIT @count", p)
+                x.Query<PlayerModel>(@"SELECT p.* FROM players p JOIN player_games pg ON p.id = pg.player_id AND pg.game_id = @game_id WHERE id > @fromID ORDER BY p.id LIMIT @count", p)
             );
         }
 
