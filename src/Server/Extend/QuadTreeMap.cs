@@ -68,6 +68,8 @@ namespace Core
 			}
 
 			tileSet = Helpers.GetAtOrDefault( project.tilesets, MapData.tilesetID, null as Tileset );
+			if( tileSet == null )
+				return false;
 			blocked = new bool[MapData.width, MapData.height];
 
 			for( int y = 0; y < MapData.height; ++y )
