@@ -64,6 +64,12 @@ namespace Commons.Server
                         collisionTag = CollisionTag.SOLID_UNIT;
                     else
                         collisionTag = CollisionTag.NONE;
+
+                    name = value.name.Replace("\\n", "\n");
+                    teamTag = value.teamTag;
+                    maxHP = value.maxHP;
+                    maxMP = value.maxMP;
+                    RefreshStats();
                 }
 
                 SendUnitUpdated();
@@ -479,7 +485,7 @@ namespace Commons.Server
                 }
             }
             
-            return base.HandleDamage(attacker, damage, skillDataID, ref critical, ref visible);
+            return base.HandleDamage(attacker, damage, skillDataID, ref critical, ref visible, skillCommandStatType);
         }
 
         public override void HandleEvent(NekoEvent e)
