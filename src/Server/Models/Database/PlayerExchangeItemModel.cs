@@ -69,7 +69,7 @@ namespace Commons.Server.Models
             {
                 if(groupBy)
                 {
-                    return db.Query<PlayerExchangeItemModel>("SELECT * FROM player_exchange_items WHERE item_data_id IN (@item_data_ids) AND state >= 0 AND sub_state = 0 GROUP BY item_data_id ORDER BY item_order DESC LIMIT @start, @count", p);
+                    return db.Query<PlayerExchangeItemModel>("SELECT * FROM player_exchange_items WHERE item_data_id IN @item_data_ids AND state >= 0 AND sub_state = 0 GROUP BY item_data_id ORDER BY item_order DESC LIMIT @start, @count", p);
                 }
                 else
                 {
