@@ -38,7 +38,7 @@ namespace Commons.Server
                                 }
                                 else if (method == 1)
                                 {
-                                    stats[stat] = (int)(stats[stat] + (baseStats[stat] * (Utility.GetArg<float>(srt, "addStatAmount1") / 100.0f)) - 1);
+                                    stats[stat] = (int)(stats[stat] + baseStats[stat] * ((Utility.GetArg<float>(srt, "addStatAmount1") / 100.0f) - 1.0f));
                                 }
                                 else if (method == 2)
                                 {
