@@ -36,7 +36,7 @@ namespace Creator
     private void DatabaseDialog_AddDropItem_Load(object Sender, EventArgs e)
     {
       ControlExtensions.FillComboBox(itemDataID, Project.instance.ProjectData.items.Select(i => new NameData<TGameItem>(i.name, i)), true);
-      itemDataID.SelectedIndex = Data.itemDataID;
+      itemDataID.SelectedIndex = Data.itemDataID < itemDataID.Items.Count ? Data.itemDataID : -1;
       minCount.Value = Data.minCount;
       maxCount.Value = Data.maxCount;
       percent.Value = (decimal)Data.percent;
