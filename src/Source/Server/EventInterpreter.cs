@@ -441,6 +441,7 @@ namespace Commons.Server
 
 		private CopyOnWriteArrayList<EventStack> _stacks = new CopyOnWriteArrayList<EventStack>();
 		private readonly object _waitReplyHandle = new object();
+		private bool _replyReceived;
 		private CopyOnWriteArrayList<System.Action<EventInterpreter>> _destroyCallbacks = new CopyOnWriteArrayList<System.Action<EventInterpreter>>();
 
 		public EventInterpreter(Room room, Field field, PlayerUnit unit, List<TGameMapEventCommand> commands, EventUnit eventUnit, SkillCommandShotData skillCommandShotData, int globalEventID = -1)
@@ -569,6 +570,7 @@ namespace Commons.Server
 						var waitReply = false;
 						lock (_waitReplyHandle)
 						{
+							_replyReceived = false;
 							Monitor.PulseAll(_waitReplyHandle);
 						}
 
@@ -636,7 +638,7 @@ namespace Commons.Server
 			{
 				lock (_waitReplyHandle)
 				{
-					if (Monitor.Wait(_waitReplyHandle, 60000))
+					if (_replyReceived || Monitor.Wait(_waitReplyHandle, 60000))
 						return true;
 				}
 			}
@@ -2239,6 +2241,7 @@ namespace Commons.Server
 				_selectedItemID = msg.itemID;
 				lock (_waitReplyHandle)
 				{
+					_replyReceived = true;
 					Monitor.Pulse(_waitReplyHandle);
 				}
 			}
