@@ -390,16 +390,16 @@ namespace Game
                     PendingTimer = 0f;
                 }
             }
-            try
+            foreach (Unit unit in allUnits.Snapshot())
             {
-                foreach (Unit unit in allUnits.Snapshot())
+                try
                 {
                     unit?.Update(delta);
                 }
-            }
-            catch (Exception ex)
-            {
-                log.Warn(StringTable.UnitUpdateFailed(), ex);
+                catch (Exception ex)
+                {
+                    log.Warn(StringTable.UnitUpdateFailed(), ex);
+                }
             }
             try
             {
@@ -485,6 +485,7 @@ namespace Game
         public Unit FindNearestUnit(PointF position, float range, Unit.UnitKind kind, uint excludedTeams = 0u, Unit excluded = null)
         {
             range *= range;
+            Unit nearest = null;
             foreach (Unit unit in allUnits.Snapshot())
             {
                 if (kind == Unit.UnitKind.Any || unit.Kind == kind)
@@ -495,13 +496,14 @@ namespace Game
                         {
                             if (unit.Kind != Unit.UnitKind.Event && unit.Kind != Unit.UnitKind.Projectile && Helpers.DistanceSquared(unit.Position, position) < range)
                             {
-                                return unit;
+                                range = (float)Helpers.DistanceSquared(unit.Position, position);
+                                nearest = unit;
                             }
                         }
                     }
                 }
             }
-            return null;
+            return nearest;
         }
 
         public long GetVariable(int index)
