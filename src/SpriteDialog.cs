@@ -110,7 +110,8 @@ namespace Creator
             spriteActionNodes.Controls.Add(spriteActionNodesScrollbar);
 
             lastTick = DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
-            var timer = new System.Windows.Forms.Timer() { Interval = 10 };
+            components = new System.ComponentModel.Container();
+            var timer = new System.Windows.Forms.Timer(components) { Interval = 10 };
             timer.Tick += timer_Tick;
             timer.Start();//设置并开始计时
         }
@@ -316,8 +317,8 @@ namespace Creator
             e.Graphics.DrawImage(image.image, 0, 0, image.image.Width, image.image.Height);
             if (showGridCheck.Checked)
             {
-                var w = image.image.Width / (int)gridCols.Value;
-                var h = image.image.Height / (int)gridRows.Value;
+                var w = Math.Max(1, image.image.Width / (int)gridCols.Value);
+                var h = Math.Max(1, image.image.Height / (int)gridRows.Value);
                 using (var p = new Pen(Color.FromArgb(30, 0, 0, 0)))
                 {
                     for (var i = 0; i <= image.image.Width / w; ++i)
@@ -536,6 +537,7 @@ namespace Creator
         void singleSpriteRadio_CheckedChanged(object sender, EventArgs e)
         {  
             applyButton.Enabled = true;
+            image.Data.spriteType = singleSpriteRadio.Checked ? 0 : 1;
             Refresh();
             UpdateSpriteCutter();
         }
