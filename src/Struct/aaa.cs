@@ -101,7 +101,10 @@ namespace Actions
 						}
 						using (System.IO.FileStream fs = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read))
 						{
-							imageCache = Image.FromStream(fs);
+							System.IO.MemoryStream ms = new System.IO.MemoryStream();
+							fs.CopyTo(ms);
+							ms.Position = 0;
+							imageCache = Image.FromStream(ms);
 						}
 					}
 					catch (global::System.Exception)
