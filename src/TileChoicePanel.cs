@@ -86,7 +86,7 @@ namespace Actions
 				Point startingPoint = this.startPointOfDragging.Value;
 				Rectangle rect = this.mapRect.Value;
 
-				int endX = (int)(e.X / TILE_SIZE) + 1;
+				int endX = Math.Min((int)(e.X / TILE_SIZE) + 1, 8);
 				int endY = (int)(e.Y / TILE_SIZE) + form.LayerListScrollBar.Value + 1;
 
 				if ((startingPoint.X - endX) >= 0)
