@@ -85,8 +85,8 @@ namespace Dialogs
 				list.Add(SecondCell.Value);
 				break;
 			case ErrorCode.EventReplace:
-				Layer.events[SecondCell.Value.X, SecondCell.Value.Y] = null;
-				list.Add(SecondCell.Value);
+				Layer.events[FirstCell.Value.X, FirstCell.Value.Y] = null;
+				list.Add(FirstCell.Value);
 				break;
 			case ErrorCode.EventDelete:
 				Layer.events[FirstCell.Value.X, FirstCell.Value.Y] = null;
