@@ -112,7 +112,7 @@ namespace App.Sheets.Translation
                     }
 
                     Sorting = SortOrder.Ascending;
-                    dataView.Sort = base.Columns[0].Text + "Ascending";
+                    dataView.Sort = base.Columns[0].Text + " ASC";
                 }
             }
             else
@@ -134,12 +134,12 @@ namespace App.Sheets.Translation
             if (Sorting == SortOrder.None || Sorting == SortOrder.Descending)
             {
                 Sorting = SortOrder.Ascending;
-                dataView.Sort = base.Columns[0].Text + "Ascending";
+                dataView.Sort = base.Columns[0].Text + " ASC";
             }
             else if (Sorting == SortOrder.Ascending)
             {
                 Sorting = SortOrder.Descending;
-                dataView.Sort = base.Columns[0].Text + "Descending";
+                dataView.Sort = base.Columns[0].Text + " DESC";
             }
         }
 
