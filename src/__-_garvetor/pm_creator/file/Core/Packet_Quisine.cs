@@ -41,7 +41,7 @@ namespace Core
                                     stats[statIndex] = (int)(stats[statIndex] + (float)baseStats[statIndex] * Helpers.GetArg(trait, StringTable.GetString128(), 0.0f) / 100.0f);
                                     break;
                                 case 1:
-                                    stats[statIndex] = (int)(stats[statIndex] + (float)baseStats[statIndex] * (Helpers.GetArg(trait, StringTable.GetString353(), 0.0f) / 100.0f) - 1f);
+                                    stats[statIndex] = (int)(stats[statIndex] + (float)baseStats[statIndex] * (Helpers.GetArg(trait, StringTable.GetString353(), 0.0f) / 100.0f - 1f));
                                     break;
                                 case 2:
                                     stats[statIndex] = (int)(stats[statIndex] + Helpers.GetArg(trait, StringTable.GetString129(), 0.0f));
