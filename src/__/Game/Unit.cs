@@ -1398,7 +1398,7 @@ namespace Game
                             }
                             else if (mode == 1)
                             {
-                                stats[statIndex] = (int)(stats[statIndex] + (baseStats[statIndex] * (Helpers.GetArg(trait, StringTable.GetString353(), 0f) / 100f)) - 1);
+                                stats[statIndex] = (int)(stats[statIndex] + (baseStats[statIndex] * (Helpers.GetArg(trait, StringTable.GetString353(), 0f) / 100f - 1)));
                             }
                             else if (mode == 2)
                             {
