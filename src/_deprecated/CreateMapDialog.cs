@@ -268,6 +268,7 @@ namespace Creator
             resources.ApplyResources(this.fogCheckBox, "fogCheckBox");
             this.fogCheckBox.Name = "fogCheckBox";
             this.fogCheckBox.UseVisualStyleBackColor = true;
+            this.fogCheckBox.CheckedChanged += new System.EventHandler(this.FogCheckBox_CheckedChanged);
             // 
             // fogTransparencyNumericUpDown
             // 
@@ -441,8 +442,8 @@ namespace Creator
         {
             if (bgsSelectButton != null && bgsCheckBox != null) bgsSelectButton.Enabled = bgsCheckBox.Checked;
             if (bgmSelectButton != null && bgmCheckBox != null) bgmSelectButton.Enabled = bgmCheckBox.Checked;
-            if (fogTransparencyNumericUpDown != null && maxChannelsNumericUpDown != null && overlayCheckBox != null)
-                fogTransparencyNumericUpDown.Enabled = maxChannelsNumericUpDown.Enabled = overlayCheckBox.Checked;
+            if (fogTransparencyNumericUpDown != null && fogCheckBox != null)
+                fogTransparencyNumericUpDown.Enabled = fogCheckBox.Checked;
         }
     }
 }
