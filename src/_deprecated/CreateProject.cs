@@ -82,7 +82,7 @@ namespace Creator
                 else
                 {
                     // Create the actual project
-                    using (var fs = new FileStream(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Templates", selectedTemplate.FileName), FileMode.Open))
+                    using (var fs = new FileStream(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Templates", selectedTemplate.FileName), FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         ExtractZip(fs, gameProject);
                     }
