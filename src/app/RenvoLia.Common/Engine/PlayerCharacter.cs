@@ -1708,7 +1708,7 @@ public class PlayerCharacter : Unit
 
                     var response = new TakeStorage.TakeStorageResult();
 
-                    session.SendPacketTo(packet.id, Packet.PacketType.TakeStorage, response);
+                    session.SendPacketTo(packet.id, Packet.PacketType.TakeStorageResult, response);
                     session.storage.SaveAsync();
                 }
                 break;
