@@ -423,6 +423,8 @@ namespace AutoSave
         private void PaintTiles(int startX, int startY, int areaWidth = 0, int areaHeight = 0,  SortOrder2 tool = SortOrder2.Cut, int originX = 0, int originY = 0)
         {
             int[,] rule = this.mainForm.LayerListPanel.lvh;
+            if (rule == null)
+                return;
             int ruleW = rule.GetLength(0);
             int ruleH = rule.GetLength(1);
 
@@ -560,7 +562,7 @@ namespace AutoSave
                     if (EditorState.defaultTileKind == SortOrder2.Select) {
                         this.cursorRect = new Rectangle(cell.Value.X * 32, cell.Value.Y * 32, 32, 32);
 
-                        if (this.pasteRect != null && this.pasteRect.Value.Contains(mouseX + 32 * this.mainForm.MapHorizontalScrollBar.Value, mouseY + 32 * this.mainForm.MapVerticalScrollBar.Value)) {
+                        if (this.pasteRect != null && this.pasteRect.Value.Contains((int)(mouseX / _scale) + 32 * this.mainForm.MapHorizontalScrollBar.Value, (int)(mouseY / _scale) + 32 * this.mainForm.MapVerticalScrollBar.Value)) {
                             this.dragMode = DragMode.MoveTiles;
                             noResetPaste = false;
                             // Select & fill the area
@@ -722,6 +724,7 @@ namespace AutoSave
                         Bounds[,] map = this.currentMap.tiles[(int)EditorState.currentLayer];
 
                         this.mainForm.LayerListPanel.lvh = new int[width, height];
+                        this.mainForm.LayerListPanel.lvi = null;
 
                         for (int y1 = 0; y1 < height; y1++) {
                             for (int x1 = 0; x1 < width; x1++) {
@@ -779,7 +782,7 @@ namespace AutoSave
                         
                         ApplyPaste();
                     } else if (EditorState.defaultTileKind == SortOrder2.Paint) {
-                        if (rule == null)
+                        if (rule == null || cell == null)
                             return false;
                         
                         int i;
@@ -1077,7 +1080,7 @@ namespace AutoSave
                 int height = 1;
                 Pen pen = squareColor;
 
-                if (EditorState.isTileLayer)
+                if (EditorState.isTileLayer && this.mainForm.LayerListPanel.lvh != null)
                 {
                     width = this.mainForm.LayerListPanel.lvh.GetLength(0);
                     height = this.mainForm.LayerListPanel.lvh.GetLength(1);
