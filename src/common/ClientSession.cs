@@ -109,6 +109,10 @@ namespace Core
             {
                 JoinMapRoomRequest request = Helpers.GetExtensionValue<JoinMapRoomRequest>(a);
                 PlayerModel playerModel = PlayerModel.GetBySNSID(request.SnsId);
+                if (playerModel != null && playerModel.state < 0)
+                {
+                    return;
+                }
                 if (this.player != null)
                 {
                     this.player.Leave();
