@@ -145,7 +145,7 @@ namespace Core
                 return;
             }
             ServicePointManager.ServerCertificateValidationCallback = (RemoteCertificateValidationCallback)Delegate.Combine(ServicePointManager.ServerCertificateValidationCallback, new RemoteCertificateValidationCallback(NetworkServer.ValidateServerCertificate));
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
             ServerConfig.LogSettings();
             ModelRefresher.GetInstance().StartRefresh();
             this.localServer = b;
@@ -230,7 +230,7 @@ namespace Core
         {
             if (c < 0)
             {
-                c = a.Length;
+                c = a.Length - b;
             }
             for (int i = b; i < b + c; i++)
             {
