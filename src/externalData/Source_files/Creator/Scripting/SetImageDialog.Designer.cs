@@ -107,6 +107,11 @@ namespace Creator
             0,
             0,
             0});
+			this.intBox_columns.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
 			this.intBox_columns.Name = "intBox_columns";
 			this.intBox_columns.Value = new decimal(new int[] {
             4,
