@@ -72,8 +72,8 @@ namespace Creator
 
 			if (checkBox_showGrid.Enabled && checkBox_switchCell.Checked)
 			{
-				wSpan = data.image.Width / (int)intBox_rows.Value;
-				hSpan = data.image.Height / (int)intBox_columns.Value;
+				wSpan = Math.Max(1, data.image.Width / (int)intBox_rows.Value);
+				hSpan = Math.Max(1, data.image.Height / (int)intBox_columns.Value);
 			}
 
 			int x1 = Math.Min(data.image.Width, Math.Min(k_rectBasePoint.X, b.X)) / wSpan * wSpan;
@@ -132,8 +132,8 @@ namespace Creator
 			b.Graphics.DrawImage(data.image, 0, 0, data.image.Width, data.image.Height);
 			if (checkBox_showGrid.Checked)
 			{
-				int wSpan = data.image.Width / (int)intBox_rows.Value;
-				int hSpan = data.image.Height / (int)intBox_columns.Value;
+				int wSpan = Math.Max(1, data.image.Width / (int)intBox_rows.Value);
+				int hSpan = Math.Max(1, data.image.Height / (int)intBox_columns.Value);
 				using (var pen = new Pen(Color.FromArgb(30, 0, 0, 0)))
 				{
 					for (int i = 0; i <= data.image.Width / wSpan; i++)
