@@ -105,17 +105,17 @@ namespace Creator
 				if (k_category == LoginStatus.Player)
 				{
 					Project.instance.ProjectData.variables.Clear();
-					Project.instance.ProjectData.variables.AddRange(m_variables);
+					Project.instance.ProjectData.variables.AddRange(m_variables.Select(p => Helpers.DeepCloneMessage(p)));
 				}
 				else if (k_category == LoginStatus.World)
 				{
 					Project.instance.ProjectData.worldVariables.Clear();
-					Project.instance.ProjectData.worldVariables.AddRange(m_variables);
+					Project.instance.ProjectData.worldVariables.AddRange(m_variables.Select(p => Helpers.DeepCloneMessage(p)));
 				}
 				else if (k_category == LoginStatus.Status)
 				{
 					Project.instance.ProjectData.fieldVariables.Clear();
-					Project.instance.ProjectData.fieldVariables.AddRange(m_variables);
+					Project.instance.ProjectData.fieldVariables.AddRange(m_variables.Select(p => Helpers.DeepCloneMessage(p)));
 				}
 
 				EditorState.NotifyListeners(PacketId.VariablesChanged, null);
