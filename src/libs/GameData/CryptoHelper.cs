@@ -103,7 +103,13 @@ namespace GameData
             MemoryStream stream = new MemoryStream(data);
             Stream cryptoStream = new CryptoStream(stream, transform, CryptoStreamMode.Read);
             byte[] result = new byte[data.Length];
-            cryptoStream.Read(result, 0, result.Length);
+            int total = 0;
+            int read;
+            while ((read = cryptoStream.Read(result, total, result.Length - total)) > 0)
+            {
+                total += read;
+            }
+            Array.Resize(ref result, total);
             stream.Close();
             cryptoStream.Close();
             return result;
