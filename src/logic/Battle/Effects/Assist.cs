@@ -66,6 +66,10 @@ namespace Game.Pets
                 pointF = Helpers.VectorBetween(this.caster.Position, a.Position);
                 pointF = Helpers.Normalize(pointF);
             }
+            else if (this.reference_position == 1)
+            {
+                pointF = new PointF((float)Math.Cos(this.face_direction), (float)Math.Sin(this.face_direction));
+            }
             a.ApplyKnockback(-this.main_offset_x, this.main_offset_y, new float?(pointF.X), new float?(pointF.Y));
         }
 
