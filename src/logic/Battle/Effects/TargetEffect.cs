@@ -82,7 +82,7 @@ namespace Game
                     }
                 }
             }
-            if (this.repeatTimer > 0f)
+            if (this.repeatTimer > 0f && this.isDone == false)
             {
                 if (this.triggerKind == 2 || this.triggerKind == 4)
                 {
@@ -543,7 +543,7 @@ namespace Game
                     {
                         foreach (Unit unit in caster.field.units)
                         {
-                            if (unit != null && unit.Kind != Unit.UnitKind.ON_VEHICLE && (unit.partyID == caster.partyID || (unit.teamTag & caster.teamTag) != 0))
+                            if (unit != null && unit.Kind != Unit.UnitKind.ON_VEHICLE && ((caster.partyID != 0 && unit.partyID == caster.partyID) || (unit.teamTag & caster.teamTag) != 0))
                             {
                                 targets.Add(unit);
                             }
