@@ -430,7 +430,7 @@ namespace Creator
 				File.Delete(filePath);
 
 				// start recovery
-				String[] files = Directory.GetFiles(filesPath);
+				String[] files = Directory.Exists(filesPath) ? Directory.GetFiles(filesPath) : new String[0];
 
 				String projectMapsPath = Path.Combine(this.path, "Maps");
 				foreach (var file in files)
