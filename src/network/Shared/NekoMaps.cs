@@ -73,6 +73,11 @@ public class NekoMapSimple
 		}
 		
 		tileSet = Utility.GetSafe(project.tilesets, data.tilesetID, (network.TGameTileset)null);
+		if (tileSet == null)
+		{
+			logger.Warn("NekoMapSimple.Load: tileset not found " + data.tilesetID);
+			return false;
+		}
 		
 		// 이동 불가능한 타일을 체크
 		solids = new bool[data.width, data.height];
@@ -226,17 +231,18 @@ public class PetUnit : MovableUnit
         characterData = Utility.GetSafe(room.data.characters, _data.characterID, (network.TGameCharacter)null);
         
         name = player.player.name + "_" + _data.name.Replace("\\n", "\n");
-		imageID = characterData.imageID;
+		if (characterData != null)
+			imageID = characterData.imageID;
         maxHP = hp = 100;
         maxMP = mp = 100;
         autoMoveEnabled = true;
-		moveSpeed = characterData.moveSpeed;
+		moveSpeed = characterData != null ? characterData.moveSpeed : 0;
         if (moveSpeed == 0)
             moveSpeed = 100;
         _master = new WeakReference(player);
         teamTag = master.teamTag;
 
-        if (characterData.collision)
+        if (characterData != null && characterData.collision)
             collisionTag = 1;
 
         _target = null;
