@@ -78,7 +78,7 @@ namespace Dialogs
                     rdbState = RadioButtonState.UncheckedDisabled;
             }
             Size rdbSize = RadioButtonRenderer.GetGlyphSize(a.Graphics, rdbState);
-            Rectangle textBounds = a.ClipRectangle;
+            Rectangle textBounds = ClientRectangle;
             textBounds.Width -= rdbSize.Width;
             textBounds.Location = new Point(textBounds.Left + rdbSize.Width, textBounds.Top);
             RadioButtonRenderer.DrawRadioButton(a.Graphics, new Point(0, textBounds.Height / 2 - (rdbSize.Height / 2)), textBounds, Text, Font, Focused, rdbState);
