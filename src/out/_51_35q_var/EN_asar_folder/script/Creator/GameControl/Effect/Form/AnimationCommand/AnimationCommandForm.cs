@@ -189,7 +189,7 @@ namespace Dialogs
         private void SetShowFlag(string name, bool check)
         {
             //表示非表示を変更するメソッド
-            BrowsableAttribute attrBrowse = (BrowsableAttribute)TypeDescriptor.GetProperties(animationCommonPropertyGrid.SelectedObject.GetType())[name].Attributes[typeof(BrowsableAttribute)];
+            BrowsableAttribute attrBrowse = (BrowsableAttribute)TypeDescriptor.GetProperties(typeof(TGameAnimationCommandWrapper))[name].Attributes[typeof(BrowsableAttribute)];
             Global.BrowsableField.SetValue(attrBrowse, check);
         }
         /// <summary>
@@ -198,7 +198,7 @@ namespace Dialogs
         private void AllRefleshShow()
         {
             //全てのプロパティを強制的に表示する
-            PropertyDescriptorCollection pdc = TypeDescriptor.GetProperties(animationCommonPropertyGrid.SelectedObject.GetType());
+            PropertyDescriptorCollection pdc = TypeDescriptor.GetProperties(typeof(TGameAnimationCommandWrapper));
             for (int i = 0; i < pdc.Count; i++)
             {
                 //非表示を変更するフラグを摘出し、強制的に表示させる
