@@ -597,7 +597,7 @@ namespace Creator
 					var num = 0;
 					if (dialog.MonsterDropList.SelectedIndices.Count > 0)
 					{
-						num = dialog.MonsterDropList.SelectedIndices[0] + tGameMonster.dropItems.Count;
+						num = dialog.MonsterDropList.SelectedIndices[0];
 						thisTGameMonster.dropItems.InsertRange(num, tGameMonster.dropItems);
 					}
 					else
