@@ -109,6 +109,7 @@ namespace App.Sheets.Translation
 			Delegate del = (Delegate)handler.GetValue(item);
 			if (del == null)
 			{
+				StoreHandlers(next.GetValue(item), handler, key, next);
 				return;
 			}
 			//some sort of value is actually added here, so we need to deal with it
