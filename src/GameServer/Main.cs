@@ -568,7 +568,9 @@ namespace Game
             model.item_level = tItem.level;
             using (MemoryStream stream = NetworkServer.RentStream())
             {
-                Serializer.Serialize(stream, tItem);
+                TItem listed = Helpers.DeepCloneMessage(tItem);
+                listed.count = request.count;
+                Serializer.Serialize(stream, listed);
                 model.data = stream.ToArray();
             }
             model.price = request.price;
