@@ -44,6 +44,7 @@ namespace Core
 
         private InterpreterList<SpawnQueue> branches = new InterpreterList<SpawnQueue>();
         private readonly object sync = new object();
+        private bool replied;
         private InterpreterList<Action<EventRunner>> completions = new InterpreterList<Action<EventRunner>>();
 
         public bool IsFinished
@@ -687,6 +688,7 @@ namespace Core
                         bool wait = false;
                         lock (sync)
                         {
+                            replied = false;
                             Monitor.PulseAll(sync);
                         }
                         GameMapEventCommand command = currentCommand = Helpers.GetAtOrDefault<GameMapEventCommand>(frame.Entries, frame.Cursor++, null);
@@ -749,7 +751,7 @@ namespace Core
             {
                 lock (sync)
                 {
-                    if (Monitor.Wait(sync, 60000))
+                    if (replied || Monitor.Wait(sync, 60000))
                     {
                         return true;
                     }
@@ -2556,6 +2558,7 @@ namespace Core
                 selectedItemId = reply.itemID;
                 lock (sync)
                 {
+                    replied = true;
                     Monitor.Pulse(sync);
                 }
             }
