@@ -94,7 +94,7 @@ namespace Dialogs
                         {
                             Nodes.RemoveAt(d.ResolvedIndex);
                         }
-                        else if (d.ResolvedParent?.children?.Count >= d.ResolvedIndex)
+                        else if (d.ResolvedIndex != -1 && d.ResolvedParent?.children?.Count > d.ResolvedIndex)
                         {
                             d.ResolvedParent.children.RemoveAt(d.ResolvedIndex);
                         }
