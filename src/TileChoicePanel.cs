@@ -96,6 +96,7 @@ namespace Actions
 				}
 				else
 				{
+					rect.X = startingPoint.X * TILE_SIZE;
 					rect.Width = endX * TILE_SIZE - rect.X;
 				}
 
@@ -106,6 +107,7 @@ namespace Actions
 				}
 				else
 				{
+					rect.Y = startingPoint.Y * TILE_SIZE;
 					rect.Height = endY * TILE_SIZE - rect.Y;
 				}
 
