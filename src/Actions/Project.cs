@@ -502,7 +502,7 @@ namespace Actions
 
                 File.Copy(recoveryFile, Path.Combine(ProjectPath, StringTable.mvu()), true);
                 File.Delete(recoveryFile);
-                var recoveryMapFiles = Directory.GetFiles(recoveryMapFolder);
+                var recoveryMapFiles = Directory.Exists(recoveryMapFolder) ? Directory.GetFiles(recoveryMapFolder) : new string[0];
                 var outputMapFolder = Path.Combine(ProjectPath, StringTable.oel());
                 foreach (var f in recoveryMapFiles)
                 {
