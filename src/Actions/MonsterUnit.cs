@@ -81,6 +81,12 @@ namespace Actions
                         this.CollisionTag = 1u;
                     else
                         this.CollisionTag = 0u;
+
+                    this.Name = value.name.Replace(StringTable.GetString41(), StringTable.GetString33());
+                    this.teamTag = value.teamTag;
+                    this.maxHP = value.maxHP;
+                    this.maxMP = value.maxMP;
+                    this.OnTick();
                 }
                 this.SendUnitUpdate(0u, false);
             }
@@ -446,7 +452,7 @@ namespace Actions
                     }
                 }
             }
-            return base.ApplyDamageModifiers(src, damage, damageSkin, ref isCritical, ref isKying, -1);
+            return base.ApplyDamageModifiers(src, damage, damageSkin, ref isCritical, ref isKying, hurtAnimationPropID);
         }
 
         public override void HandleEvent(GameEvent e)
