@@ -31,7 +31,7 @@ namespace AutoSave
       {
         if (target.field != field || target.IsDead)
         {
-          target.ResetMoveState();
+          this._character.ResetMoveState();
           this._character.target = null;
         }
         else

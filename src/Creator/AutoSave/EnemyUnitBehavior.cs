@@ -75,7 +75,7 @@ namespace AutoSave
       {
         if (target.field != field || target.IsDead)
         {
-          target.ResetMoveState();
+          this._unit.ResetMoveState();
           this._unit.target = null;
         }
         else
