@@ -445,6 +445,10 @@ namespace Game
 		{
 			bool temp;
 			RoomPlayer player;
+			if (client.Room != null && client.Room != this && !destroyed && FindPlayer(client.Id) == null)
+			{
+				client.Room.LeaveGame(client);
+			}
 			lock (this)
 			{
 				// If the server is destroyed, don't add this player.
@@ -457,10 +461,6 @@ namespace Game
 				if (temp)
 				{
 					int slot = -1;
-					if (client.Room != null)
-					{
-						client.Room.LeaveGame(client);
-					}
 					if (data.gameType == 1)
 					{
 						if (playerMap.Count >= data.maxPlayers)
