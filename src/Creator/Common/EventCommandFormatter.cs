@@ -1421,7 +1421,7 @@ namespace Dialogs
 				}
 				if (changeName)
 				{
-					changes += string.Format(Strings.Command_ChangeName, Helpers.GetArg<string>(command, StringTable.GetString278(), null));
+					changes += string.Format(Strings.Command_ChangeName, Helpers.GetArg<string>(command, StringTable.GetString278(), null)).Replace("{", "{{").Replace("}", "}}");
 				}
 				if (changeExp)
 				{
