@@ -1093,15 +1093,17 @@ namespace Game
                     var targetY = Helpers.FloatDivideTowardZero(target.Y, 32);
                     if (tileX != targetX || tileY != targetY)
                     {
-                        if (targetTile2 == null || (tileX == targetTile2.Value.Column && tileY == targetTile2.Value.Row) ||
-                            Math.Abs(targetTile2.Value.Column - tileX) + Math.Abs(targetTile2.Value.Row - tileY) > 1)
+                        var curTile = targetTile2;
+                        if (curTile == null || (tileX == curTile.Value.Column && tileY == curTile.Value.Row) ||
+                            Math.Abs(curTile.Value.Column - tileX) + Math.Abs(curTile.Value.Row - tileY) > 1)
                         {
                             FindPathAsync(target, false);
                         }
 
-                        if (targetTile2 != null)
+                        var nextTile = targetTile2;
+                        if (nextTile != null)
                         {
-                            step = GetStepDirection(targetTile2.Value);
+                            step = GetStepDirection(nextTile.Value);
                         }
                     }
                     else if (target.X - current.X >= 4f)
