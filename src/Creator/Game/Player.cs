@@ -1695,7 +1695,7 @@ namespace Core
                     Helpers.SetAtIfInRange(storageData.items, index, new TItem());
                 }
                 TakeStorage.TakeStorageResult result = new TakeStorage.TakeStorageResult();
-                SendPacketWithData(Packet.PacketType.TakeStorage, result);
+                SendPacketWithData(Packet.PacketType.TakeStorageResult, result);
                 storage.SaveAsync();
                 return true;
             }
