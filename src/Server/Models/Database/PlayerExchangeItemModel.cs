@@ -73,7 +73,7 @@ namespace Commons.Server.Models
                 }
                 else
                 {
-                    return db.Query<PlayerExchangeItemModel>("SELECT * FROM player_exchange_items WHERE item_data_id IN(@item_data_ids) AND state >= 0 AND sub_state = 0 ORDER BY price DESC, until_at ASC LIMIT @start, @count", p);
+                    return db.Query<PlayerExchangeItemModel>("SELECT * FROM player_exchange_items WHERE item_data_id IN @item_data_ids AND state >= 0 AND sub_state = 0 ORDER BY price DESC, until_at ASC LIMIT @start, @count", p);
                 }
             }
             );
