@@ -160,6 +160,12 @@ namespace Creator.Tests
                 palette.OnMouseMove(palette, new MouseEventArgs(MouseButtons.Left, 1, x1 * 32 + 5, y1 * 32 + 5, 0));
                 palette.OnMouseUp(palette, new MouseEventArgs(MouseButtons.Left, 1, x1 * 32 + 5, y1 * 32 + 5, 0));
             };
+            // a drag that goes left of where it started and comes back to its right
+            palette.OnMouseDown2(palette, new MouseEventArgs(MouseButtons.Left, 1, 3 * 32 + 5, 32 + 5, 0));
+            palette.OnMouseMove(palette, new MouseEventArgs(MouseButtons.Left, 1, 1 * 32 + 5, 32 + 5, 0));
+            palette.OnMouseMove(palette, new MouseEventArgs(MouseButtons.Left, 1, 4 * 32 + 5, 32 + 5, 0));
+            palette.OnMouseUp(palette, new MouseEventArgs(MouseButtons.Left, 1, 4 * 32 + 5, 32 + 5, 0));
+            Assert.Equal(new int[,] { { 340 }, { 341 } }, palette.lvh);
             pick(2, 0, 2, 0);
             Assert.Equal(new int[,] { { 49 } }, palette.lvh);
             pick(3, 2, 3, 2);

@@ -199,6 +199,7 @@ namespace Creator.Tests
             Row("Show Storage", 88, "id:1|name:Bank|type=0|capacity:20", "id=1|name=Bank|type=0|capacity=20", "Show storage #1 (capacity 20)"),
             Row("Spawn Pet", 89, "targetType=0|petID:2|petCharacterID:0|jobID:0|positionType=0|targetID=-:2", "targetType=0|petID=2|petCharacterID=0|jobID=0|positionType=0|targetID={door}", "Spawn pet 2: #000:- (#000:-) Door"),
             Row("Change Pet", 92, "targetType=0|petID:1|checkName:true|name:Rex", "targetType=0|petID=1|checkName=True|name=Rex", "Change pet: 1, name: Rex"),
+            Row("Change Pet", 92, "targetType=0|petID:1|checkName:true|name:{Rex}", "targetType=0|petID=1|checkName=True|name={Rex}", "Change pet: 1, name: {Rex}"),
             Row("Set Clan Ranking", 94, "id:1|type=0|value:9|controlType=0|setRewardVariables:true", "id=1|type=0|value=9|controlType=0|setRewardVariables=True", "Register clan ranking: #1"),
             Row("Show Clan Rankings", 95, "id:1|name:Clans|descending:true", "id=1|name=Clans|descending=True", "Show clan ranking: #1"),
             Row("Use Coupon", 93, "varID:3|maxLength:8", "varID=3|maxLength=8", "Use coupon (max 8 characters) into #003:-"),

@@ -58,6 +58,23 @@ namespace Creator.Tests
         }
 
         [Fact]
+        public void ItemsPutInStorageAreTakenBackWithTheirResult()
+        {
+            var give = new MapEventPage();
+            give.commands.Add(new GameMapEventCommand { type = 18 }.SetArg("itemID", 0).SetArg("type", 0).SetArg("count", 1));
+            PlayCommonEventOnServer(give, null, stream =>
+            {
+                long item = Next<network.RoomPlayerUpdated>(stream, Packet.PacketType.RoomPlayerUpdated, u => u.player.gameBag?.items.Count > 0).player.gameBag.items[0].id;
+                Send(stream, Packet.PacketType.GetStorage, new GetStorage { id = 1, capacity = 5 });
+                ReadUntil(stream, Packet.PacketType.GetStorageResult);
+                Send(stream, Packet.PacketType.PutStorage, new PutStorage { itemID = item, storageIndex = 0, count = 1 });
+                Assert.Equal(0, Next<PutStorage.PutStorageResult>(stream, Packet.PacketType.PutStorageResult, r => true).status);
+                Send(stream, Packet.PacketType.TakeStorage, new TakeStorage { storageIndex = 0, srcCount = 1 });
+                Assert.Equal(0, Next<TakeStorage.TakeStorageResult>(stream, Packet.PacketType.TakeStorageResult, r => true).status);
+            });
+        }
+
+        [Fact]
         public void LobbyStartGivesThePlayersTheTestServersOwnHost()
         {
             string dir = NewProject(null, data => { data.gameType = 1; data.maxPlayers = 4; });
