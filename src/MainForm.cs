@@ -402,31 +402,31 @@ public class MainForm : Form, SolsavikEventListener {
   }
 
   public virtual void HandleEvent(GameEvent gameEvent) {
-    if (gameEvent.doa == PacketId.dii) {
+    if (gameEvent.type == PacketId.dii) {
       UpdateMapTree();
     }
-    else if (gameEvent.doa == PacketId.dfl || gameEvent.doa == PacketId.djb || gameEvent.doa == PacketId.MapManagerSelectedMapChanged || gameEvent.doa == PacketId.ProjectManagerSelectedProjectChanged) {
+    else if (gameEvent.type == PacketId.dfl || gameEvent.type == PacketId.djb || gameEvent.type == PacketId.MapManagerSelectedMapChanged || gameEvent.type == PacketId.ProjectManagerSelectedProjectChanged) {
       this.Refresh();
     }
-    else if (gameEvent.doa == PacketId.dpi || gameEvent.doa == PacketId.TileLayer) {
+    else if (gameEvent.type == PacketId.dpi || gameEvent.type == PacketId.TileLayer) {
       this.Refresh();
     }
-    else if (gameEvent.doa == PacketId.dkz) {
+    else if (gameEvent.type == PacketId.dkz) {
       this.Refresh();
     }
-    else if (gameEvent.doa == PacketId.dps) {
+    else if (gameEvent.type == PacketId.dps) {
       UpdateUndoRedo();
     }
-    else if (gameEvent.doa == PacketId.don) {
+    else if (gameEvent.type == PacketId.don) {
       this.Refresh();
     }
-    else if (gameEvent.doa == PacketId.dgt) {
+    else if (gameEvent.type == PacketId.dgt) {
       statusLabel.Text = Strings.ProjectSaved;
     }
-    else if (gameEvent.doa == PacketId.dgx) {
+    else if (gameEvent.type == PacketId.dgx) {
       statusLabel.Text = Strings.RecoveryFileSaved;
     }
-    if (gameEvent.doa == PacketId.dfl || gameEvent.doa == PacketId.ProjectManagerSelectedProjectChanged) {
+    if (gameEvent.type == PacketId.dfl || gameEvent.type == PacketId.ProjectManagerSelectedProjectChanged) {
       mapTree.ExpandAll();
       if (Project.instance != null) {
         MapNode firstMap = Helpers.FirstLeafMap(Project.instance.Maps);
@@ -745,7 +745,7 @@ public class MainForm : Form, SolsavikEventListener {
     if (map == null) {
       return;
     }
-    map.helper.kzl();
+    map.helper.Undo();
   }
 
   private void redo_Click(object sender, System.EventArgs e) {
@@ -756,7 +756,7 @@ public class MainForm : Form, SolsavikEventListener {
     if (map == null) {
       return;
     }
-    map.helper.kzm();
+    map.helper.Redo();
   }
 
   private void mapTree_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e) {

@@ -21,12 +21,6 @@ namespace Actions
 
 		public int[][,] layeredTiles;
 
-		public int[,] lvh { get { return selectionTiles; } set { selectionTiles = value; } }
-
-		public int[][,] lvi { get { return layeredTiles; } set { layeredTiles = value; } }
-
-		public void lvm(int tileNumbering) { SelectTile(tileNumbering); }
-
 		private Creator.MainForm form;
 
 		private Nullable<Point> startPointOfDragging;

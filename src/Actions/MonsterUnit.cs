@@ -458,11 +458,11 @@ namespace Actions
         public override void HandleEvent(GameEvent e)
         {
             base.HandleEvent(e);
-            if (e.doa == PacketId.Attacking)
+            if (e.type == PacketId.Attacking)
             {
                 if (MonsterData == null)
                     return;
-                AttackEvent evt = (AttackEvent)e.dob;
+                AttackEvent evt = (AttackEvent)e.args;
                 ApplyTraits(Context, evt.attacker, MonsterData.traits, e, null, null, null, null, true, null);
             }
         }

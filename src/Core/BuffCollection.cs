@@ -56,11 +56,7 @@ namespace Core
 
         public T[] Snapshot() => items;
 
-        public T[] dlm() => items;
-
         public bool TryRemove(T item) => Remove(item);
-
-        public bool dll(T item) => Remove(item);
 
         public bool IsReadOnly => false;
 

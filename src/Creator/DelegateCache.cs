@@ -55,12 +55,12 @@ namespace Creator
             return new NameData<GameBuff>(buff.name, buff);
         }
 
-        internal NameData<AnimationCommand> gqe(AnimationCommand command)
+        internal NameData<AnimationCommand> AnimationCommandNameData(AnimationCommand command)
         {
             return new NameData<AnimationCommand>(command.Time.ToString(StringTable.GetString31()), command, command.actionName);
         }
 
-        internal bool gqe(KeyValuePair<AnimationCommand, DatabaseDialog.AnimationInstance> pair)
+        internal bool IsAnimationDestroyed(KeyValuePair<AnimationCommand, DatabaseDialog.AnimationInstance> pair)
         {
             return pair.Value.destroyed;
         }

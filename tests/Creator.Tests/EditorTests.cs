@@ -122,7 +122,7 @@ namespace Creator.Tests
         {
             var brush = new int[row.Length, 1];
             for (int i = 0; i < row.Length; i++) brush[i, 0] = row[i];
-            form.LayerListPanel.lvh = brush;
+            form.LayerListPanel.selectionTiles = brush;
         }
 
         static MapEvent NewEvent(string name) => new MapEvent { id = Project.GenerateId(), name = name, pages = { new MapEventPage() } };
@@ -165,13 +165,13 @@ namespace Creator.Tests
             palette.OnMouseMove(palette, new MouseEventArgs(MouseButtons.Left, 1, 1 * 32 + 5, 32 + 5, 0));
             palette.OnMouseMove(palette, new MouseEventArgs(MouseButtons.Left, 1, 4 * 32 + 5, 32 + 5, 0));
             palette.OnMouseUp(palette, new MouseEventArgs(MouseButtons.Left, 1, 4 * 32 + 5, 32 + 5, 0));
-            Assert.Equal(new int[,] { { 340 }, { 341 } }, palette.lvh);
+            Assert.Equal(new int[,] { { 340 }, { 341 } }, palette.selectionTiles);
             pick(2, 0, 2, 0);
-            Assert.Equal(new int[,] { { 49 } }, palette.lvh);
+            Assert.Equal(new int[,] { { 49 } }, palette.selectionTiles);
             pick(3, 2, 3, 2);
-            Assert.Equal(new int[,] { { 348 } }, palette.lvh);
+            Assert.Equal(new int[,] { { 348 } }, palette.selectionTiles);
             pick(1, 1, 2, 2);
-            Assert.Equal(new int[,] { { 338, 346 }, { 339, 347 } }, palette.lvh);
+            Assert.Equal(new int[,] { { 338, 346 }, { 339, 347 } }, palette.selectionTiles);
         });
 
         [Fact]
@@ -259,7 +259,7 @@ namespace Creator.Tests
             Map.SetTile(0, 6, 1, 340);
             Map.SetTile(0, 7, 1, 341);
             Drag(6, 1, 7, 1, MouseButtons.Right);
-            Assert.Equal(new int[,] { { 340 }, { 341 } }, form.LayerListPanel.lvh);
+            Assert.Equal(new int[,] { { 340 }, { 341 } }, form.LayerListPanel.selectionTiles);
             Click(0, 5);
             Assert.Equal(new[] { 340, 341 }, new[] { Tile(0, 5), Tile(1, 5) });
         });

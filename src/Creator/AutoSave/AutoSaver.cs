@@ -58,7 +58,7 @@ namespace AutoSave
 
         void NekoEventListener.HandleEvent(GameEvent data)
         {
-            switch (data.doa)
+            switch (data.type)
             {
                 case PacketId.ShowPreviewData:
                 case PacketId.HidePreviewData:

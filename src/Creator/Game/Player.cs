@@ -1446,10 +1446,6 @@ namespace Core
             RoomContext.BroadcastCommand(Packet.PacketType.RoomPlayerUpdated, new RoomPlayerUpdated { player = BuildPlayerInfo(0u) }, null);
         }
 
-        public void dwu(uint flags) => SendPlayerInfo(flags);
-
-        public void dwu(bool forceUpdate) => SaveToDatabase(forceUpdate);
-
         /// <summary>
         /// プレイヤー情報をクライアントへ送ります
         /// </summary>
@@ -1477,8 +1473,6 @@ namespace Core
         {
             return saveData.items.Find(x => (byDataID ? x.dataID : x.id) == key);
         }
-
-        public SkillData dwz(int dataID) => FindSkill(dataID);
 
         public SkillData FindSkill(int dataID)
         {
@@ -1569,8 +1563,6 @@ namespace Core
         {
             Client.SendNotice(text, arguments);
         }
-
-        public void dwt(int type, string text, params object[] arguments) => SendMessageWithArg(type, text, arguments);
 
         public void SendMessageWithArg(int type, string text, params object[] arguments)
         {

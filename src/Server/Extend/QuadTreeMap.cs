@@ -16,8 +16,6 @@ namespace Core
 		public int MapId;
 		private Game.GameInstance game;
 		public GameMap MapData;
-		public int ekf => MapId;
-		public GameMap ekh => MapData;
 		private MapEvent[,] eventGrid;
 		private Tileset currentTileSet;
 		private bool[,] blocked;

@@ -62,11 +62,6 @@ namespace Dialogs
 			datasources.Add(data);
 		}
 
-
-        public void kzl(EditAction change) { Push(change); }
-        public void kzl() { Undo(); }
-        public void kzm() { Redo(); }
-
         public void Undo()
         {
             if (EditorState.isTileLayer)

@@ -498,7 +498,7 @@ namespace Creator
 			if (vAnimation != null) {
 				ControlExtensions.BindControlSafe(imageNameTextBox, StringTable.nem(), vAnimation, StringTable.GetString278(), false, DataSourceUpdateMode.OnPropertyChanged);
 				pickImageButton.Text = Project.instance.GetResourceName(vAnimation.imageID);
-				ControlExtensions.FillListView<AnimationCommand>(commandList, vAnimation.commands.Select(new Func<AnimationCommand, NameData<AnimationCommand>>(DelegateCache.Instance.gqe)), false);
+				ControlExtensions.FillListView<AnimationCommand>(commandList, vAnimation.commands.Select(new Func<AnimationCommand, NameData<AnimationCommand>>(DelegateCache.Instance.AnimationCommandNameData)), false);
 				propertyGrid.Enabled = commandList.SelectedIndices.Count > 0;
 				ControlExtensions.BindControlSafe(checkJ, StringTable.nen(), vAnimation, StringTable.pxd(), false, DataSourceUpdateMode.OnPropertyChanged);
 			}
@@ -540,7 +540,7 @@ namespace Creator
 			}
 			//stop animations
 			if (previewTimer != null) {
-				if (commandAnimators.Where(new Func<KeyValuePair<AnimationCommand, AnimationInstance>, bool>(DelegateCache.Instance.gqe)).Count() >= selectedAnimation.commands.Count) {
+				if (commandAnimators.Where(new Func<KeyValuePair<AnimationCommand, AnimationInstance>, bool>(DelegateCache.Instance.IsAnimationDestroyed)).Count() >= selectedAnimation.commands.Count) {
 					ResetPreview();
 				}
 			}

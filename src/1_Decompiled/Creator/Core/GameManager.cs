@@ -193,8 +193,6 @@ namespace Core
 			};
 		}
 
-		public static long erq() => NextItemId();
-
 		public static long GenerateItemId() => NextItemId();
 
 		public static long NextItemId()

@@ -51,7 +51,7 @@ namespace Core
 
 		public void Remove(MapInstance field)
 		{
-			this.fields.dll(field);
+			this.fields.Remove(field);
 		}
 
 		private void Run()
@@ -62,7 +62,7 @@ namespace Core
 				long now = DateTime.Now.Ticks / 10000L;
 				float deltaTime = (float)(now - lastTime) / 1000f;
 				lastTime = now;
-				foreach (MapInstance field in this.fields.dlm())
+				foreach (MapInstance field in this.fields.Snapshot())
 				{
 					try
 					{

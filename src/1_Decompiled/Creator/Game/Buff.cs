@@ -127,7 +127,7 @@ namespace Game
 				this.untilAt = Helpers.UnixTimeNow();
 				this.infinite = false;
 			}
-			target.dny(this);
+			target.AddListener(this);
 		}
 
 		public void ApplyEffect()
@@ -138,7 +138,7 @@ namespace Game
 		public void Expire()
 		{
 			this.unit.RemoveBuff(this.dataID, true);
-			this.unit.dnz(this);
+			this.unit.RemoveListener(this);
 		}
 
 		public void Tick(float deltaTime)

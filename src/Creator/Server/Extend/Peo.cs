@@ -330,10 +330,10 @@ namespace Game.Pets
 
 				SendUnitUpdate( 0u, false );
 
-				Context.dny( Core.PacketId.Level, this );
-				master.session.dwt( 1, "$P$1 님의 $I$2 $PLevel이 $1로 상승했습니다.", Name, data.level );
-				master.session.dwu( 0u );
-				master.session.dwu( false );
+				Context.DispatchEvent( Core.PacketId.Level, this );
+				master.session.SendMessageWithArg( 1, "$P$1 님의 $I$2 $PLevel이 $1로 상승했습니다.", Name, data.level );
+				master.session.SendPlayerInfo( 0u );
+				master.session.SaveToDatabase( false );
 			}
 		}
 
@@ -345,8 +345,8 @@ namespace Game.Pets
 			OnTick( );
 			SendUnitUpdate( 0u, false );
 
-			master.session.dwu( false );
-			master.session.dwu( 0u );
+			master.session.SaveToDatabase( false );
+			master.session.SendPlayerInfo( 0u );
 		}
 	}
 }

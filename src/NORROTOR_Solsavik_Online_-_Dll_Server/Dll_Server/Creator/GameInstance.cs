@@ -535,7 +535,7 @@ namespace Game
 			{
 				BroadcastChat(4278255360u, StringTable.pvi(), player.name);
 			}
-			dny(PacketId.PlayerJoined, player);
+			DispatchEvent(PacketId.PlayerJoined, player);
 			player.ResetBusyState(temp);
 			if (remainingTime > float.Epsilon)
 			{
@@ -559,7 +559,7 @@ namespace Game
 			if (fm == null)
 				return false;
 			CH = Math.Max(0, Math.Min(fm.channelCount - 1, CH));
-			if (q.field != null && q.field.data.ekf == fieldType)
+			if (q.field != null && q.field.data.MapId == fieldType)
 			{
 				if (fm.channelCount > 1)
 				{
@@ -587,7 +587,7 @@ namespace Game
 				if (r2 != null)
 				{
 					var f = r2.Avatar.field;
-					if (f != null && !f.data.ekh.singlePlay && f.AddUnit(q, point))
+					if (f != null && !f.data.MapData.singlePlay && f.AddUnit(q, point))
 					{
 						return true;
 					}
@@ -600,12 +600,12 @@ namespace Game
 				{
 					if (v.DataId == fieldType)
 					{
-						if (v.data.ekh.singlePlay)
+						if (v.data.MapData.singlePlay)
 						{
 							anywhere = true;
 							break;
 						}
-						if (v.data.ekh.instant)
+						if (v.data.MapData.instant)
 						{
 							anywhere = true;
 							break;
@@ -634,7 +634,7 @@ namespace Game
 		public MapInstance CreateField(int fieldType, bool temporary = true, int CH = 0, uint maxPlayers = 0)
 		{
 			MapInstance nF = new MapInstance(this, fieldType, null, CH, maxPlayers);
-			if (nF.data.ekh.instant || nF.data.ekh.singlePlay)
+			if (nF.data.MapData.instant || nF.data.MapData.singlePlay)
 			{
 				nF.temporary = true;
 			}
@@ -677,7 +677,7 @@ namespace Game
 		/// <param name="f"></param>
 		public void RemoveField(MapInstance f)
 		{
-			if (fieldList.dll(f))
+			if (fieldList.Remove(f))
 				f.Destroy();
 
 			foreach (UpdateLoop m in updateLoops)
@@ -746,7 +746,7 @@ namespace Game
 				client.ClearRoom(this, player);
 				BroadcastCommand(Packet.PacketType.PlayerLeft, new PlayerLeft { playerID = client.Id });
 			}
-			dny(PacketId.PlayerLeft, player);
+			DispatchEvent(PacketId.PlayerLeft, player);
 		}
 
 		/// <summary>
@@ -872,7 +872,7 @@ namespace Game
 							buyEvent.dof = player;
 							buyEvent.dog = request.itemID;
 							buyEvent.doh = request.amount;
-							dny(PacketId.BuyItem, buyEvent);
+							DispatchEvent(PacketId.BuyItem, buyEvent);
 							return;
 						}
 						player.Client.Send(packet.id, Packet.PacketType.UseGameCashMoneyResult, new UseGameCashMoneyRequest.UseGameCashMoneyResult() { status = -2, message = player.GetMessage(-2, Array.Empty<object>()) });

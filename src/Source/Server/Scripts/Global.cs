@@ -368,8 +368,6 @@ namespace Game
             return allUnits.FirstOrDefault(unit => unit.Id == unitId);
         }
 
-        public Unit eev(long unitId) => FindUnit(unitId);
-
         public PlayerCharacter FindPlayer(long playerId)
         {
             return players.FirstOrDefault(player => player.Id == playerId);

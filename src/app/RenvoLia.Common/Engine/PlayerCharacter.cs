@@ -536,7 +536,7 @@ public class PlayerCharacter : Unit
             buff.ApplyEffect();
         }
 
-        Context.dny(new GameEvent(PacketId.StatsRecalculated, this));
+        Context.DispatchEvent(new GameEvent(PacketId.StatsRecalculated, this));
 
         maxHP = Math.Max(1, (long)stats[6]);
         maxMP = Math.Max(1, (long)stats[7]);
@@ -576,7 +576,7 @@ public class PlayerCharacter : Unit
     {
         base.HandleEvent(gameEvent);
 
-        if (gameEvent.doa == PacketId.Attacked)
+        if (gameEvent.type == PacketId.Attacked)
         {
             if (characterData == null)
             {
@@ -618,7 +618,7 @@ public class PlayerCharacter : Unit
         {
             //Copy item
             var dropItem = Helpers.DeepCloneMessage(item);
-            dropItem.id = GameManager.erq();
+            dropItem.id = GameManager.NextItemId();
             dropItem.count = count;
             field.AddDropItem(new DroppedItem(Context, Id, dropItem), Position);
             return 0;
@@ -951,7 +951,7 @@ public class PlayerCharacter : Unit
                             session.SetItemCoolTime(item.dataID, Helpers.UnixTimeNow() + itemData.coolTime);
                         }
 
-                        dny(PacketId.ItemUsed, item);
+                        DispatchEvent(PacketId.ItemUsed, item);
 
                         //On use an item
                         Context.scriptManager.onUseItem.Call(ScriptUnit, item);
@@ -995,7 +995,7 @@ public class PlayerCharacter : Unit
 
                     if (attack.skillUniqueID != 0)
                     {
-                        Context?.dny(PacketId.SkillHit, new TargetEvent { uniqueId = attack.skillUniqueID, targetId = attack.targetID });
+                        Context?.DispatchEvent(PacketId.SkillHit, new TargetEvent { uniqueId = attack.skillUniqueID, targetId = attack.targetID });
 
                         return;
                     }
@@ -1691,7 +1691,7 @@ public class PlayerCharacter : Unit
                     var transferItem = Helpers.DeepCloneMessage(sourceItem);
 
                     transferItem.count = storageItem.srcCount;
-                    transferItem.id = GameManager.erq();
+                    transferItem.id = GameManager.NextItemId();
 
                     if (!session.AddItem(transferItem, true, false))
                     {
@@ -1767,7 +1767,7 @@ public class PlayerCharacter : Unit
 
                     if (end.skillUniqueID != 0)
                     {
-                        Context?.dny(PacketId.SkillEnd, new SenderEvent { uniqueId = end.skillUniqueID, senderId = end.senderID });
+                        Context?.DispatchEvent(PacketId.SkillEnd, new SenderEvent { uniqueId = end.skillUniqueID, senderId = end.senderID });
                     }
                 }
 
@@ -1780,7 +1780,7 @@ public class PlayerCharacter : Unit
 
                     if (cancel.skillUniqueID != 0)
                     {
-                        Context?.dny(PacketId.SkillHitOut, new TargetEvent { uniqueId = cancel.skillUniqueID, targetId = cancel.targetID });
+                        Context?.DispatchEvent(PacketId.SkillHitOut, new TargetEvent { uniqueId = cancel.skillUniqueID, targetId = cancel.targetID });
                     }
                 }
 
@@ -1798,19 +1798,19 @@ public class PlayerCharacter : Unit
 
     private void OnEventRunnerFinished(EventRunner runner)
     {
-        eventRunners.dll(runner);
+        eventRunners.Remove(runner);
         session.RemoveInterpreter(runner);
     }
 
     private void OnPermanentEventRunnerFinished(EventRunner runner)
     {
-        permanentEventRunners.dll(runner);
+        permanentEventRunners.Remove(runner);
         session.RemoveInterpreter(runner);
     }
 
     private void OnQueuedEventRunnerFinished(EventRunner runner)
     {
-        eventRunners.dll(runner);
+        eventRunners.Remove(runner);
         session.RemoveInterpreter(runner);
     }
 }

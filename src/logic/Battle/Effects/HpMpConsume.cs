@@ -60,7 +60,7 @@ namespace Game.Pets
                     script_variable[StringTable.nvo()] = 0;
                     if (this.caster is PlayerCharacter && this.manager.SkillInfo != null)
                     {
-                        script_variable[StringTable.GetString225()] = (this.caster as PlayerCharacter).session.dwz(manager.SkillInfo.skillID)?.level ?? 0;
+                        script_variable[StringTable.GetString225()] = (this.caster as PlayerCharacter).session.FindSkill(manager.SkillInfo.skillID)?.level ?? 0;
                     }
                     num = (long)manager.Session.scriptManager.DoStringToNumber(StringTable.GetString166() + str_consume, script_variable);
                 }
@@ -136,7 +136,7 @@ namespace Game.Pets
                     script_variable[StringTable.nvo()] = 0;
                     if (this.caster is PlayerCharacter && this.manager.SkillInfo != null)
                     {
-                        script_variable[StringTable.GetString225()] = (this.caster as PlayerCharacter).session.dwz(manager.SkillInfo.skillID)?.level ?? 0;
+                        script_variable[StringTable.GetString225()] = (this.caster as PlayerCharacter).session.FindSkill(manager.SkillInfo.skillID)?.level ?? 0;
                     }
                     num = (long)manager.Session.scriptManager.DoStringToNumber(StringTable.GetString166() + str_recovery, script_variable);
                 }

@@ -58,7 +58,7 @@ namespace Game
 
         public virtual void Release()
         {
-            this.caster.Context.dnz(this);
+            this.caster.Context.RemoveListener(this);
             targets = null;
             updatable = false;
             effectId = 0u;
@@ -118,17 +118,17 @@ namespace Game
             {
                 return;
             }
-            if (a.doa == PacketId.SKILL_TARGET)
+            if (a.type == PacketId.SKILL_TARGET)
             {
-                if (a.dob == null)
+                if (a.args == null)
                 {
                     return;
                 }
-                if (!(a.dob is TargetEvent))
+                if (!(a.args is TargetEvent))
                 {
                     return;
                 }
-                TargetEvent targetEvent = (TargetEvent)a.dob;
+                TargetEvent targetEvent = (TargetEvent)a.args;
                 if (targetEvent.uniqueId == this.effectId)
                 {
                     if (this.triggerKind == 1 || this.triggerKind == 3)
@@ -150,33 +150,33 @@ namespace Game
                     }
                 }
             }
-            if (a.doa == PacketId.SKILL_ANIMATION_FINISH)
+            if (a.type == PacketId.SKILL_ANIMATION_FINISH)
             {
-                if (a.dob == null)
+                if (a.args == null)
                 {
                     return;
                 }
-                if (!(a.dob is SenderEvent))
+                if (!(a.args is SenderEvent))
                 {
                     return;
                 }
-                SenderEvent senderEvent = (SenderEvent)a.dob;
+                SenderEvent senderEvent = (SenderEvent)a.args;
                 if (senderEvent.uniqueId == this.effectId && this.isDone == false)
                 {
                     this.Finish();
                 }
             }
-            if (a.doa == PacketId.SKILL_UNIT_IN_OUT)
+            if (a.type == PacketId.SKILL_UNIT_IN_OUT)
             {
-                if (a.dob == null)
+                if (a.args == null)
                 {
                     return;
                 }
-                if (!(a.dob is TargetEvent))
+                if (!(a.args is TargetEvent))
                 {
                     return;
                 }
-                TargetEvent targetEvent = (TargetEvent)a.dob;
+                TargetEvent targetEvent = (TargetEvent)a.args;
                 if (targetEvent.uniqueId == this.effectId)
                 {
                     if (this.triggerKind == 3)
@@ -196,7 +196,7 @@ namespace Game
         {
             Helpers.SetArg<uint>(this.dataNode, StringTable.GetString268(), this.effectId);
             this.caster = this.manager.Caster;
-            this.caster.Context.dny(this);
+            this.caster.Context.AddListener(this);
 
             Helpers.SetArg<long>(this.dataNode, StringTable.mvc(), this.caster.ToSnapshot(0u).id);
             this.animationIndex = ((Helpers.GetArg<bool>(this.dataNode, StringTable.ncu(), false) == true) ? Helpers.GetArg<int>(this.dataNode, StringTable.ncv(), -1) : -1);
@@ -253,7 +253,7 @@ namespace Game
             {
                 if (this.manager.SkillInfo.targetId != -1L)
                 {
-                    this.target = this.caster.field.eev(this.manager.SkillInfo.targetId);
+                    this.target = this.caster.field.FindUnit(this.manager.SkillInfo.targetId);
                 }
                 this.shotX = this.manager.SkillInfo.shotPosX;
                 this.shotY = this.manager.SkillInfo.shotPosY;
@@ -280,7 +280,7 @@ namespace Game
                 if (temp_ulong != -1L)
                 {
                     this.targets.Clear();
-                    Unit temp_unit = this.caster.field.eev(temp_ulong);
+                    Unit temp_unit = this.caster.field.FindUnit(temp_ulong);
                     if (temp_unit != null)
                     {
                         this.targets.Add(temp_unit);
@@ -337,7 +337,7 @@ namespace Game
                 this.NotifyFinished();
             }
             updatable = false;
-            this.caster.dnz(this);
+            this.caster.RemoveListener(this);
             effectId = 0u;
             isDone = true;
         }
@@ -355,7 +355,7 @@ namespace Game
 
         private void ApplyEffectById(long a = -1L)
         {
-            Unit unit = this.caster.field.eev(a);
+            Unit unit = this.caster.field.FindUnit(a);
             if (unit != null)
             {
                 this.ApplyEffect(unit);
@@ -375,7 +375,7 @@ namespace Game
 
         private void ExpireEffectById(long a = -1L)
         {
-            Unit unit = this.caster.field.eev(a);
+            Unit unit = this.caster.field.FindUnit(a);
             if (unit != null && this.targets.Contains(unit))
             {
                 this.ExpireEffect(unit);
@@ -384,7 +384,7 @@ namespace Game
 
         private void AddTarget(long a = -1L)
         {
-            Unit unit = this.caster.field.eev(a);
+            Unit unit = this.caster.field.FindUnit(a);
             if (unit != null && !this.targets.Contains(unit))
             {
                 this.targets.Add(unit);
@@ -393,7 +393,7 @@ namespace Game
 
         private void RemoveTarget(long a = -1L)
         {
-            Unit unit = this.caster.field.eev(a);
+            Unit unit = this.caster.field.FindUnit(a);
             if (unit != null && this.targets.Contains(unit))
             {
                 this.targets.Remove(unit);
@@ -443,7 +443,7 @@ namespace Game
                     long num = Helpers.GetArg<long>(this.dataNode, StringTable.pwh(), -1L);
                     if (num != -1L)
                     {
-                        Unit unit = this.caster.field.eev(num);
+                        Unit unit = this.caster.field.FindUnit(num);
                         if (unit != null)
                         {
                             Helpers.SetArg<float>(a, StringTable.GetString252(), unit.Position.X);

@@ -8,8 +8,6 @@ namespace Core
 
         public PacketId Type => type;
         public object Data => args;
-        public PacketId doa => type;
-        public object dob => args;
 
         public GameEvent(PacketId type, object args = null)
         {

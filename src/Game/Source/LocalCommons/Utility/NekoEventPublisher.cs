@@ -48,10 +48,6 @@ namespace Core
             DispatchEvent(new GameEvent(type, argsArray));
         }
 
-        public void dny(NekoEventListener l) => AddListener(l);
-        public void dnz(NekoEventListener l) => RemoveListener(l);
-        public void dny(GameEvent e) => DispatchEvent(e);
-        public void dny(PacketId type, object args) => DispatchEvent(type, args);
         public void Emit(PacketId type, object args) => DispatchEvent(type, args);
     }
 }

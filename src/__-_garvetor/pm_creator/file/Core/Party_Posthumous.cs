@@ -341,7 +341,7 @@ namespace Core
                 }
 
                 //プレイヤーリストから削除
-                players.dll(player);
+                players.Remove(player);
 
                 // マスター権限の委譲
                 if (masterPlayerId == player.id)

@@ -33,12 +33,12 @@ namespace Game
         public ScoreUpdater(GameInstance gameServer)
         {
             game = gameServer;
-            game.dny(this);
+            game.AddListener(this);
         }
 
         public void Unregister()
         {
-            game.dnz(this);
+            game.RemoveListener(this);
         }
 
         public void HandleEvent(GameEvent eventObject)

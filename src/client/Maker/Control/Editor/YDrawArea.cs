@@ -272,7 +272,7 @@ namespace AutoSave
             action.Layer = map;
             action.FirstCell = new Point(selectedEventPos.Value.X, selectedEventPos.Value.Y);
             action.Tile = Helpers.DeepCloneMessage<MapEvent>(selectedEvent);
-            map.helper.kzl(action);
+            map.helper.Push(action);
             map.events[selectedEventPos.Value.X, selectedEventPos.Value.Y] = null;
             
             RedrawTileAt(selectedEventPos.Value);
@@ -323,7 +323,7 @@ namespace AutoSave
             action.Layer = map;
             action.FirstCell = new Point(selectedEventPos.Value.X, selectedEventPos.Value.Y);
             action.Tile = evt;
-            map.helper.kzl(action);
+            map.helper.Push(action);
             map.SetEvent(selectedEventPos.Value.X, selectedEventPos.Value.Y, evt, true);
             selectedEventPos = selectedEventPos;
             selectedEvent = evt;
@@ -340,7 +340,7 @@ namespace AutoSave
             action.FirstCell = new Point(selectedEventPos.Value.X, selectedEventPos.Value.Y);
             action.SecondCell = new Point(selectedEventPos.Value.X, selectedEventPos.Value.Y);
             action.Tile = map.events[selectedEventPos.Value.X, selectedEventPos.Value.Y];
-            map.helper.kzl(action);
+            map.helper.Push(action);
             map.events[selectedEventPos.Value.X, selectedEventPos.Value.Y] = null;
             this.RedrawTileAt(selectedEventPos.Value);
         }
@@ -422,7 +422,7 @@ namespace AutoSave
 
         private void PaintTiles(int startX, int startY, int areaWidth = 0, int areaHeight = 0,  SortOrder2 tool = SortOrder2.Cut, int originX = 0, int originY = 0)
         {
-            int[,] rule = this.mainForm.LayerListPanel.lvh;
+            int[,] rule = this.mainForm.LayerListPanel.selectionTiles;
             if (rule == null)
                 return;
             int ruleW = rule.GetLength(0);
@@ -462,10 +462,10 @@ namespace AutoSave
                     
                     if (EditorState.currentLayer == Difficulty.TileAll) {
                         // Automagic layer drawing =-=
-                        if (mainForm.LayerListPanel.lvi != null) {
+                        if (mainForm.LayerListPanel.layeredTiles != null) {
                             // 使用新的模式复制和绘制地形
                             for (int i = 0; i < 4; i++) {
-                                tileID = mainForm.LayerListPanel.lvi[i][x % ruleW, y % ruleH];
+                                tileID = mainForm.LayerListPanel.layeredTiles[i][x % ruleW, y % ruleH];
                                 map = this.currentMap.tiles[i];
                                 
                                 map[_x, _y].Left = i;
@@ -527,7 +527,7 @@ namespace AutoSave
             if (action.UndoCells.Count <= 0)
                 return;
             
-            currentMap.helper.kzl(action);
+            currentMap.helper.Push(action);
             currentMap.MarkChanged();
             
             RenderMapToBitmap(mapBitmap, currentMap, _scale, startX, startY, areaWidth, areaHeight, true, true);
@@ -539,7 +539,7 @@ namespace AutoSave
             if (currentMap == null)
                 return false;
 
-            int[,] rule = mainForm.LayerListPanel.lvh;
+            int[,] rule = mainForm.LayerListPanel.selectionTiles;
 
             // Rule may be null!
 
@@ -698,18 +698,18 @@ namespace AutoSave
                     int height = sel.Value.Height / 32;
 
                     if (EditorState.currentLayer == Difficulty.TileAll) {
-                        this.mainForm.LayerListPanel.lvh = new int[width, height];
-                        this.mainForm.LayerListPanel.lvi = new int[4][,];
+                        this.mainForm.LayerListPanel.selectionTiles = new int[width, height];
+                        this.mainForm.LayerListPanel.layeredTiles = new int[4][,];
 
                         for (int i = 0; i < 4; i++) {
-                            this.mainForm.LayerListPanel.lvi[i] = new int[width, height];
+                            this.mainForm.LayerListPanel.layeredTiles[i] = new int[width, height];
                             Bounds[,] map = this.currentMap.tiles[i];
 
                             for (int y1 = 0; y1 < height; y1++) {
                                 for (int x1 = 0; x1 < width; x1++) {
                                     if (x + x1 >= 0 && x + x1 < this.currentMap.width && y + y1 >= 0 && y + y1 < this.currentMap.height) {
-                                        this.mainForm.LayerListPanel.lvi[i][x1, y1] = map[x + x1, y + y1].Top;
-                                        this.mainForm.LayerListPanel.lvh[x1, y1] = map[x + x1, y + y1].Top;
+                                        this.mainForm.LayerListPanel.layeredTiles[i][x1, y1] = map[x + x1, y + y1].Top;
+                                        this.mainForm.LayerListPanel.selectionTiles[x1, y1] = map[x + x1, y + y1].Top;
                                     }
                                 }
                             }
@@ -717,24 +717,24 @@ namespace AutoSave
                             if (width == 1 && height == 1) {
                                 int tileID = map[x, y].Top;
                                 if (tileID > 0)
-                                    this.mainForm.LayerListPanel.lvm(tileID);
+                                    this.mainForm.LayerListPanel.SelectTile(tileID);
                             }
                         }
                     } else {
                         Bounds[,] map = this.currentMap.tiles[(int)EditorState.currentLayer];
 
-                        this.mainForm.LayerListPanel.lvh = new int[width, height];
-                        this.mainForm.LayerListPanel.lvi = null;
+                        this.mainForm.LayerListPanel.selectionTiles = new int[width, height];
+                        this.mainForm.LayerListPanel.layeredTiles = null;
 
                         for (int y1 = 0; y1 < height; y1++) {
                             for (int x1 = 0; x1 < width; x1++) {
-                                this.mainForm.LayerListPanel.lvh[x1, y1] = map[x + x1, y + y1].Top;
+                                this.mainForm.LayerListPanel.selectionTiles[x1, y1] = map[x + x1, y + y1].Top;
                             }
                         }
 
                         if (width == 1 && height == 1) {
                             int tileID = map[x, y].Top;
-                            this.mainForm.LayerListPanel.lvm(tileID);
+                            this.mainForm.LayerListPanel.SelectTile(tileID);
                         }
                     }
                     
@@ -766,7 +766,7 @@ namespace AutoSave
                         moveAction.FirstCell = new Point(dragStart.Value.X, dragStart.Value.Y);
                         moveAction.SecondCell = new Point(eventDropCell.Value.X, eventDropCell.Value.Y);
                         moveAction.Tile = this.selectedEvent;
-                        currentMap.helper.kzl(moveAction);
+                        currentMap.helper.Push(moveAction);
                         
                         selectedEventPos = eventDropCell;
                         eventDropCell = null;
@@ -862,7 +862,7 @@ namespace AutoSave
                             }
                         }
 
-                        currentMap.helper.kzl(fillAction);
+                        currentMap.helper.Push(fillAction);
                         currentMap.MarkChanged();
                         
                         RedrawAll();
@@ -982,9 +982,9 @@ namespace AutoSave
 
                     if (EditorState.isTileLayer && (EditorState.defaultTileKind == SortOrder2.Ellipse || EditorState.defaultTileKind == SortOrder2.Fill))
                     {
-                        if (this.mainForm.LayerListPanel.lvh != null)
+                        if (this.mainForm.LayerListPanel.selectionTiles != null)
                         {
-                            int[,] rule = this.mainForm.LayerListPanel.lvh;
+                            int[,] rule = this.mainForm.LayerListPanel.selectionTiles;
                             int rw = rule.GetLength(0);
                             int rh = rule.GetLength(1);
 
@@ -1080,10 +1080,10 @@ namespace AutoSave
                 int height = 1;
                 Pen pen = squareColor;
 
-                if (EditorState.isTileLayer && this.mainForm.LayerListPanel.lvh != null)
+                if (EditorState.isTileLayer && this.mainForm.LayerListPanel.selectionTiles != null)
                 {
-                    width = this.mainForm.LayerListPanel.lvh.GetLength(0);
-                    height = this.mainForm.LayerListPanel.lvh.GetLength(1);
+                    width = this.mainForm.LayerListPanel.selectionTiles.GetLength(0);
+                    height = this.mainForm.LayerListPanel.selectionTiles.GetLength(1);
                 }
 
                 Rectangle rect = new Rectangle(this.hoverCell.Value.X * 32, this.hoverCell.Value.Y * 32, width * 32, height * 32);
@@ -1411,21 +1411,21 @@ namespace AutoSave
 
         public virtual void HandleEvent(GameEvent e)
         {
-            if (e.doa == PacketId.EventFocus) {
-                Point? p = e.dob as Point?;
+            if (e.type == PacketId.EventFocus) {
+                Point? p = e.args as Point?;
                 if (p != null) {
                     this.SelectEventAt(p.Value.X, p.Value.Y);
                     this.RedrawTileAt(p.Value);
                 }
 
                 Refresh();
-            } else if (e.doa == PacketId.Map) {
+            } else if (e.type == PacketId.Map) {
                 int x0 = int.MaxValue;
                 int y0 = int.MaxValue;
                 int x1 = 0;
                 int y1 = 0;
 
-                List<Point> list = e.dob as List<Point>;
+                List<Point> list = e.args as List<Point>;
                 foreach (Point p in list) {
                     x0 = Math.Min(x0, p.X);
                     y0 = Math.Min(y0, p.Y);
@@ -1435,7 +1435,7 @@ namespace AutoSave
                 
                 RenderMapToBitmap(this.mapBitmap, this.currentMap, this._scale, x0, y0, x1 - x0 + 1, y1 - y0 + 1);
                 Invalidate();
-            } else if (e.doa == PacketId.TilesetImage || e.doa == PacketId.TilesetImages || e.doa == PacketId.TilesetImageGroup) {
+            } else if (e.type == PacketId.TilesetImage || e.type == PacketId.TilesetImages || e.type == PacketId.TilesetImageGroup) {
                 this.selectedEvent = null;
                 this.selectedEventPos = null;
                 this.hoverCell = this.eventDropCell = null;
@@ -1465,7 +1465,7 @@ namespace AutoSave
                 this.currentMap = selected;
                 this.RedrawAll();
                 Refresh();
-            } else if (e.doa == PacketId.TileEvents) {
+            } else if (e.type == PacketId.TileEvents) {
                 if (currentMap == null)
                     return;
                 
@@ -1473,13 +1473,13 @@ namespace AutoSave
                 
                 RedrawAll();
                 Refresh();
-            } else if (e.doa == PacketId.EventsReset) {
+            } else if (e.type == PacketId.EventsReset) {
                 this.selectedEvent = null;
                 this.selectedEventPos = null;
                 this.RedrawAll();
-            } else if (e.doa == PacketId.TileLayer) {
+            } else if (e.type == PacketId.TileLayer) {
                 this.RedrawAll();
-            } else if (e.doa == PacketId.LayerVisibility) {
+            } else if (e.type == PacketId.LayerVisibility) {
                 Refresh();
             }
         }
