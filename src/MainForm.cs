@@ -402,31 +402,31 @@ public class MainForm : Form, SolsavikEventListener {
   }
 
   public virtual void HandleEvent(GameEvent gameEvent) {
-    if (gameEvent.type == PacketId.dii) {
+    if (gameEvent.type == PacketId.MapListChanged) {
       UpdateMapTree();
     }
-    else if (gameEvent.type == PacketId.dfl || gameEvent.type == PacketId.djb || gameEvent.type == PacketId.MapManagerSelectedMapChanged || gameEvent.type == PacketId.ProjectManagerSelectedProjectChanged) {
+    else if (gameEvent.type == PacketId.ProjectLoaded || gameEvent.type == PacketId.MapUpdated || gameEvent.type == PacketId.MapManagerSelectedMapChanged || gameEvent.type == PacketId.ProjectManagerSelectedProjectChanged) {
       this.Refresh();
     }
-    else if (gameEvent.type == PacketId.dpi || gameEvent.type == PacketId.TileLayer) {
+    else if (gameEvent.type == PacketId.ScaleChanged || gameEvent.type == PacketId.TileLayer) {
       this.Refresh();
     }
-    else if (gameEvent.type == PacketId.dkz) {
+    else if (gameEvent.type == PacketId.MapEventSelected) {
       this.Refresh();
     }
-    else if (gameEvent.type == PacketId.dps) {
+    else if (gameEvent.type == PacketId.UndoUpdated) {
       UpdateUndoRedo();
     }
-    else if (gameEvent.type == PacketId.don) {
+    else if (gameEvent.type == PacketId.LayerChanged) {
       this.Refresh();
     }
-    else if (gameEvent.type == PacketId.dgt) {
+    else if (gameEvent.type == PacketId.ProjectSaved) {
       statusLabel.Text = Strings.ProjectSaved;
     }
-    else if (gameEvent.type == PacketId.dgx) {
+    else if (gameEvent.type == PacketId.ProjectRecoveryFileSaved) {
       statusLabel.Text = Strings.RecoveryFileSaved;
     }
-    if (gameEvent.type == PacketId.dfl || gameEvent.type == PacketId.ProjectManagerSelectedProjectChanged) {
+    if (gameEvent.type == PacketId.ProjectLoaded || gameEvent.type == PacketId.ProjectManagerSelectedProjectChanged) {
       mapTree.ExpandAll();
       if (Project.instance != null) {
         MapNode firstMap = Helpers.FirstLeafMap(Project.instance.Maps);
@@ -471,27 +471,27 @@ public class MainForm : Form, SolsavikEventListener {
     layer7Button.Enabled = project != null && project.selectedMap != null;
     eventLayerButton.Enabled = project != null && project.selectedMap != null;
     layer6Button.Enabled = project != null && project.selectedMap != null;
-    drawMode0Button.Enabled = project != null && project.selectedMap != null && (EditorState.currentLayer != Difficulty.fkv);
-    drawMode1Button.Enabled = project != null && project.selectedMap != null && (EditorState.currentLayer != Difficulty.fkv);
-    drawMode2Button.Enabled = project != null && project.selectedMap != null && (EditorState.currentLayer != Difficulty.fkv);
-    drawMode3Button.Enabled = project != null && project.selectedMap != null && (EditorState.currentLayer != Difficulty.fkv);
-    drawMode4Button.Enabled = project != null && project.selectedMap != null && (EditorState.currentLayer != Difficulty.fkv);
+    drawMode0Button.Enabled = project != null && project.selectedMap != null && (EditorState.currentLayer != Difficulty.Event);
+    drawMode1Button.Enabled = project != null && project.selectedMap != null && (EditorState.currentLayer != Difficulty.Event);
+    drawMode2Button.Enabled = project != null && project.selectedMap != null && (EditorState.currentLayer != Difficulty.Event);
+    drawMode3Button.Enabled = project != null && project.selectedMap != null && (EditorState.currentLayer != Difficulty.Event);
+    drawMode4Button.Enabled = project != null && project.selectedMap != null && (EditorState.currentLayer != Difficulty.Event);
     scale1Button.Enabled = project != null && project.selectedMap != null;
     scale2Button.Enabled = project != null && project.selectedMap != null;
     scale4Button.Enabled = project != null && project.selectedMap != null;
     recruitMenuItem.Visible = CultureInfo.CurrentCulture.Name == StringTable.ngp();
-    this.drawMode4Button.Checked = (EditorState.defaultTileKind == SortOrder2.fkj);
-    this.layer0Button.Checked = (EditorState.currentLayer == Difficulty.fkp);
-    this.layer1Button.Checked = (EditorState.currentLayer == Difficulty.fkq);
-    this.layer2Button.Checked = (EditorState.currentLayer == Difficulty.fkr);
-    this.layer3Button.Checked = (EditorState.currentLayer == Difficulty.fks);
-    this.layer7Button.Checked = (EditorState.currentLayer == Difficulty.fkw);
-    this.eventLayerButton.Checked = (EditorState.currentLayer == Difficulty.fkv);
-    this.layer6Button.Checked = (EditorState.currentLayer == Difficulty.fkx);
-    this.drawMode0Button.Checked = (EditorState.defaultTileKind == SortOrder2.fkc && (EditorState.currentLayer != Difficulty.fkv));
-    this.drawMode1Button.Checked = (EditorState.defaultTileKind == SortOrder2.fkf && (EditorState.currentLayer != Difficulty.fkv));
-    this.drawMode2Button.Checked = (EditorState.defaultTileKind == SortOrder2.fkh && (EditorState.currentLayer != Difficulty.fkv));
-    this.drawMode3Button.Checked = (EditorState.defaultTileKind == SortOrder2.fki && (EditorState.currentLayer != Difficulty.fkv));
+    this.drawMode4Button.Checked = (EditorState.defaultTileKind == SortOrder2.Select);
+    this.layer0Button.Checked = (EditorState.currentLayer == Difficulty.Tile1);
+    this.layer1Button.Checked = (EditorState.currentLayer == Difficulty.Tile2);
+    this.layer2Button.Checked = (EditorState.currentLayer == Difficulty.Tile3);
+    this.layer3Button.Checked = (EditorState.currentLayer == Difficulty.Tile4);
+    this.layer7Button.Checked = (EditorState.currentLayer == Difficulty.TileAll);
+    this.eventLayerButton.Checked = (EditorState.currentLayer == Difficulty.Event);
+    this.layer6Button.Checked = (EditorState.currentLayer == Difficulty.Object);
+    this.drawMode0Button.Checked = (EditorState.defaultTileKind == SortOrder2.Pen && (EditorState.currentLayer != Difficulty.Event));
+    this.drawMode1Button.Checked = (EditorState.defaultTileKind == SortOrder2.Rectangle && (EditorState.currentLayer != Difficulty.Event));
+    this.drawMode2Button.Checked = (EditorState.defaultTileKind == SortOrder2.Ellipse && (EditorState.currentLayer != Difficulty.Event));
+    this.drawMode3Button.Checked = (EditorState.defaultTileKind == SortOrder2.Fill && (EditorState.currentLayer != Difficulty.Event));
     this.scale1Button.Checked = (EditorState.scale == 1);
     this.scale2Button.Checked = (EditorState.scale == 2);
     this.scale4Button.Checked = (EditorState.scale == 4);
@@ -541,16 +541,16 @@ public class MainForm : Form, SolsavikEventListener {
         (item as ToolStripMenuItem).Enabled = project != null;
       }
     }
-    layerView0MenuItem.Checked = (EditorState.layerViewMode == Direction.fkk);
-    layerView1MenuItem.Checked = (EditorState.layerViewMode == Direction.fkm);
-    layerView2MenuItem.Checked = (EditorState.layerViewMode == Direction.fko);
+    layerView0MenuItem.Checked = (EditorState.layerViewMode == Direction.All);
+    layerView1MenuItem.Checked = (EditorState.layerViewMode == Direction.Below);
+    layerView2MenuItem.Checked = (EditorState.layerViewMode == Direction.Current);
     showCollisionMenuItem.Checked = EditorState.showCollision;
     focusLayerMenuItem.Checked = EditorState.focusCurrentLayer;
-    layer0MenuItem.Checked = (EditorState.currentLayer == Difficulty.fkp);
-    layer1MenuItem.Checked = (EditorState.currentLayer == Difficulty.fkq);
-    layer2MenuItem.Checked = (EditorState.currentLayer == Difficulty.fkr);
-    layer3MenuItem.Checked = (EditorState.currentLayer == Difficulty.fks);
-    eventLayerMenuItem.Checked = (EditorState.currentLayer == Difficulty.fkv);
+    layer0MenuItem.Checked = (EditorState.currentLayer == Difficulty.Tile1);
+    layer1MenuItem.Checked = (EditorState.currentLayer == Difficulty.Tile2);
+    layer2MenuItem.Checked = (EditorState.currentLayer == Difficulty.Tile3);
+    layer3MenuItem.Checked = (EditorState.currentLayer == Difficulty.Tile4);
+    eventLayerMenuItem.Checked = (EditorState.currentLayer == Difficulty.Event);
     scale1MenuItem.Checked = (EditorState.scale == 1);
     scale2MenuItem.Checked = (EditorState.scale == 2);
     scale4MenuItem.Checked = (EditorState.scale == 4);
@@ -778,53 +778,53 @@ public class MainForm : Form, SolsavikEventListener {
 
   private void layer_Click(object sender, System.EventArgs e) {
     if (sender == layer0Button || sender == layer0MenuItem) {
-      EditorState.currentLayer = Difficulty.fkp;
+      EditorState.currentLayer = Difficulty.Tile1;
     }
     else if (sender == layer1Button || sender == layer1MenuItem) {
-      EditorState.currentLayer = Difficulty.fkq;
+      EditorState.currentLayer = Difficulty.Tile2;
     }
     else if (sender == layer2Button || sender == layer2MenuItem) {
-      EditorState.currentLayer = Difficulty.fkr;
+      EditorState.currentLayer = Difficulty.Tile3;
     }
     else if (sender == layer3Button || sender == layer3MenuItem) {
-      EditorState.currentLayer = Difficulty.fks;
+      EditorState.currentLayer = Difficulty.Tile4;
     }
     else if (sender == layer7Button || sender == layer7MenuItem) {
-      EditorState.currentLayer = Difficulty.fkw;
+      EditorState.currentLayer = Difficulty.TileAll;
     }
     else if (sender == layer6Button) {
-      EditorState.currentLayer = Difficulty.fkx;
+      EditorState.currentLayer = Difficulty.Object;
     }
     this.Refresh();
   }
 
   private void eventLayer_Click(object sender, System.EventArgs e) {
-    EditorState.currentLayer = Difficulty.fkv;
+    EditorState.currentLayer = Difficulty.Event;
     this.Refresh();
   }
 
   private void drawMode0_Click(object sender, System.EventArgs e) {
-    EditorState.defaultTileKind = SortOrder2.fkc;
+    EditorState.defaultTileKind = SortOrder2.Pen;
     this.Refresh();
   }
 
   private void drawMode1_Click(object sender, System.EventArgs e) {
-    EditorState.defaultTileKind = SortOrder2.fkf;
+    EditorState.defaultTileKind = SortOrder2.Rectangle;
     this.Refresh();
   }
 
   private void drawMode2_Click(object sender, System.EventArgs e) {
-    EditorState.defaultTileKind = SortOrder2.fkh;
+    EditorState.defaultTileKind = SortOrder2.Ellipse;
     this.Refresh();
   }
 
   private void drawMode3_Click(object sender, System.EventArgs e) {
-    EditorState.defaultTileKind = SortOrder2.fki;
+    EditorState.defaultTileKind = SortOrder2.Fill;
     this.Refresh();
   }
 
   private void drawMode4_Click(object sender, System.EventArgs e) {
-    EditorState.defaultTileKind = SortOrder2.fkj;
+    EditorState.defaultTileKind = SortOrder2.Select;
     this.Refresh();
   }
   
@@ -886,17 +886,17 @@ public class MainForm : Form, SolsavikEventListener {
   }
 
   private void layerView0_Click(object sender, System.EventArgs e) {
-    EditorState.layerViewMode = Direction.fkk;
+    EditorState.layerViewMode = Direction.All;
     this.Refresh();
   }
 
   private void layerView1_Click(object sender, System.EventArgs e) {
-    EditorState.layerViewMode = Direction.fkm;
+    EditorState.layerViewMode = Direction.Below;
     this.Refresh();
   }
 
   private void layerView2_Click(object sender, System.EventArgs e) {
-    EditorState.layerViewMode = Direction.fko;
+    EditorState.layerViewMode = Direction.Current;
     this.Refresh();
   }
 
@@ -1142,7 +1142,7 @@ public class MainForm : Form, SolsavikEventListener {
         if (MessageBox.Show(Strings.Msg_ImportTranslation, Strings.Alert, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes) {
           TranslationSheet.Import(dialog.FileName);
           Project.instance.MarkChanged();
-          EditorState.NotifyListeners(PacketId.dfl, null);
+          EditorState.NotifyListeners(PacketId.ProjectLoaded, null);
         }
       }
     }
@@ -1234,7 +1234,7 @@ public class MainForm : Form, SolsavikEventListener {
             return;
           }
           Project.instance.MarkChanged();
-          EditorState.NotifyListeners(PacketId.dfl, null);
+          EditorState.NotifyListeners(PacketId.ProjectLoaded, null);
         }
       }
     }

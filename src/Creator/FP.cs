@@ -6,15 +6,15 @@ namespace Core {
         CREATOR_SETTING_SAVED = 0,
 
         // PROJECT_LOADED
-        dfl = 1,
+        ProjectLoaded = 1,
         ProjectManagerReloadPoject = 1,
         OpenRecentPackage = 1,
         // PROJECT_SAVED
-        dgt = 2,
+        ProjectSaved = 2,
         ProjectManagerSaveProject = 2,
         ShowPreviewData = 2,
         // PROJECT_RECOVERY_FILE_SAVED
-        dgx = 3,
+        ProjectRecoveryFileSaved = 3,
         ProjectManagerSaveProjectAs = 3,
         HidePreviewData = 3,
         // PROJECT_SELECTED
@@ -30,29 +30,29 @@ namespace Core {
         TilesetImage = 7,
         SelectTileSet = 7,
         // MAP_LIST_CHANGED
-        dii = 8,
+        MapListChanged = 8,
         ProjectManagerMapTreeLoaded = 8,
         // MAP_UPDATED
-        djb = 9,
+        MapUpdated = 9,
         TilesetImages = 9,
         SelectTileSetData = 9,
         // MAP_PARTS_UPDATED
         Map = 10,
         RefreshMapCells = 10,
         // MAP_EVENT_SELECTED
-        dkz = 11,
+        MapEventSelected = 11,
         EventSelection = 11,
 
         // LAYER_CHANGED
-        don = 12,
+        LayerChanged = 12,
         EventsReset = 12,
         // LAYER_SETTINGS_CHANGED
         TileLayer = 13,
         // SCALE_CHANGED
-        dpi = 14,
+        ScaleChanged = 14,
         TileEvents = 14,
         // UNDO_UPDATED
-        dps = 15,
+        UndoUpdated = 15,
         UndoStateChanged = 15,
         FILL_MODE_UPDATED = 16,
 
@@ -259,49 +259,40 @@ namespace Dialogs {
     // = Creator.FillMode (tile drawing tool)
     public enum SortOrder2 {
         // PEN
-        fkc = 0,
-        Cut = 0,
+        Pen = 0,
         // RECTANGLE
-        fkf = 1,
-        Fill = 1,
+        Rectangle = 1,
         // CIRCLE
-        fkh = 2,
         Ellipse = 2,
         // FILL
-        fki = 3,
-        Paint = 3,
+        Fill = 3,
         // CUT (rectangle selection, copy/cut/paste)
-        fkj = 4,
         Select = 4,
     }
 
     // = Creator.Layer (editor layer; there is no 5)
     public enum Difficulty {
         // TILE_1 .. TILE_4
-        fkp = 0,
-        fkq = 1,
-        fkr = 2,
-        fks = 3,
+        Tile1 = 0,
+        Tile2 = 1,
+        Tile3 = 2,
+        Tile4 = 3,
         // EVENT
-        fkv = 4,
         Event = 4,
         EventLayer = 4,
         // OBJECT
-        fkx = 6,
+        Object = 6,
         // SMART (all tile layers at once)
-        fkw = 7,
         TileAll = 7,
     }
 
     // = Creator.LayerViewMode
     public enum Direction {
         // VIEW_ALL
-        fkk = 0,
+        All = 0,
         // VIEW_BELOW_LAYERS
-        fkm = 1,
-        All = 1,
+        Below = 1,
         // VIEW_SELECT_LATERS (current layer only)
-        fko = 2,
         Current = 2,
     }
 

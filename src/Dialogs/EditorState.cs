@@ -17,9 +17,9 @@ namespace Dialogs
     public static class EditorState
     {
         private static readonly EventEmitter emitter = new EventEmitter();
-        private static Difficulty layer = Difficulty.fkp;
-        private static SortOrder2 tileKind = SortOrder2.fkc;
-        private static Direction viewMode = Direction.fkk;
+        private static Difficulty layer = Difficulty.Tile1;
+        private static SortOrder2 tileKind = SortOrder2.Pen;
+        private static Direction viewMode = Direction.All;
         private static int scaleValue = 1;
         private static bool focusLayer = false;
         private static bool collision = false;
@@ -33,7 +33,7 @@ namespace Dialogs
 
         public static bool isTileLayer
         {
-            get { return layer == Difficulty.TileAll || (layer >= Difficulty.fkp && layer <= Difficulty.fks); }
+            get { return layer == Difficulty.TileAll || (layer >= Difficulty.Tile1 && layer <= Difficulty.Tile4); }
         }
 
         public static SortOrder2 defaultTileKind

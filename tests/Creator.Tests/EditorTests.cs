@@ -59,9 +59,9 @@ namespace Creator.Tests
         {
             form = new MainForm();
             form.Show();
-            EditorState.currentLayer = Difficulty.fkp;
-            EditorState.defaultTileKind = SortOrder2.Cut;
-            EditorState.layerViewMode = Direction.fkk;
+            EditorState.currentLayer = Difficulty.Tile1;
+            EditorState.defaultTileKind = SortOrder2.Pen;
+            EditorState.layerViewMode = Direction.All;
             EditorState.focusCurrentLayer = false;
             EditorState.showCollision = false;
             EditorState.scale = 1;
@@ -186,7 +186,7 @@ namespace Creator.Tests
         [Fact]
         public void RectanglePaintsTheDraggedArea() => Ui(() =>
         {
-            EditorState.defaultTileKind = SortOrder2.Fill;
+            EditorState.defaultTileKind = SortOrder2.Rectangle;
             Brush(340);
             Drag(4, 5, 2, 3);
             for (int x = 2; x <= 4; x++)
@@ -216,7 +216,7 @@ namespace Creator.Tests
         {
             foreach (var p in new[] { new Point(2, 1), new Point(3, 1), new Point(1, 2), new Point(4, 2), new Point(1, 3), new Point(4, 3), new Point(2, 4), new Point(3, 4) })
                 Map.SetTile(0, p.X, p.Y, 341);
-            EditorState.defaultTileKind = SortOrder2.Paint;
+            EditorState.defaultTileKind = SortOrder2.Fill;
             Brush(340);
             Click(2, 2);
             Assert.Equal(new[] { 340, 340, 340, 340 }, new[] { Tile(2, 2), Tile(3, 2), Tile(2, 3), Tile(3, 3) });
@@ -236,7 +236,7 @@ namespace Creator.Tests
         {
             Map.SetTile(1, 2, 2, 340);
             Map.SetTile(1, 3, 2, 341);
-            EditorState.currentLayer = Difficulty.fkq;
+            EditorState.currentLayer = Difficulty.Tile2;
             EditorState.defaultTileKind = SortOrder2.Select;
             Drag(2, 2, 3, 2);
             Drag(2, 2, 5, 4);
@@ -440,15 +440,15 @@ namespace Creator.Tests
                 }
             };
             Assert.Equal(Color.Lime.ToArgb(), render().ToArgb());
-            EditorState.layerViewMode = Direction.fkm;
+            EditorState.layerViewMode = Direction.Below;
             Assert.Equal(Color.Red.ToArgb(), render().ToArgb());
-            EditorState.currentLayer = Difficulty.fkq;
-            EditorState.layerViewMode = Direction.fko;
+            EditorState.currentLayer = Difficulty.Tile2;
+            EditorState.layerViewMode = Direction.Current;
             Map.SetTile(1, 1, 1, 0);
             Assert.Equal(Color.White.ToArgb(), render().ToArgb());
             Map.SetTile(1, 1, 1, 338);
-            EditorState.layerViewMode = Direction.fkk;
-            EditorState.currentLayer = Difficulty.fkp;
+            EditorState.layerViewMode = Direction.All;
+            EditorState.currentLayer = Difficulty.Tile1;
             EditorState.focusCurrentLayer = true;
             Color dimmed = render();
             Assert.True(dimmed.G > 100 && dimmed.G < 200 && dimmed.R == 0, dimmed.ToString());

@@ -420,7 +420,7 @@ namespace AutoSave
             Invalidate();
         }
 
-        private void PaintTiles(int startX, int startY, int areaWidth = 0, int areaHeight = 0,  SortOrder2 tool = SortOrder2.Cut, int originX = 0, int originY = 0)
+        private void PaintTiles(int startX, int startY, int areaWidth = 0, int areaHeight = 0,  SortOrder2 tool = SortOrder2.Pen, int originX = 0, int originY = 0)
         {
             int[,] rule = this.mainForm.LayerListPanel.selectionTiles;
             if (rule == null)
@@ -594,8 +594,8 @@ namespace AutoSave
                     }
                     
                     // Now check for paint to repeat stuffs
-                    if (EditorState.isTileLayer && EditorState.defaultTileKind == SortOrder2.Cut)
-                        this.PaintTiles(cell.Value.X, cell.Value.Y, 0, 0, SortOrder2.Cut, dragStart.Value.X, dragStart.Value.Y);
+                    if (EditorState.isTileLayer && EditorState.defaultTileKind == SortOrder2.Pen)
+                        this.PaintTiles(cell.Value.X, cell.Value.Y, 0, 0, SortOrder2.Pen, dragStart.Value.X, dragStart.Value.Y);
                     
                     if (EditorState.currentLayer == Difficulty.Event)
                         SelectEventAt(cell.Value.X, cell.Value.Y);
@@ -670,8 +670,8 @@ namespace AutoSave
                 }
                 
                 // Now check for paint to repeat stuffs
-                if (mouseButton == MouseButtons.Left && EditorState.isTileLayer && EditorState.defaultTileKind == SortOrder2.Cut && (p.X != cell.Value.X || p.Y != cell.Value.Y))
-                    this.PaintTiles(cell.Value.X, cell.Value.Y, 0, 0, SortOrder2.Cut, dragStart.Value.X, dragStart.Value.Y);
+                if (mouseButton == MouseButtons.Left && EditorState.isTileLayer && EditorState.defaultTileKind == SortOrder2.Pen && (p.X != cell.Value.X || p.Y != cell.Value.Y))
+                    this.PaintTiles(cell.Value.X, cell.Value.Y, 0, 0, SortOrder2.Pen, dragStart.Value.X, dragStart.Value.Y);
 
                 if (EditorState.currentLayer == Difficulty.Event) {
                     if (mouseButton == MouseButtons.Left && this.selectedEvent != null)
@@ -781,7 +781,7 @@ namespace AutoSave
                             return true;
                         
                         ApplyPaste();
-                    } else if (EditorState.defaultTileKind == SortOrder2.Paint) {
+                    } else if (EditorState.defaultTileKind == SortOrder2.Fill) {
                         if (rule == null || cell == null)
                             return false;
                         
@@ -872,7 +872,7 @@ namespace AutoSave
                         int width = sel.Value.Width / 32;
                         int height = sel.Value.Height / 32;
                         
-                        if (EditorState.defaultTileKind != SortOrder2.Cut)
+                        if (EditorState.defaultTileKind != SortOrder2.Pen)
                             this.PaintTiles(x, y, width, height, EditorState.defaultTileKind, x, y);
                     }
                 }
@@ -980,7 +980,7 @@ namespace AutoSave
                     int width = cursorRect.Value.Width / 32;
                     int height = cursorRect.Value.Height / 32;
 
-                    if (EditorState.isTileLayer && (EditorState.defaultTileKind == SortOrder2.Ellipse || EditorState.defaultTileKind == SortOrder2.Fill))
+                    if (EditorState.isTileLayer && (EditorState.defaultTileKind == SortOrder2.Ellipse || EditorState.defaultTileKind == SortOrder2.Rectangle))
                     {
                         if (this.mainForm.LayerListPanel.selectionTiles != null)
                         {
@@ -1004,7 +1004,7 @@ namespace AutoSave
                                     if (tileID != 0)
                                     {
                                         // Check if this cell is possible TO BE drawn =-=
-                                        if (EditorState.defaultTileKind == SortOrder2.Fill ||
+                                        if (EditorState.defaultTileKind == SortOrder2.Rectangle ||
                                             (_x + 0.5f - center_x) * (_x + 0.5f - center_x) / (width * width / 4f) +
                                             (_y + 0.5f - center_y) * (_y + 0.5f - center_y) / (height * height / 4f) < 1)
                                         {
@@ -1066,7 +1066,7 @@ namespace AutoSave
                     graphics.DrawRectangle(pen, rect);
                 }
             } else if (EditorState.isTileLayer && this.cursorRect != null) {
-                if (EditorState.defaultTileKind != SortOrder2.Cut || dragMode == DragMode.Context) {
+                if (EditorState.defaultTileKind != SortOrder2.Pen || dragMode == DragMode.Context) {
                     Rectangle rect = this.cursorRect.Value;
                     graphics.DrawRectangle(Pens.Black, rect);
                     rect.Inflate(-2, -2);
@@ -1151,7 +1151,7 @@ namespace AutoSave
             
             // Draw every 32x32 tile and draw collisions if layers are visible
             for (int layer = 0; layer < 4; layer++) {
-                if (!drawAll || EditorState.currentLayer == Difficulty.TileAll || (EditorState.layerViewMode != Direction.All || layer <= (int)EditorState.currentLayer) && (EditorState.layerViewMode != Direction.Current || layer == (int)EditorState.currentLayer)) {
+                if (!drawAll || EditorState.currentLayer == Difficulty.TileAll || (EditorState.layerViewMode != Direction.Below || layer <= (int)EditorState.currentLayer) && (EditorState.layerViewMode != Direction.Current || layer == (int)EditorState.currentLayer)) {
                     for (int px = 0; px < w; px++) {
                         if (x + px >= src.width) break;
                         for (int py = 0; py < h; py++) {
@@ -1194,7 +1194,7 @@ namespace AutoSave
             {
                 int layer = 4;
                 if (drawAll) {
-                    if (EditorState.layerViewMode == Direction.All && layer > (int)EditorState.currentLayer)
+                    if (EditorState.layerViewMode == Direction.Below && layer > (int)EditorState.currentLayer)
                         drawEvents = false;
                     if (EditorState.layerViewMode == Direction.Current && layer != (int)EditorState.currentLayer)
                         drawEvents = false;
