@@ -431,7 +431,7 @@ namespace Actions
             }
         }
 
-        public override long ApplyDamageModifiers(Unit src, long damage, int damageSkin, ref bool isCritical, ref bool isKying, int hurtAnimationPropID = -1)
+        public override long ApplyDamageModifiers(Unit src, long damage, int skillId, ref bool critical, ref bool visible, int attackType = -1)
         {
             if (src != null)
             {
@@ -452,7 +452,7 @@ namespace Actions
                     }
                 }
             }
-            return base.ApplyDamageModifiers(src, damage, damageSkin, ref isCritical, ref isKying, hurtAnimationPropID);
+            return base.ApplyDamageModifiers(src, damage, skillId, ref critical, ref visible, attackType);
         }
 
         public override void HandleEvent(GameEvent e)

@@ -118,7 +118,6 @@ namespace Core {
         ItemUsed = 33,
         // UNIT_UNEQUIP_ITEM
         ItemUnequipped = 34,
-        ItemEquipped = 34,
 
         UNIT_ATTACKED = 35,
         // UNIT_SHOT_SKILL
@@ -245,10 +244,8 @@ namespace Dialogs {
         EventMove = 2,
         MoveEvent = 2,
         // REMOVE_EVENT
-        EventReplace = 3,
         DeleteEvent = 3,
         // CUT_EVENT
-        EventDelete = 4,
         CutEvent = 4,
         COPY_EVENT = 5,
         // PASTE_EVENT

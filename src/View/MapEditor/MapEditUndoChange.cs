@@ -46,11 +46,11 @@ namespace Dialogs
 				list.Add(FirstCell.Value);
 				list.Add(SecondCell.Value);
 				break;
-			case ErrorCode.EventReplace:
+			case ErrorCode.DeleteEvent:
 				Layer.events[FirstCell.Value.X, FirstCell.Value.Y] = Tile;
 				list.Add(FirstCell.Value);
 				break;
-			case ErrorCode.EventDelete:
+			case ErrorCode.CutEvent:
 				Layer.events[FirstCell.Value.X, FirstCell.Value.Y] = Tile;
 				list.Add(FirstCell.Value);
 				break;
@@ -84,11 +84,11 @@ namespace Dialogs
 				list.Add(FirstCell.Value);
 				list.Add(SecondCell.Value);
 				break;
-			case ErrorCode.EventReplace:
+			case ErrorCode.DeleteEvent:
 				Layer.events[FirstCell.Value.X, FirstCell.Value.Y] = null;
 				list.Add(FirstCell.Value);
 				break;
-			case ErrorCode.EventDelete:
+			case ErrorCode.CutEvent:
 				Layer.events[FirstCell.Value.X, FirstCell.Value.Y] = null;
 				list.Add(FirstCell.Value);
 				break;

@@ -1342,7 +1342,7 @@ namespace Game
 
                 ApplyTraits(Context, this, gameItem.traits, gameEvent, null, null, null, null);
             }
-            else if (gameEvent.Type == PacketId.ItemEquipped)
+            else if (gameEvent.Type == PacketId.ItemUnequipped)
             {
                 var item = gameEvent.Data as TItem;
                 if (item == null)
@@ -1541,14 +1541,14 @@ namespace Game
                 }
                 else if (traitType == StringTable.GetString562())
                 {
-                    if (trigger.HasValue && trigger.Value.Type == PacketId.ItemEquipped)
+                    if (trigger.HasValue && trigger.Value.Type == PacketId.ItemUnequipped)
                     {
                         (unit as PlayerCharacter)?.session.RunCommonEvent(Helpers.GetArg(trait, StringTable.GetString588(), 0), true, null);
                     }
                 }
                 else if (traitType == StringTable.GetString566())
                 {
-                    if (trigger.HasValue && trigger.Value.Type == PacketId.ItemEquipped && !Helpers.GetArg(trait, StringTable.GetString589(), false))
+                    if (trigger.HasValue && trigger.Value.Type == PacketId.ItemUnequipped && !Helpers.GetArg(trait, StringTable.GetString589(), false))
                     {
                         var table = game.scriptManager.CreateTable();
                         try
