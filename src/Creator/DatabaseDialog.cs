@@ -1,364 +1,430 @@
-namespace Creator {
-    using Actions;
-    using App.Sheets.Translation;
-    using BrightIdeasSoftware;
-    using Commons;
-    using Core;
-    using Creator.Components;
-    using Dialogs;
-    using GameData;
-    using Localization;
-    using network;
-    using System;
-    using System.Collections.Generic;
-    using System.Linq;
-    using System.Reflection;
-    using System.Windows.Forms;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Actions;
+using App.Sheets.Translation;
+using AutoSave;
+using Commons;
+using Core;
+using Creator.Components;
+using Creator.Components.Wrappers;
+using Dialogs;
+using GameData;
+using Localization;
 
-    public partial class DatabaseDialog : Form, SolsavikEventListener {
-        private void BindItemFields(bool reloadList = false) {
-            var page = new CollectionPage();
-            page.dialog = this;
-            isLoading = true;
-            page.selectedCollection = ControlExtensions.FillListBox<GameCollection>(listSelectorI, projectData.collection.Select(aa => new NameData<GameCollection>(aa.name, aa) {
-                data = aa,
-                name = aa.name
-            }), null, true);
-            if (reloadList) {
-                listSelectorI.CreateEntity<GameCollection>();
-                listSelectorI.EntryChanged += page.SetCollectionItem;
-                listSelectorI.SelectedIndexChanged += page.RefreshCollection;
-                buttonR.Click += page.GotoCollection;
-                buttonH.Click += page.ResizeCollection;
-                pictureD.DoubleClick += page.ChangeIcon;
-                textBoxQ.ScrollBars = ScrollBars.Vertical;
-                textBoxP.ScrollBars = ScrollBars.Vertical;
-            }
-            textBoxR.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                ControlExtensions.BindControlSafe(textBoxR, StringTable.nem(), page.selectedCollection, StringTable.GetString278(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            textBoxP.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                ControlExtensions.BindControlSafe(textBoxP, StringTable.nem(), page.selectedCollection, StringTable.mxt(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            pictureD.Image = page.selectedCollection != null ? Project.instance.GetResourceImage(page.selectedCollection.iconID) : null;
-            ControlExtensions.FillComboBox<TGameItem>(choiceEditorC,
-                projectData.items.Select(aa => new NameData<TGameItem>(aa.name, aa)), true);
-            choiceEditorC.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                page.selectedCollection.itemID1 = Math.Min(Math.Max(0, page.selectedCollection.itemID1), choiceEditorC.Items.Count - 1);
-                ControlExtensions.BindControlSafe(choiceEditorC, StringTable.nek(), page.selectedCollection, StringTable.qqr(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            ControlExtensions.FillComboBox<TGameItem>(choiceEditorF,
-                projectData.items.Select(aa => new NameData<TGameItem>(aa.name, aa)), true);
-            choiceEditorF.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                page.selectedCollection.itemID2 = Math.Min(Math.Max(0, page.selectedCollection.itemID2), choiceEditorF.Items.Count - 1);
-                ControlExtensions.BindControlSafe(choiceEditorF, StringTable.nek(), page.selectedCollection, StringTable.qqs(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            ControlExtensions.FillComboBox<TGameItem>(choiceEditorE,
-                projectData.items.Select(aa => new NameData<TGameItem>(aa.name, aa)), true);
-            choiceEditorE.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                page.selectedCollection.itemID3 = Math.Min(Math.Max(0, page.selectedCollection.itemID3), choiceEditorE.Items.Count - 1);
-                ControlExtensions.BindControlSafe(choiceEditorE, StringTable.nek(), page.selectedCollection, StringTable.qqt(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            ControlExtensions.FillComboBox<TGameItem>(choiceEditorD,
-                projectData.items.Select(aa => new NameData<TGameItem>(aa.name, aa)), true);
-            choiceEditorD.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                page.selectedCollection.itemID4 = Math.Min(Math.Max(0, page.selectedCollection.itemID4), choiceEditorD.Items.Count - 1);
-                ControlExtensions.BindControlSafe(choiceEditorD, StringTable.nek(), page.selectedCollection, StringTable.qqu(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            numberBoxAa.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                ControlExtensions.BindControlSafe(numberBoxAa, StringTable.ner(), page.selectedCollection, StringTable.qqv(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            numberBoxAd.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                ControlExtensions.BindControlSafe(numberBoxAd, StringTable.ner(), page.selectedCollection, StringTable.qqw(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            numberBoxAc.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                ControlExtensions.BindControlSafe(numberBoxAc, StringTable.ner(), page.selectedCollection, StringTable.qqx(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            numberBoxAb.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                ControlExtensions.BindControlSafe(numberBoxAb, StringTable.ner(), page.selectedCollection, StringTable.qqy(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            ControlExtensions.FillComboBox<TGameItem>(choiceEditorH,
-                projectData.items.Select(aa => new NameData<TGameItem>(aa.name, aa)), true);
-            choiceEditorH.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                page.selectedCollection.rewardItemID1 = Math.Min(Math.Max(0, page.selectedCollection.rewardItemID1), choiceEditorH.Items.Count - 1);
-                ControlExtensions.BindControlSafe(choiceEditorH, StringTable.nek(), page.selectedCollection, StringTable.qqz(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            numberBoxAg.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                ControlExtensions.BindControlSafe(numberBoxAg, StringTable.ner(), page.selectedCollection, StringTable.qra(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            ControlExtensions.FillComboBox<TGameItem>(choiceEditorG,
-                projectData.items.Select(aa => new NameData<TGameItem>(aa.name, aa)), true);
-            choiceEditorG.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                page.selectedCollection.rewardItemID2 = Math.Min(Math.Max(0, page.selectedCollection.rewardItemID2), choiceEditorG.Items.Count - 1);
-                ControlExtensions.BindControlSafe(choiceEditorG, StringTable.nek(), page.selectedCollection, StringTable.qrb(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            numberBoxAf.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                ControlExtensions.BindControlSafe(numberBoxAf, StringTable.ner(), page.selectedCollection, StringTable.qrc(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            numberBoxAe.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                ControlExtensions.BindControlSafe(numberBoxAe, StringTable.ner(), page.selectedCollection, StringTable.qrd(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            editorH.database = projectData;
-            editorH.DataSource = page.selectedCollection != null ? page.selectedCollection.traits : null;
-            textBoxQ.DataBindings.Clear();
-            if (page.selectedCollection != null) {
-                ControlExtensions.BindControlSafe(textBoxQ, StringTable.nem(), page.selectedCollection, StringTable.pdo(), false, DataSourceUpdateMode.OnPropertyChanged);
-            }
-            isLoading = false;
+namespace Creator
+{
+    public partial class DatabaseDialog : Form, NekoEventListener
+    {
+        public DatabaseDialog()
+        {
+            InitializeComponent();
+            DoubleBuffered = true;
+            HookChangeEvents(Controls);
+            FormClosed += UnregisterListener;
+            choiceEditorI.Populate();
         }
-        private void PulseUpdatingFlag(bool reloadList = false) {
-            isLoading = true;
-            isLoading = false;
-        }
-        private void BindSkillFields(bool reloadList = false) {
-            var state = new SkillDialogState();
-            state.dialog = this;
-            isLoading = true;
-            state.selectedSkill = ControlExtensions.FillListBox<GameSkill>(skillListSelector, projectData.skills.Select(aa => new NameData<GameSkill>(aa.name, aa) {
-                data = aa,
-                name = aa.name
-            }), null, true);
-            if (reloadList) {
-                skillListSelector.CreateEntity<GameSkill>();
-                skillListSelector.EntryChanged += state.SetSkillItem;
-                skillListSelector.SelectedIndexChanged += state.RefreshSkills;
-                buttonO.Click += state.GotoSkill;
-                actionButtonA.Click += state.ResizeSkills;
-                summaryComboBox.SelectedValueChanged += state.ChangeSkillAnimation;
-                pictureB.DoubleClick += state.ChangeSkillIcon;
-                comboJ.SelectedIndexChanged += state.UpdateSkillControls;
-                comboH.SelectedIndexChanged += state.UpdateIconButton;
-                comboK.Enabled = checkT.Checked;
-                numberBoxAr.Enabled = checkT.Checked;
-                checkT.CheckedChanged += state.RefreshSkillView;
-                textBoxC.ScrollBars = ScrollBars.Vertical;
-                textBoxD.ScrollBars = ScrollBars.Vertical;
+
+        /// <summary>
+        /// 二つのアニメーションコマンドから、特定のパラメーターのコピーを行います。
+        /// </summary>
+        public void CopyAnimationSettings(AnimationCommand dest, TGameAnimationCommandWrapper src, TGameAnimationCommandWrapperIs flag)
+        {
+            if (dest == null || src == null || flag == null)
+            {
+                return;
             }
-            EditorState.SetChildrenEnabled(summaryPanel, state.selectedSkill != null);
-            ControlExtensions.FillComboBox<Animation>(summaryComboBox, projectData.animations.Select(aa => new NameData<Animation>(aa.Name, aa)), true);
-            summaryTextBox.DataBindings.Clear();
-            textBoxD.DataBindings.Clear();
-            textBoxC.DataBindings.Clear();
-            numberBoxA.DataBindings.Clear();
-            numberBoxB.DataBindings.Clear();
-            summaryComboBox.DataBindings.Clear();
-            textBoxO.DataBindings.Clear();
-            comboG.DataBindings.Clear();
-            comboH.DataBindings.Clear();
-            comboI.DataBindings.Clear();
-            comboJ.DataBindings.Clear();
-            textBoxS.DataBindings.Clear();
-            checkS.DataBindings.Clear();
-            numberBoxAq.DataBindings.Clear();
-            checkT.DataBindings.Clear();
-            numberBoxAr.DataBindings.Clear();
-            comboK.DataBindings.Clear();
-            numberBoxU.DataBindings.Clear();
-            pictureB.Image = state.selectedSkill != null ? Project.instance.GetResourceImage(state.selectedSkill.iconID) : null;
-            editorB.DataSource = null;
-            if (state.selectedSkill != null) {
-                ControlExtensions.BindControlSafe(summaryTextBox, StringTable.nem(), state.selectedSkill, StringTable.GetString278(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(textBoxD, StringTable.nem(), state.selectedSkill, StringTable.mxt(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(textBoxC, StringTable.nem(), state.selectedSkill, StringTable.pdo(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(numberBoxA, StringTable.nem(), state.selectedSkill, StringTable.qre(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(numberBoxB, StringTable.nem(), state.selectedSkill, StringTable.qrf(), false, DataSourceUpdateMode.OnPropertyChanged);
-                state.selectedSkill.animationID = Math.Min(Math.Max(0, state.selectedSkill.animationID), summaryComboBox.Items.Count - 1);
-                ControlExtensions.BindControlSafe(summaryComboBox, StringTable.nek(), state.selectedSkill, StringTable.nck(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(textBoxO, StringTable.nem(), state.selectedSkill, StringTable.nho(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(comboG, StringTable.nek(), state.selectedSkill, StringTable.GetString18(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(comboH, StringTable.nek(), state.selectedSkill, StringTable.qrg(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(comboI, StringTable.nek(), state.selectedSkill, StringTable.qrh(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(comboJ, StringTable.nek(), state.selectedSkill, StringTable.ogt(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(textBoxS, StringTable.nem(), state.selectedSkill, StringTable.qqo(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(checkS, StringTable.nen(), state.selectedSkill, StringTable.qqp(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(numberBoxAq, StringTable.ner(), state.selectedSkill, StringTable.qri(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(checkT, StringTable.nen(), state.selectedSkill, StringTable.qrj(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(comboK, StringTable.nek(), state.selectedSkill, StringTable.qrk(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(numberBoxAr, StringTable.ner(), state.selectedSkill, StringTable.qrl(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(numberBoxU, StringTable.ner(), state.selectedSkill, StringTable.qqn(), false, DataSourceUpdateMode.OnPropertyChanged);
-                editorB.database = projectData;
-                editorB.DataSource = state.selectedSkill.traits;
-            }
-            UpdateCheckedDependentControls();
-            isLoading = false;
+            dest.Time = flag.isTime ? src.time : dest.Time;
+            dest.actionName = flag.isActionName ? src.actionName : dest.actionName;
+            dest.soundID = flag.isPlaySE ? src.playSE : dest.soundID;
+            dest.startColor = flag.isStartColor ? ((dest.startColor & 0xFF000000u) | (src.GetStartColor() & 0xFFFFFFu)) : dest.startColor;
+            dest.startColor = flag.isStartAlpha ? ((dest.startColor & 0xFFFFFFu) | (src.GetStartColor() & 0xFF000000u)) : dest.startColor;
+            dest.endColor = flag.isEndColor ? ((dest.endColor & 0xFF000000u) | (src.GetEndColor() & 0xFFFFFFu)) : dest.endColor;
+            dest.endColor = flag.isEndAlpha ? ((dest.endColor & 0xFFFFFFu) | (src.GetEndColor() & 0xFF000000u)) : dest.endColor;
+            dest.moveSpeedX = flag.isMoveSpeed ? src.moveSpeed.X : dest.moveSpeedX;
+            dest.moveSpeedY = flag.isMoveSpeed ? src.moveSpeed.Y : dest.moveSpeedY;
+            dest.gravityX = flag.isGravity ? src.gravity.X : dest.gravityX;
+            dest.gravityY = flag.isGravity ? src.gravity.Y : dest.gravityY;
+            dest.startDirOffsetX = flag.isStartDirOffset ? src.startDirOffset.X : dest.startDirOffsetX;
+            dest.startDirOffsetY = flag.isStartDirOffset ? src.startDirOffset.Y : dest.startDirOffsetY;
+            dest.startOffsetX = flag.isStartOffset ? src.startOffset.X : dest.startOffsetX;
+            dest.startOffsetY = flag.isStartOffset ? src.startOffset.Y : dest.startOffsetY;
+            dest.randomOffsetX = flag.isRandomOffset ? src.randomOffset.X : dest.randomOffsetX;
+            dest.randomOffsetY = flag.isRandomOffset ? src.randomOffset.Y : dest.randomOffsetY;
+            dest.collisionOffsetX = flag.isCollisionOffset ? src.collisionOffset.X : dest.collisionOffsetX;
+            dest.collisionOffsetY = flag.isCollisionOffset ? src.collisionOffset.Y : dest.collisionOffsetY;
+            dest.collisionRadius = flag.isCollisionRadius ? src.collisionRadius : dest.collisionRadius;
+            dest.deleteOnCollision = flag.isDeleteOnCollision ? src.deleteOnCollision : dest.deleteOnCollision;
+            dest.maxCollisions = flag.isMaxCollisions ? src.maxCollisions : dest.maxCollisions;
+            dest.collisionAnimationID = flag.isCollisionAnimationID ? src.collisionAnimationID : dest.collisionAnimationID;
+            dest.collisionWall = flag.isCollisionWall ? src.collisionWall : dest.collisionWall;
+            dest.rotationToDir = flag.isRotationToDir ? src.rotationToDir : dest.rotationToDir;
+            dest.rotationByFront = flag.isRotationByFront ? src.rotationByFront : dest.rotationByFront;
+            dest.playCommonEventID = flag.isPlayCommonEventID ? src.playCommonEventID : dest.playCommonEventID;
+            dest.lifetime = flag.isLifetime ? src.lifetime : dest.lifetime;
+            dest.startScaleX = flag.isStartScale ? src.startScale.X : dest.startScaleX;
+            dest.startScaleY = flag.isStartScale ? src.startScale.Y : dest.startScaleY;
+            dest.endScaleX = flag.isEndScale ? src.endScale.X : dest.endScaleX;
+            dest.endScaleY = flag.isEndScale ? src.endScale.Y : dest.endScaleY;
+            dest.includeSelf = flag.isIncludeSelf ? src.includeSelf : dest.includeSelf;
+            dest.includeSameTeam = flag.isIncludeSameTeam ? src.includeSameTeam : dest.includeSameTeam;
+            dest.includeEnemy = flag.isIncludeEnemy ? src.includeEnemy : dest.includeEnemy;
+            dest.followUnit = flag.isFollowUnit ? src.followUnit : dest.followUnit;
+            dest.sortingBack = flag.isSortingBack ? src.sortingBack : dest.sortingBack;
+            dest.targetFlashColor = flag.isTargetFlashColor ? src.GetTargetFlashColor() : dest.targetFlashColor;
+            dest.targetFlashTime = flag.isTargetFlashTime ? src.targetFlashTime : dest.targetFlashTime;
         }
-        private void UpdateCheckedDependentControls() {
-            comboK.Enabled = checkT.Checked;
-            numberBoxAr.Enabled = checkT.Checked;
-        }
-        private void BindBuffFields(bool reloadList = false) {
-            var state = new BuffDialogState();
-            state.dialog = this;
+
+        /// <summary>
+        /// [キャラクター]ページの更新を行います。
+        /// </summary>
+        private void LoadCharacters(bool setup = false)
+        {
+            CharacterHandlers handlers = new CharacterHandlers();
+            handlers.owner = this;
             isLoading = true;
-            state.selectedBuff = ControlExtensions.FillListBox<GameBuff>(listSelectorH, projectData.buffs.Select(aa => new NameData<GameBuff>(aa.name, aa) {
-                data = aa,
-                name = aa.name
-            }), null, true);
-            if (reloadList) {
-                listSelectorH.CreateEntity<GameBuff>();
-                listSelectorH.EntryChanged += state.SetBuffItem;
-                listSelectorH.SelectedIndexChanged += state.RefreshBuffs;
-                buttonQ.Click += state.GotoBuff;
-                buttonB.Click += state.ResizeBuffs;
-                pictureC.DoubleClick += state.ChangeBuffIcon;
-                textBoxL.ScrollBars = ScrollBars.Vertical;
-                textBoxK.ScrollBars = ScrollBars.Vertical;
+            GameCharacter character = ControlExtensions.FillListBox<GameCharacter>(characterList, projectData.characters.Select(item => new NameData<GameCharacter>(item.name, item)), null, true);
+            handlers.selectedCharacter = character;
+            if (setup)
+            {
+                characterList.CreateEntity<GameCharacter>();
+                characterList.EntryChanged += handlers.OnCharacterPasted;
+                characterList.SelectedIndexChanged += handlers.OnCharacterRefresh;
+                buttonL.Click += handlers.OnCharacterGotoRequested;
+                changeImageButton.Click += handlers.OnCharacterSetMaximumRequested;
+                buttonAi.Click += handlers.OnChooseFootstepSoundRequested;
+                descriptionTextBox.ScrollBars = ScrollBars.Vertical;
             }
-            EditorState.SetChildrenEnabled(panelB, state.selectedBuff != null);
-            checkM.DataBindings.Clear();
-            numberBoxAl.DataBindings.Clear();
-            comboC.DataBindings.Clear();
-            textBoxJ.DataBindings.Clear();
-            textBoxM.DataBindings.Clear();
-            textBoxL.DataBindings.Clear();
-            textBoxK.DataBindings.Clear();
-            numberBoxR.DataBindings.Clear();
-            checkE.DataBindings.Clear();
-            editorF.database = projectData;
-            editorF.DataSource = state.selectedBuff != null ? state.selectedBuff.traits : null;
-            checkH.DataBindings.Clear();
-            comboF.DataBindings.Clear();
-            ControlExtensions.FillComboBox<Animation>(comboF, projectData.animations.Select(aa => new NameData<Animation>(aa.Name, aa)), true);
-            pictureC.Image = state.selectedBuff != null ? Project.instance.GetResourceImage(state.selectedBuff.iconID) : null;
-            if (state.selectedBuff != null) {
-                ControlExtensions.BindControlSafe(textBoxM, StringTable.nem(), state.selectedBuff, StringTable.GetString278(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(textBoxL, StringTable.nem(), state.selectedBuff, StringTable.pdo(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(textBoxK, StringTable.nem(), state.selectedBuff, StringTable.mxt(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(numberBoxR, StringTable.ner(), state.selectedBuff, StringTable.qrm(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(checkE, StringTable.nen(), state.selectedBuff, StringTable.qqp(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(checkH, StringTable.nen(), state.selectedBuff, StringTable.qrn(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(textBoxJ, StringTable.nem(), state.selectedBuff, StringTable.qqo(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(numberBoxAl, StringTable.ner(), state.selectedBuff, StringTable.qgm(), false, DataSourceUpdateMode.OnPropertyChanged);
-                if (numberBoxAl.Value <= 1) {
-                    numberBoxAl.Value = 2;
+            EditorState.SetChildrenEnabled(characterPanel, character != null);
+            nameTextBox.DataBindings.Clear();
+            descriptionTextBox.DataBindings.Clear();
+            numberBoxT.DataBindings.Clear();
+            checkF.DataBindings.Clear();
+            checkU.DataBindings.Clear();
+            numberBoxAk.DataBindings.Clear();
+            imagePreview.Image = null;
+            editorG.DataSource = null;
+            if (character != null)
+            {
+                ControlExtensions.BindControlSafe(nameTextBox, StringTable.nem(), character, StringTable.GetString278(), false, DataSourceUpdateMode.OnPropertyChanged);
+                ControlExtensions.BindControlSafe(descriptionTextBox, StringTable.nem(), character, StringTable.pdo(), false, DataSourceUpdateMode.OnPropertyChanged);
+                ControlExtensions.BindControlSafe(numberBoxT, StringTable.ner(), character, StringTable.nht(), false, DataSourceUpdateMode.OnPropertyChanged);
+                ControlExtensions.BindControlSafe(numberBoxAk, StringTable.ner(), character, StringTable.pxe(), false, DataSourceUpdateMode.OnPropertyChanged);
+                ControlExtensions.BindControlSafe(checkF, StringTable.nen(), character, StringTable.pxf(), false, DataSourceUpdateMode.OnPropertyChanged);
+                ControlExtensions.BindControlSafe(checkU, StringTable.nen(), character, StringTable.pxg(), false, DataSourceUpdateMode.OnPropertyChanged);
+                imagePreview.Enabled = !character.useCloudCharacter;
+                ImageAsset image = Project.instance.GetResource(character.imageID);
+                if (image != null && !character.useCloudCharacter)
+                {
+                    imagePreview.Image = image.image;
+                    imagePreview.SourceRegion = image.firstFrameRect;
                 }
-                ControlExtensions.BindControlSafe(comboC, StringTable.nek(), state.selectedBuff, StringTable.ogt(), false, DataSourceUpdateMode.OnPropertyChanged);
-                state.selectedBuff.showAnimationID = Math.Min(Math.Max(0, state.selectedBuff.showAnimationID), comboF.Items.Count - 1);
-                ControlExtensions.BindControlSafe(comboF, StringTable.nek(), state.selectedBuff, StringTable.qro(), false, DataSourceUpdateMode.OnPropertyChanged);
-                ControlExtensions.BindControlSafe(checkM, StringTable.nen(), state.selectedBuff, StringTable.qrp(), false, DataSourceUpdateMode.OnPropertyChanged);
+                editorG.EditorContext = projectData;
+                editorG.DataSource = character.traits;
+                buttonAi.Text = Project.instance.GetResourceName(character.footstepSoundID);
             }
             isLoading = false;
         }
-        public void ConfigureImageButton(Button button, bool editable, string title, string resourceId, Func<string> getter, Action<string> setter) {
-            var state = new ButtonBindingState();
-            state.title = title;
-            state.TitleProvider = getter;
-            state.TitleSetter = setter;
-            state.dialog = this;
-            button.Text = Project.instance.GetResourceName(resourceId);
-            if (editable) {
-                button.Click += state.OnChooseResource;
+
+        private void ChooseCharacterImage(object sender, EventArgs e)
+        {
+            GameCharacter character = characterList.SelectedValue as GameCharacter;
+            if (character == null)
+            {
+                return;
+            }
+            using (ResourceManagerDialog dialog = new ResourceManagerDialog(true, StringTable.pxh(), character.imageID))
+            {
+                if (dialog.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+                character.imageID = ResourceManagerDialog.PickedId;
+                LoadCharacters(false);
             }
         }
-        public bool sysPortraitProperty {
-            get => !this.projectData.landscape;
-            set => this.projectData.landscape = !value;
-        }
-        public bool sysControl8WayProperty {
-            get => this.projectData.dpadType == 0;
-            set => this.projectData.dpadType = 0;
-        }
-        public bool sysControl4WayProperty {
-            get => this.projectData.dpadType == 1;
-            set => this.projectData.dpadType = 1;
-        }
-        public bool sysControlPlatformerProperty {
-            get => this.projectData.dpadType == 2;
-            set => this.projectData.dpadType = 2;
-        }
-        private void BindGeneralSettings(bool reloadList = false) {
+
+        /// <summary>
+        /// [コモンイベント]ページを更新します。
+        /// </summary>
+        private void LoadCommonEvents(bool setup = false)
+        {
             isLoading = true;
-            var selectableCharacters = projectData.characters.Select(aa => new NameData<GameCharacter>(aa.name, aa) {
-                data = aa,
-                name = aa.name
-            });
-            ControlExtensions.FillComboBox<GameCharacter>(defaultCharacterCombo, selectableCharacters, true);
-            ControlExtensions.SelectComboIndexSafe(defaultCharacterCombo, projectData.defaultCharacterID);
-            if (reloadList) {
-                defaultCharacterCombo.SelectedValueChanged += OnDefaultCharacterChanged;
-                choiceEditorI.SelectedIndexChanged += OnGameTypeChanged;
-                maxPlayersInput.LostFocus += OnMaxPlayersChanged;
+            CommonEvent commonEvent = null;
+            commonEvent = ControlExtensions.FillListBox<CommonEvent>(commonEventList, projectData.commonEvents.Select(item => new NameData<CommonEvent>(item.name, item)), null, true);
+            if (setup)
+            {
+                modeSelector.PopulateAs<int>();
+                commonEventList.CreateEntity<CommonEvent>();
+                commonEventList.EntryChanged += SetCommonEventAt;
+                commonEventList.SelectedIndexChanged += OnRedrawRequest;
+                addEventButton.Click += OnGotoCommonEvent;
+                actionButtonC.Click += OnSetCommonEventMax;
+                modeSelector.SelectedIndexChanged += OnFlagModeChanged;
+                eventEditor.AddChangedHandler(delegate
+                {
+                    RedrawTileMap();
+                });
+                buttonAg.Click += OnTargetPlayersEdit;
             }
-            timingTextBox2.DataBindings.Clear();
-            ControlExtensions.BindControlSafe(timingTextBox2, StringTable.nem(), projectData, StringTable.GetString278(), false, DataSourceUpdateMode.OnPropertyChanged);
-            choiceEditorI.DataBindings.Clear();
-            ControlExtensions.BindControlSafe(choiceEditorI, StringTable.nek(), this, StringTable.qrq(), false, DataSourceUpdateMode.OnPropertyChanged);
-            maxPlayersInput.Enabled = projectData.gameType == 1;
-            if (projectData.gameType == 0) {
-                projectData.maxPlayers = 0;
-            } else {
-                projectData.maxPlayers = Helpers.ClampInt(projectData.maxPlayers, 1, 10);
+            EditorState.SetChildrenEnabled(actionPanel, commonEvent != null);
+            if (commonEvent != null && commonEvent.page == null)
+            {
+                commonEvent.page = new MapEventPage();
             }
-            maxPlayersInput.DataBindings.Clear();
-            ControlExtensions.BindControlSafe(maxPlayersInput, StringTable.ner(), projectData, StringTable.nfa(), false, DataSourceUpdateMode.OnPropertyChanged);
-            colorFieldA.DataBindings.Clear();
-            ControlExtensions.BindControlSafe(colorFieldA, StringTable.nen(), projectData, StringTable.qrr(), false, DataSourceUpdateMode.OnPropertyChanged);
-            colorFieldB.DataBindings.Clear();
-            ControlExtensions.BindControlSafe(colorFieldB, StringTable.nen(), this, StringTable.qrs(), false, DataSourceUpdateMode.OnPropertyChanged);
-            checkR.DataBindings.Clear();
-            ControlExtensions.BindControlSafe(checkR, StringTable.nen(), projectData, StringTable.qrt(), false, DataSourceUpdateMode.OnPropertyChanged);
-            colorFieldD.DataBindings.Clear();
-            ControlExtensions.BindControlSafe(colorFieldD, StringTable.nen(), this, StringTable.qru(), false, DataSourceUpdateMode.OnPropertyChanged);
-            colorFieldE.DataBindings.Clear();
-            ControlExtensions.BindControlSafe(colorFieldE, StringTable.nen(), this, StringTable.qrv(), false, DataSourceUpdateMode.OnPropertyChanged);
-            colorFieldC.DataBindings.Clear();
-            ControlExtensions.BindControlSafe(colorFieldC, StringTable.nen(), this, StringTable.qrw(), false, DataSourceUpdateMode.OnPropertyChanged);
-            numberBoxAh.DataBindings.Clear();
-            ControlExtensions.BindControlSafe(numberBoxAh, StringTable.ner(), projectData, StringTable.qrx(), false, DataSourceUpdateMode.OnPropertyChanged);
-            checkI.DataBindings.Clear();
-            ControlExtensions.BindControlSafe(checkI, StringTable.nen(), projectData, StringTable.qry(), false, DataSourceUpdateMode.OnPropertyChanged);
-            numberBoxAi.DataBindings.Clear();
-            ControlExtensions.BindControlSafe(numberBoxAi, StringTable.ner(), projectData, StringTable.qrz(), false, DataSourceUpdateMode.OnPropertyChanged);
-            checkL.DataBindings.Clear();
-            ControlExtensions.BindControlSafe(checkL, StringTable.nen(), projectData, StringTable.qsa(), false, DataSourceUpdateMode.OnPropertyChanged);
-            ConfigureImageButton(optionsButton, reloadList, StringTable.num(), projectData.titleImageID, new Func<string>(GetTitleImageId), new Action<string>(SetTitleImageId));
-            ConfigureImageButton(tabButton, reloadList, StringTable.oxp(), projectData.windowSkinID, new Func<string>(GetWindowSkinId), new Action<string>(SetWindowSkinId));
-            ConfigureImageButton(buttonJ, reloadList, StringTable.oxp(), projectData.buttonSkinID, new Func<string>(GetButtonSkinId), new Action<string>(SetButtonSkinId));
-            ConfigureImageButton(buttonF, reloadList, StringTable.nxe(), projectData.buttonSE, new Func<string>(GetButtonSe), new Action<string>(SetButtonSe));
-            ConfigureImageButton(buttonE, reloadList, StringTable.nxe(), projectData.damageSE, new Func<string>(GetDamageSe), new Action<string>(SetDamageSe));
-            ConfigureImageButton(buttonG, reloadList, StringTable.nxe(), projectData.criticalDamageSE, new Func<string>(GetCriticalDamageSe), new Action<string>(SetCriticalDamageSe));
-            if (reloadList) {
-                var settings = new SettingsListState();
-                settings.dialog = this;
-                if (projectData.strings == null) {
-                    projectData.strings = new GameStrings();
+            actionTextBox.DataBindings.Clear();
+            if (commonEvent != null)
+            {
+                ControlExtensions.BindControlSafe(actionTextBox, StringTable.nem(), commonEvent, StringTable.GetString278(), false, DataSourceUpdateMode.OnPropertyChanged);
+            }
+            modeSelector.DataBindings.Clear();
+            if (commonEvent != null)
+            {
+                if (commonEvent.startCondition == 4)
+                {
+                    commonEvent.startCondition = 0;
                 }
-                olvColumnA.Sortable = false;
-                olvColumnA.AspectGetter = row => ((KeyValuePair<string, string>)row).Key;
-                olvColumnB.Sortable = false;
-                olvColumnB.AspectGetter = new AspectGetterDelegate(ResolveSystemString);
-                settings.fields = new List<KeyValuePair<string, string>>();
-                foreach (PropertyInfo prop in typeof(GameStrings).GetProperties()) {
-                    settings.fields.Add(new KeyValuePair<string, string>(Localizer.GetInstance().TranslateLocalized(StringTable.qsb() + Helpers.CapitalizeFirst(prop.Name), Array.Empty<object>()), prop.Name));
-                }
-                objectListView.ItemActivate += settings.EditStringField;
-                objectListView.SetObjects(settings.fields);
+                ControlExtensions.BindControlSafe(modeSelector, StringTable.pxi(), commonEvent, StringTable.pxj(), false, DataSourceUpdateMode.OnPropertyChanged);
+            }
+            if (commonEvent != null)
+            {
+                List<string> playerNames = PlayerSelectDialog.BuildLabels(commonEvent.targetPlayerSelector);
+                buttonAg.Text = playerNames.Count == 0 ? StringTable.mzg() : string.Join(StringTable.mzf(), playerNames);
+            }
+            ControlExtensions.FillComboBox<GameVariable>(subModeCombo, projectData.variables.Select(item => new NameData<GameVariable>(item.name, item)), true);
+            subModeCombo.Enabled = commonEvent != null ? commonEvent.startCondition == 1 : false;
+            subModeCombo.DataBindings.Clear();
+            if (commonEvent != null)
+            {
+                commonEvent.conditionSwitch1ID = Math.Min(Math.Max(0, commonEvent.conditionSwitch1ID), subModeCombo.Items.Count - 1);
+                ControlExtensions.BindControlSafe(subModeCombo, StringTable.nek(), commonEvent, StringTable.pxk(), false, DataSourceUpdateMode.OnPropertyChanged);
+            }
+            if (commonEvent != null)
+            {
+                eventEditor.LoadScript(commonEvent.page, null);
             }
             isLoading = false;
         }
-        public int sysGameTypeSelectedIndex {
-            get => projectData.gameType;
-            set => projectData.gameType = value;
+
+        /// <summary>
+        /// フォーム上のコントロールの値が変更された時の処理です。
+        /// </summary>
+        public void OnFieldChanged(object sender = null, EventArgs e = null)
+        {
+            if (!isLoading)
+            {
+                applyButton.Enabled = true;
+            }
         }
-        private void OnEditGuiViewSettingsClicked(object sender, EventArgs e) {
-            if (projectData.guiViewSettings == null) projectData.guiViewSettings = new GuiViewSettings();
-            projectData.guiViewSettings = IngameUISettingDialog.Edit(projectData.guiViewSettings);
-            Project.instance.MarkChanged();
+
+        /// <summary>
+        /// <para>編集画面を開くメソッドです。</para>
+        /// </summary>
+        public static void ShowInstance()
+        {
+            if (!Properties.Settings.Default.UseDatabaseCaching)
+            {
+                cachedInstance = null;
+                using (DatabaseDialog dialog = new DatabaseDialog())
+                {
+                    dialog.ShowDialog();
+                }
+                return;
+            }
+            if (cachedInstance == null)
+            {
+                cachedInstance = new DatabaseDialog();
+            }
+            cachedInstance.ShowDialog();
         }
+
+        /// <summary>
+        /// メモリ上にあるデータを削除します。
+        /// </summary>
+        public static void ResetCache()
+        {
+            cachedInstance = null;
+        }
+
+        /// <summary>
+        /// フォーム上のコントロールを検索して、イベントを登録します。
+        /// </summary>
+        private void HookChangeEvents(Control.ControlCollection controls)
+        {
+            foreach (Control control in controls)
+            {
+                if (control is GroupBox)
+                {
+                    HookChangeEvents((control as GroupBox).Controls);
+                }
+                else if (control is Panel)
+                {
+                    HookChangeEvents((control as Panel).Controls);
+                }
+                else if (control is TabControl)
+                {
+                    foreach (TabPage p in (control as TabControl).TabPages)
+                    {
+                        HookChangeEvents(p.Controls);
+                    }
+                    continue;
+                }
+                else if (control is TextBox)
+                {
+                    (control as TextBox).TextChanged += OnFieldChanged;
+                }
+                else if (control is RichTextBox)
+                {
+                    (control as RichTextBox).TextChanged += OnFieldChanged;
+                }
+                else if (control is CheckBox)
+                {
+                    (control as CheckBox).CheckedChanged += OnFieldChanged;
+                }
+                else if (control is RadioButton)
+                {
+                    (control as RadioButton).CheckedChanged += OnFieldChanged;
+                }
+                else if (control is DateTimePicker)
+                {
+                    (control as DateTimePicker).ValueChanged += OnFieldChanged;
+                }
+            }
+        }
+
+        private void InitializeData(object sender, EventArgs e)
+        {
+            EditorState.AddListener(this);
+            projectData = Helpers.DeepCloneMessage<GameProject>(Project.instance.ProjectData);
+            LoadCharacters(firstLoad);
+            RefreshItems(firstLoad);
+            RefreshTileset(firstLoad);
+            BindEditor(firstLoad);
+            BindGeneralSettings(firstLoad);
+            RefreshJobs(firstLoad);
+            BindSkillFields(firstLoad);
+            PulseUpdatingFlag(firstLoad);
+            LoadCommonEvents(firstLoad);
+            BindBuffFields(firstLoad);
+            RefreshMonsters(firstLoad);
+            BindItemFields(firstLoad);
+            previewOptions.TabPages.Remove(commandsTab);
+            previewOptions.TabPages.Remove(tabPageE);
+            previewOptions.TabPages.Remove(advancedTab);
+            applyButton.Enabled = false;
+            firstLoad = false;
+        }
+
+        /// <summary>
+        /// フォームクローズイベントの処理です。
+        /// </summary>
+        private void UnregisterListener(object sender, EventArgs e)
+        {
+            EditorState.RemoveListener(this);
+        }
+
+        private void SaveAndClose(object sender, EventArgs e)
+        {
+            SaveData(sender, e);
+            DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>
+        /// 保存します。
+        /// </summary>
+        private void SaveData(object sender, EventArgs e)
+        {
+            applyButton.Enabled = false;
+            if (projectData.playerSlots.Count < projectData.maxPlayers)
+            {
+                Helpers.Resize<GamePlayerSlot>(projectData.playerSlots, projectData.maxPlayers);
+            }
+            Project.instance.ProjectData = Helpers.DeepCloneMessage<GameProject>(projectData);
+            Project.instance.SaveProject();
+            EditorState.NotifyListeners(PacketId.DatabaseChanged, null);
+        }
+
+        /// <summary>
+        /// <para>値に変更があった時の処理です。</para>
+        /// <para>他からの要求によって変更することが原因です。</para>
+        /// </summary>
+        public void HandleEvent(GameEvent gameEvent)
+        {
+            GameProject current = Project.instance.ProjectData;
+            if (gameEvent.Type == PacketId.VariableWasChanged)
+            {
+                if (current.variables != null)
+                {
+                    projectData.variables.Clear();
+                    projectData.variables.AddRange(current.variables);
+                }
+                if (current.fieldVariables != null)
+                {
+                    projectData.fieldVariables.Clear();
+                    projectData.fieldVariables.AddRange(current.fieldVariables);
+                }
+                if (current.worldVariables != null)
+                {
+                    projectData.worldVariables.Clear();
+                    projectData.worldVariables.AddRange(current.worldVariables);
+                }
+                LoadCommonEvents(false);
+            }
+        }
+
+        /// <summary>
+        /// ネットからステータスの情報を取得するイベント処理です。
+        /// </summary>
+        private void OpenStatsLink(object sender, EventArgs e)
+        {
+            Process.Start(StringTable.ouu(), Properties.Strings.WelraniawikiURL_Stats);
+        }
+
+        /// <summary>
+        /// ネットからダメージ計算に関する情報を取得するのイベント処理です。
+        /// </summary>
+        private void OpenFormulaLink(object sender, EventArgs e)
+        {
+            Process.Start(StringTable.ouu(), Properties.Strings.WelraniawikiURL_Damage_Formula);
+        }
+
+        /// <summary>
+        /// ネットからダメージ計算に関する情報を取得するのイベント処理です。
+        /// </summary>
+        private void OpenFormulaHelp(object sender, EventArgs e)
+        {
+            this.OpenFormulaLink(sender, e);
+        }
+
+        /// <summary>
+        /// ネットからダメージ計算に関する情報を取得するのイベント処理です。
+        /// </summary>
+        private void OpenDamageHelp(object sender, EventArgs e)
+        {
+            this.OpenFormulaLink(sender, e);
+        }
+
+        /// <summary>
+        /// リソースを使用するコンポーネントを破棄します。
+        /// </summary>
+        /// <param name="disposing">マネージ リソースを破棄する場合は true を、破棄しない場合は false を指定します。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                componentContainer?.Dispose();
+            }
+
+            base.Dispose(disposing);
+        }
+
+        private List<int> pendingIds = new List<int>();
+        private IDictionary<AnimationCommand, AnimationInstance> commandAnimators = new Dictionary<AnimationCommand, AnimationInstance>();
+        private bool firstLoad = true;
+        private Point cursorCell = new Point(-1, -1);
+        private Font titleFont = new Font(SystemFonts.DefaultFont.FontFamily, 16, FontStyle.Bold);
     }
 }
