@@ -50,11 +50,11 @@ namespace Core
                 return;
             }
             Packet pcsmessage = b as Packet;
-            if (pcsmessage.type == (Packet.PacketType)117 || pcsmessage.type == (Packet.PacketType)137 || pcsmessage.type == (Packet.PacketType)129 || pcsmessage.type == (Packet.PacketType)121 || pcsmessage.type == (Packet.PacketType)140 || pcsmessage.type == (Packet.PacketType)148 || pcsmessage.type == (Packet.PacketType)150 || pcsmessage.type == (Packet.PacketType)113)
+            if (pcsmessage.type == Packet.PacketType.UnitMove || pcsmessage.type == Packet.PacketType.UnitTouched || pcsmessage.type == Packet.PacketType.UnitShotSkill || pcsmessage.type == Packet.PacketType.UnitAttacked || pcsmessage.type == Packet.PacketType.UseGameItem || pcsmessage.type == Packet.PacketType.GetDropItem || pcsmessage.type == Packet.PacketType.DropBagItem || pcsmessage.type == Packet.PacketType.Say)
             {
                 ProcessPacket(session, pcsmessage);
             }
-            else if (pcsmessage.type == (Packet.PacketType)100)
+            else if (pcsmessage.type == Packet.PacketType.Login)
             {
                 loginPool.QueueWorkItem(ProcessPacket, session, pcsmessage, WorkItemPriority.Normal);
             }

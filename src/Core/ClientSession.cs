@@ -87,10 +87,10 @@ namespace Core
             }
             switch (a.type)
             {
-                case (Packet.PacketType)100:
+                case Packet.PacketType.Login:
                     this.HandleLogin(a, 1);
                     break;
-                case (Packet.PacketType)102:
+                case Packet.PacketType.Ping:
                     if (this.player != null)
                     {
                         this.player.ResetActivity();
@@ -105,7 +105,7 @@ namespace Core
 
         public void HandleGameMessage(Packet a)
         {
-            if (a.type == (Packet.PacketType)1001)
+            if (a.type == Packet.PacketType.JoinUseMapRoom)
             {
                 JoinMapRoomRequest request = Helpers.GetExtensionValue<JoinMapRoomRequest>(a);
                 PlayerModel playerModel = PlayerModel.GetBySNSID(request.SnsId);
@@ -145,7 +145,7 @@ namespace Core
             {
                 if (pcs_login_req.clientVersion < ModelRefresher.GetInstance().CurrentModel.GetVersion(pcs_login_req.deviceOS))
                 {
-                    Send(a.id, (Packet.PacketType)101, new LoginResult
+                    Send(a.id, Packet.PacketType.LoginResult, new LoginResult
                     {
                         status = -20,
                         message = Localizer.GetInstance().TranslateById(pcs_login_req.language, -20)
@@ -168,7 +168,7 @@ namespace Core
                     }
                     if (playerModel.state < 0)
                     {
-                        Send(a.id, (Packet.PacketType)101, new LoginResult
+                        Send(a.id, Packet.PacketType.LoginResult, new LoginResult
                         {
                             status = -18,
                             message = Localizer.GetInstance().TranslateById(pcs_login_req.language, -18)
