@@ -75,6 +75,37 @@ namespace Creator.Tests
         }
 
         [Fact]
+        public void SetEventPositionPutsTheEventInThePickedCell()
+        {
+            var door = new MapEvent { id = Actions.Project.GenerateId(), name = "Door", pages = { new MapEventPage() } };
+            var place = new MapEventPage();
+            place.commands.Add(new GameMapEventCommand { type = 20 }.SetArg("targetID", door.id).SetArg("x", 5).SetArg("y", 3));
+            string dir = NewProject(place);
+            var project = new Actions.Project();
+            project.LoadProject(dir);
+            project.LoadMapData(1).SetEvent(2, 2, door);
+            project.SaveProject(null);
+            AutoSave.AutoSaver.GetInstance().CancelSave();
+            Process server = StartServer(dir, out int port);
+            try
+            {
+                using (var client = new TcpClient("127.0.0.1", port))
+                {
+                    Stream stream = client.GetStream();
+                    Send(stream, Packet.PacketType.Login, new LoginRequest { snsID = "tester", deviceOS = "linux", language = "en" });
+                    ReadUntil(stream, Packet.PacketType.WelcomeField);
+                    Send(stream, Packet.PacketType.PlayCommonEvent, new PlayCommonEvent { commonEventID = 0 });
+                    var moved = Helpers.GetExtensionValue<UnitUpdated>(ReadUntil(stream, Packet.PacketType.UnitUpdated)).unit;
+                    Assert.Equal(new[] { 5 * 32 + 16f, -3 * 32 - 31.9f }, new[] { moved.posX, moved.posY });
+                }
+            }
+            finally
+            {
+                Stop(server, dir);
+            }
+        }
+
+        [Fact]
         public void LobbyStartGivesThePlayersTheTestServersOwnHost()
         {
             string dir = NewProject(null, data => { data.gameType = 1; data.maxPlayers = 4; });
