@@ -2580,7 +2580,7 @@ namespace Core
                     return;
                 }
                 network.TGameItem item = Helpers.GetAtOrDefault<network.TGameItem>(game.data.items, request.itemID, null);
-                if (item == null)
+                if (item == null || entry[StringTable.GetString221()].AsInt != request.itemID)
                 {
                     player.session.SendPacketTo(packet.id, Packet.PacketType.BuyNPCItemResult, new BuyNPCItemRequest.BuyNPCItemResult { status = -1, message = player.session.GetMessage(-1, Array.Empty<object>()) });
                     return;

@@ -2262,7 +2262,7 @@ namespace Commons.Server
 				}
 
 				var item = Utility.GetSafe(_room.data.items, msg.itemID);
-				if (item == null)
+				if (item == null || buyItemOption["itemID"].AsInt != msg.itemID)
 				{
 					_mainUnit.player.SendPacket(p.id, Packet.Type.BuyNPCItemResult, new BuyNPCItem.Result {status = (int) GlobalString.tr_incorrect_format, message = _mainUnit.player.GetString((int) GlobalString.tr_incorrect_format)});
 					return;
