@@ -96,6 +96,10 @@ namespace Game
         {
             switch (type)
             {
+                case ScoreType.Level:
+                    return player.saveData.level;
+                case ScoreType.Exp:
+                    return (int)Math.Min(2147483647L, player.saveData.Exp);
                 case ScoreType.Gold:
                     return (int)Math.Min(2147483647L, player.saveData.gameMoney);
                 case ScoreType.Rank:

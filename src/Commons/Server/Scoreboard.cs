@@ -83,7 +83,11 @@ namespace Commons.Server
 
         public int GetScoreByType(RoomPlayer rp, Type type, int varID, int itemDataID)
         {
-            if (type == Type.GAME_MONEY)
+            if (type == Type.LEVEL)
+                return rp.data.level;
+            else if (type == Type.EXP)
+                return (int)Math.Min(Int32.MaxValue, rp.data.exp);
+            else if (type == Type.GAME_MONEY)
                 return (int)Math.Min(Int32.MaxValue, rp.data.gameMoney);
             else if (type == Type.VARIABLE)
                 return (int)Math.Min(Int32.MaxValue, rp.GetVar(varID));
