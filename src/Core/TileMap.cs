@@ -19,6 +19,7 @@ namespace Core
 		private MapEvent[,] eventGrid;
 		private Tileset currentTileSet;
 		private bool[,] blocked;
+		private uint[,] tags;
 
 		public MapEvent[,] events
 		{
@@ -69,6 +70,7 @@ namespace Core
 			if( tileSet == null )
 				return false;
 			blocked = new bool[MapData.width, MapData.height];
+			tags = new uint[MapData.width, MapData.height];
 
 			for( int y = 0; y < MapData.height; ++y )
 			{
@@ -88,6 +90,9 @@ namespace Core
 					for( int x = 0; x < MapData.width; ++x )
 					{
 						GameMapTile tile = layer.tiles[y* MapData.width + x];
+
+						if( Helpers.GetAtOrDefault( tileSet.Tag, GridMath.ToSlot( (int)tile.tileID ), 0u ) != 0u )
+							tags[x, y] = Helpers.GetAtOrDefault( tileSet.Tag, GridMath.ToSlot( (int)tile.tileID ), 0u );
 
 						if( Helpers.GetAtOrDefault( movables, GridMath.ToSlot( (int)tile.tileID ), true ) )
 							continue;
@@ -162,6 +167,14 @@ namespace Core
 				return true;
 
 			return blocked[x, y];
+		}
+
+		public uint GetTag( int x, int y )
+		{
+			if( x < 0 || y < 0 || x >= MapData.width || y >= MapData.height )
+				return 0u;
+
+			return tags[x, y];
 		}
 
 		public bool IsBlockedFlipped( int x, int y )

@@ -477,7 +477,7 @@ namespace Game
             }
             int column = (int)(position.X / 32f);
             int row = (int)(-position.Y / 32f);
-            return Helpers.GetAtOrDefault<uint>(tileset.Tag, row * 8 + column, 0u);
+            return data.GetTag(column, row);
         }
 
         public Unit FindNearestUnit(PointF position, float range, Unit.UnitKind kind, uint excludedTeams = 0u, Unit excluded = null)

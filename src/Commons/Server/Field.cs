@@ -459,7 +459,7 @@ namespace Commons.Server
             var x = (int)(position.X / 32f);
             var y = (int)(-position.Y / 32f);
 
-            return Utility.GetSafe(ts.tag, y * 8 + x, 0u);
+            return data.GetTag(x, y);
         }
 
         public MovableUnit FindEnemyUnit(PointF position, float dist, MovableUnit.Type type, uint teamTag = 0, MovableUnit without = null)

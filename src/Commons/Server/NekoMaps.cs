@@ -30,6 +30,7 @@ public class NekoMapSimple
     private static readonly ILog logger = LogManager.GetLogger("", MethodBase.GetCurrentMethod().DeclaringType);
 	public network.TGameMap data;
 	private bool[,] solids;
+	private uint[,] tags;
 	public readonly List<NekoPlatformer> platformers = new List<NekoPlatformer>();
 
 	public NekoMapSimple(Room room, int id)
@@ -81,6 +82,7 @@ public class NekoMapSimple
 		
 		// 이동 불가능한 타일을 체크
 		solids = new bool[data.width, data.height];
+		tags = new uint[data.width, data.height];
 		for (var y=0; y<data.height; ++y)
 		{
 			for (var x=0; x<data.width; ++x)
@@ -97,6 +99,8 @@ public class NekoMapSimple
 				for (var x=0; x<data.width; ++x)
 				{
 					var tile = layer.tiles[y*data.width + x];
+					if (Utility.GetSafe(tileSet.tag, GlobalConstants.GetTilesetTileID((int)tile.tileID), 0u) != 0u)
+						tags[x,y] = Utility.GetSafe(tileSet.tag, GlobalConstants.GetTilesetTileID((int)tile.tileID), 0u);
 					if (!Utility.GetSafe(bools, GlobalConstants.GetTilesetTileID((int)tile.tileID), true))
 					{
 						solids[x,y] = true;
@@ -156,6 +160,15 @@ public class NekoMapSimple
 		return GetNearestPlatformer(x, y);
 	}
 	
+	public uint GetTag(int x, int y)
+	{
+		if (x < 0 || y < 0 || x >= data.width || y >= data.height)
+		{
+			return 0;
+		}
+		return tags[x,y];
+	}
+
 	public bool _IsSolidLocal(int x, int y)
 	{
 		if (x < 0 || y < 0 || x >= data.width || y >= data.height)
