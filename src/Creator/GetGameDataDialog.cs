@@ -60,6 +60,7 @@ namespace Creator
 			command = current;
 			if (ShowDialog() == DialogResult.OK)
 			{
+				ControlExtensions.SaveControlValues(this, command, null);
 				return command;
 			}
 			return null;
@@ -73,6 +74,7 @@ namespace Creator
 		private void GetGameDataDialog_Load(object sender, EventArgs e)
 		{
 			ControlExtensions.FillComboBox<TGameItem>(comboBoxGameItem, Project.instance.ProjectData.items.Select(item => new NameData<TGameItem>(item.name, item, Array.Empty<string>())), true);
+			ControlExtensions.LoadControlValues(this, command, null);
 		}
 
 		private void radioButtonButtonDefaultCheckedChanged(object sender, EventArgs e)

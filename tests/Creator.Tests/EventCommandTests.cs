@@ -254,6 +254,19 @@ namespace Creator.Tests
             Assert.Equal(new[] { 0, 1, 5, 3 }, new[] { "type", "mapID", "x", "y" }.Select(key => command.GetArg(key, -1)));
         });
 
+        // The data source and value picked in the game-data dialog reach the command, and show again when it is edited.
+        [Fact]
+        public void GameDataDialogKeepsTheSourceAndValuePicked() => EditorTests.Ui(() =>
+        {
+            string[] keys = { "radioButtonGameItem", "comboBoxGameItem" };
+            On<GetGameDataDialog>(dialog => { Set(dialog, "radioButtonGameItem", "comboBoxGameItem:0"); Ok(dialog); });
+            GameMapEventCommand command = Run(() => new GetGameDataDialog().SelectGameData());
+            Assert.Equal(new[] { "True", "0" }, keys.Select(key => command.GetArg<string>(key, null)));
+            On<GetGameDataDialog>(Ok);
+            command = Run(() => new GetGameDataDialog().SelectGameData(command));
+            Assert.Equal(new[] { "True", "0" }, keys.Select(key => command.GetArg<string>(key, null)));
+        });
+
         // The page condition, movement, trigger and move route set in the event dialog reach the map's event;
         // a second page's condition stays on that page.
         [Fact]
