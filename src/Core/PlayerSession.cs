@@ -357,6 +357,16 @@ namespace Game
                     return;
                 }
 
+                if (!this.role.AddItem(tItem, false, false))
+                {
+                    this.role.SendPacketTo(req.id, PacketType.XCHG_BUY_ITEM_JACK, new BuyExchangeItem.BuyExchangeItemResult
+                    {
+                        status = TRADE_RESULT_ETC,
+                        message = this.role.GetMessage(TRADE_RESULT_ETC)
+                    });
+                    return;
+                }
+                this.role.TrySpendGameMoney((long)price, true, false);
                 item.UpdateSubState(1);
                 item.UpdateSettlementAmount(Math.Max((int)(price * (0.02 + ModelRefresher.GetInstance().GetSpeedMultiplier())), 1));
                 

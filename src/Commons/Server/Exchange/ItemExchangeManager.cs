@@ -150,6 +150,13 @@ namespace Commons.Server.Exchange
                         return;
                     }
 
+                    if (!player.AddItem(titem, false, false))
+                    {
+                        player.SendPacket(packet.id, Packet.Type.BuyExchangeItemResult,
+                            new BuyExchangeItem.Result {status = -1, message = player.GetString(-1)});
+                        return;
+                    }
+                    player.UseGameMoney(itemPrice, true, false);
                     m.UpdateSubState(1);
 
                     m.UpdateSettlementAmount(
