@@ -89,6 +89,9 @@ namespace Creator.Tests
                 player.UpdateConnectedAt("127.0.0.1", "en");
                 player.UpdateSetCashMoney(10000L);
                 Assert.Equal(player.id, PlayerModel.GetBySNSID("s").id);
+                new PlayerModel { sns_id = "t", name = "m" }.Insert();
+                connection.Execute("UPDATE players SET state = 1");
+                Assert.Equal(new[] { "m", "n" }, PlayerModel.GetAllByName("n,m").Select(p => p.name).OrderBy(name => name));
                 var game = new GameModel { unique_id = "g" };
                 game.InsertLocal();
                 var room = new RoomData();

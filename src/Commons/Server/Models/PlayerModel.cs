@@ -291,10 +291,10 @@ WHERE pg.game_id = @game_id ORDER BY p.id LIMIT @count", p)
         public static IEnumerable<PlayerModel> GetAllByName(string names)
         {
             DynamicParameters p = new DynamicParameters();
-            p.Add("@names", names);
+            p.Add("@names", names.Split(','));
 
             return DbConnectionManager.GetInstance().Execute(x =>
-                x.Query<PlayerModel>("SELECT * FROM players WHERE name IN (@names) AND state > 0", p)
+                x.Query<PlayerModel>("SELECT * FROM players WHERE name IN @names AND state > 0", p)
             );
         }
 
