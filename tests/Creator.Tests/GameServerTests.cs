@@ -2,6 +2,7 @@ using System;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using Dialogs;
@@ -72,6 +73,54 @@ namespace Creator.Tests
                 Send(stream, Packet.PacketType.TakeStorage, new TakeStorage { storageIndex = 0, srcCount = 1 });
                 Assert.Equal(0, Next<TakeStorage.TakeStorageResult>(stream, Packet.PacketType.TakeStorageResult, r => true).status);
             });
+        }
+
+        [Fact]
+        public void ShopSellsAnOptionOnlyAsTheItemItWasSetFor()
+        {
+            var shop = new MapEventPage();
+            shop.commands.Add(new GameMapEventCommand { type = 17 }.SetArg("type", 0).SetArg("amount", 500));
+            shop.commands.Add(new GameMapEventCommand { type = 47 }.SetArg("items", "[{\"itemID\":0,\"priceType\":1,\"price\":300}]"));
+            PlayCommonEventOnServer(shop, data => data.items.Add(new network.TGameItem { name = "Gem", buyerPrice = 100000, maxCount = 9 }), stream =>
+            {
+                Next<network.GotEventCommand>(stream, Packet.PacketType.GotEventCommand, g => g.commands.Any(c => c.type == 47));
+                foreach (var (itemID, status) in new[] { (1, -1), (0, 1) })
+                {
+                    Send(stream, Packet.PacketType.BuyNPCItem, new BuyNPCItemRequest { index = 0, itemID = itemID, count = 1 });
+                    Assert.Equal(status, Next<BuyNPCItemRequest.BuyNPCItemResult>(stream, Packet.PacketType.BuyNPCItemResult, r => true).status);
+                }
+            });
+        }
+
+        [Fact]
+        public void LevelScoreboardShowsThePlayersLevel()
+        {
+            var board = new MapEventPage();
+            board.commands.Add(new GameMapEventCommand { type = 98 }.SetArg("type", 0).SetArg("playerStat", "level").SetArg("state", 1));
+            PlayCommonEventOnServer(board, null, stream =>
+                Assert.Equal(1, Next<RoomPlayerScoreUpdated>(stream, Packet.PacketType.RoomPlayerScoreUpdated, s => true).score));
+        }
+
+        [Fact]
+        public void TerrainTagIsTheTagOfTheTilePlacedUnderThePlayer()
+        {
+            var read = new MapEventPage();
+            read.commands.Add(new GameMapEventCommand { type = 15 }.SetArg("variableID", 3).SetArg("controlType", 0).SetArg("valueType", 5).SetArg("valueEventType", 3));
+            read.commands.Add(new GameMapEventCommand { type = 0 }.SetArg("text", "tag \\V3"));
+            string dir = NewProject(read, data =>
+            {
+                data.startMapTileX = 3;
+                data.startMapTileY = 2;
+                Helpers.Resize(data.tilesets[0].Tag, 20);
+                data.tilesets[0].Tag[GridMath.ToSlot(337 + 10)] = 5;
+            });
+            var project = new Actions.Project();
+            project.LoadProject(dir);
+            project.LoadMapData(1).SetTile(0, 3, 2, 337 + 10);
+            project.SaveProject(null);
+            AutoSave.AutoSaver.GetInstance().CancelSave();
+            PlayCommonEventOnServer(dir, stream =>
+                Assert.Equal("tag 5", Next<network.GotEventCommand>(stream, Packet.PacketType.GotEventCommand, g => g.commands.Any(c => c.type == 0)).commands.First(c => c.type == 0).GetArg<string>("text", null)));
         }
 
         [Fact]

@@ -136,9 +136,10 @@ namespace Creator.Tests
 
         // Starts the test server in a new project whose common event 0 is the page, logs a player in, plays the event
         // and hands over the player's connection.
-        internal static void PlayCommonEventOnServer(MapEventPage page, Action<GameProject> edit, Action<Stream> play)
+        internal static void PlayCommonEventOnServer(MapEventPage page, Action<GameProject> edit, Action<Stream> play) => PlayCommonEventOnServer(NewProject(page, edit), play);
+
+        internal static void PlayCommonEventOnServer(string dir, Action<Stream> play)
         {
-            string dir = NewProject(page, edit);
             Process server = StartServer(dir, out int port);
             try
             {
