@@ -91,8 +91,9 @@ namespace Core
 					{
 						GameMapTile tile = layer.tiles[y* MapData.width + x];
 
-						if( Helpers.GetAtOrDefault( tileSet.Tag, GridMath.ToSlot( (int)tile.tileID ), 0u ) != 0u )
-							tags[x, y] = Helpers.GetAtOrDefault( tileSet.Tag, GridMath.ToSlot( (int)tile.tileID ), 0u );
+						uint tag = Helpers.GetAtOrDefault( tileSet.Tag, GridMath.ToSlot( (int)tile.tileID ), 0u );
+						if( tag != 0u )
+							tags[x, y] = tag;
 
 						if( Helpers.GetAtOrDefault( movables, GridMath.ToSlot( (int)tile.tileID ), true ) )
 							continue;

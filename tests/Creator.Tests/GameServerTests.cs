@@ -135,23 +135,11 @@ namespace Creator.Tests
             project.LoadMapData(1).SetEvent(2, 2, door);
             project.SaveProject(null);
             AutoSave.AutoSaver.GetInstance().CancelSave();
-            Process server = StartServer(dir, out int port);
-            try
+            PlayCommonEventOnServer(dir, stream =>
             {
-                using (var client = new TcpClient("127.0.0.1", port))
-                {
-                    Stream stream = client.GetStream();
-                    Send(stream, Packet.PacketType.Login, new LoginRequest { snsID = "tester", deviceOS = "linux", language = "en" });
-                    ReadUntil(stream, Packet.PacketType.WelcomeField);
-                    Send(stream, Packet.PacketType.PlayCommonEvent, new PlayCommonEvent { commonEventID = 0 });
-                    var moved = Helpers.GetExtensionValue<UnitUpdated>(ReadUntil(stream, Packet.PacketType.UnitUpdated)).unit;
-                    Assert.Equal(new[] { 5 * 32 + 16f, -3 * 32 - 31.9f }, new[] { moved.posX, moved.posY });
-                }
-            }
-            finally
-            {
-                Stop(server, dir);
-            }
+                var moved = Helpers.GetExtensionValue<UnitUpdated>(ReadUntil(stream, Packet.PacketType.UnitUpdated)).unit;
+                Assert.Equal(new[] { 5 * 32 + 16f, -3 * 32 - 31.9f }, new[] { moved.posX, moved.posY });
+            });
         }
 
         [Fact]

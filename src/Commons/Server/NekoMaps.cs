@@ -99,8 +99,9 @@ public class NekoMapSimple
 				for (var x=0; x<data.width; ++x)
 				{
 					var tile = layer.tiles[y*data.width + x];
-					if (Utility.GetSafe(tileSet.tag, GlobalConstants.GetTilesetTileID((int)tile.tileID), 0u) != 0u)
-						tags[x,y] = Utility.GetSafe(tileSet.tag, GlobalConstants.GetTilesetTileID((int)tile.tileID), 0u);
+					var tag = Utility.GetSafe(tileSet.tag, GlobalConstants.GetTilesetTileID((int)tile.tileID), 0u);
+					if (tag != 0u)
+						tags[x,y] = tag;
 					if (!Utility.GetSafe(bools, GlobalConstants.GetTilesetTileID((int)tile.tileID), true))
 					{
 						solids[x,y] = true;
